@@ -1,0 +1,13 @@
+namespace HIPAAClaimPaymentMaster.Classes
+{
+    /// <summary>
+    /// Styling kinds for exported spreadsheet cells.
+    /// </summary>
+    public enum CellFormat
+    {
+        Header,
+        HeaderRow,
+        Subheader,
+        Row
+    }
+}

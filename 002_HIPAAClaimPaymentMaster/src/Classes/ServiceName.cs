@@ -1,0 +1,54 @@
+using HIPAAUtilities;
+
+namespace HIPAAClaimPaymentMaster.Classes;
+
+/// <summary>
+/// One-row framed block for the provider's name and ID; skipped when field 43 is empty.
+/// </summary>
+class ServiceName : PaymentSegment
+{
+    public ServiceName(PaymentItem item) : base(item) { }
+
+    protected override bool _Paint()
+    {
+        if(Payment.Field(43).StringValue == "")
+        {
+            return true;
+        }
+        // 8 covers the 1-unit inset, the 5-unit row and the 2 left below the frame.
+        if(CheckForNewPage(8))
+        {
+            return false;
+        }
+
+        var mother = SegmentHeight;
+        SegmentHeight++;
+
+        oPrinter.DrawString("Provider Name:", LabelFont, PaintBrush, 10, SegmentHeight);
+        oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(Dictionaries835.ID, Payment.Value(43, 8).StringValue), LabelFont, PaintBrush, 120, SegmentHeight);
+        // Same name layout as the patient row: 7th value, first, optional middle, then last.
+        if (Payment.Value(43, 4).StringValue != "")
+        {
+            string NameAndID;
+            if (Payment.Value(43, 5).StringValue != "")
+            {
+                NameAndID = Payment.Value(43, 7).StringValue + " " + Payment.Value(43, 4).StringValue + " " + Payment.Value(43, 5).StringValue + " " + Payment.Value(43, 3).StringValue;
+            }
+            else
+            {
+                NameAndID = Payment.Value(43, 7).StringValue + " " + Payment.Value(43, 4).StringValue + " " + Payment.Value(43, 3).StringValue;
+            }
+            oPrinter.DrawString(NameAndID, DataFont, BlackBrush, 35, SegmentHeight);
+        }
+        else
+        {
+            oPrinter.DrawString(Payment.Value(43, 3).StringValue, DataFont, BlackBrush, 35, SegmentHeight);
+        }
+        oPrinter.DrawString(Payment.Value(43, 9).StringValue, DataFont, BlackBrush, 162, SegmentHeight);
+        oPrinter.DrawRectangle(DrawPen, 8, mother, 192, SegmentHeight - mother + 5);
+        // Leaves a 2-unit gap under the 5-unit frame before the next block.
+        SegmentHeight += 7;
+
+        return true;
+    }
+}

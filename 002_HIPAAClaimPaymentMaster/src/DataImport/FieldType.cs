@@ -1,0 +1,12 @@
+namespace HIPAAClaimPaymentMaster.DataImport
+{
+    /// <summary>
+    /// Groups the import fields by the record level they belong to.
+    /// </summary>
+    public enum FieldType
+    {
+        PaymentFields,
+        ClaimsFields,
+        ClaimLinesFields
+    }
+}

@@ -1,0 +1,58 @@
+namespace HIPAAClaimPaymentMaster
+{
+    /// <summary>
+    /// Key for grouping payments and claims by payer and payee; two keys are equal only when both
+    /// ids match, compared as ordinal strings.
+    /// </summary>
+    public class GroupIdentifier
+    {
+        public string PayerId;
+        public string PayeeId;
+
+
+        /// <summary>
+        /// Both operands are dereferenced, so comparing against null throws rather than returning
+        /// false.
+        /// </summary>
+        public static bool operator ==(GroupIdentifier obj1, GroupIdentifier obj2)
+        {
+            if (obj1.PayerId != obj2.PayerId)
+                return false;
+            if (obj1.PayeeId != obj2.PayeeId)
+                return false;
+
+            return true;
+        }
+        public static bool operator !=(GroupIdentifier obj1, GroupIdentifier obj2)
+        {
+            if (obj1.PayerId != obj2.PayerId)
+                return true;
+            if (obj1.PayeeId != obj2.PayeeId)
+                return true;
+
+            return false;
+        }
+        /// <summary>
+        /// GetHashCode is not overridden, so equal keys can land in different buckets of a
+        /// Dictionary or HashSet.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return (obj is GroupIdentifier
+            && (this.PayerId == (obj as GroupIdentifier).PayerId)
+            && (this.PayeeId == (obj as GroupIdentifier).PayeeId));
+        }
+        /// <summary>
+        /// Example: PayerId "A1" and PayeeId "B2" give "A1-B2"; a hyphen inside either id can make
+        /// two different keys share one composite.
+        /// </summary>
+        public string CompositeID()
+        {
+            return this.PayerId + "-" + this.PayeeId;
+        }
+        public override string ToString()
+        {
+            return "PayerId(" + this.PayerId + ")-PayeeId(" + this.PayeeId + ")";
+        }
+    }
+}

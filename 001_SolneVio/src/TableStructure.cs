@@ -86,9 +86,10 @@ namespace SolneVio
                     {
                         Name = m.Groups[1].Value,
                         SqlType = SQLType.GetType(m.Groups[2].Value.ToLower(), m?.Groups?[5]?.Value?.ToLower()?.Replace(" ", "")?.Split(',').ToArray()),
-                        FixedLength = int.TryParse(m.Groups[5].Value, out var parsedInt) ? parsedInt : -1,
                         Nullable = m.Groups[7].Value.ToLower() == "null"
                     };
+                    // Only a string type's single number is a length; datetime2(7) or float(53) is not.
+                    col.FixedLength = col.SqlType is SQLStringType && int.TryParse(m.Groups[5].Value, out var parsedInt) ? parsedInt : -1;
                     if(allowedValuesByTable.ContainsKey(t.TableName) && allowedValuesByTable[t.TableName].ContainsKey(col.Name))
                     {
                         col.AllowedValues = allowedValuesByTable[t.TableName][col.Name];
@@ -111,7 +112,7 @@ namespace SolneVio
                 tables.Add(t);
             }
             List<TableRelation> allRelations = new List<TableRelation>();
-            foreach (var i in embeddedObj.GetFileLines(relationFile))
+            foreach (var i in embeddedObj.GetFileLines(relationFile).Where(l => !string.IsNullOrEmpty(l)))
             {
                 var fk = i.Substring(0, i.IndexOf(',')).Trim();
                 var pk = i.Split(',')[1].Trim();

@@ -30,20 +30,23 @@ namespace SolneVio.Types.Double
         private static object syncRoot = new object();
         /// <summary>
         /// Double-checked locking. The volatile field makes sure no thread sees an instance that is
-        /// not fully built while another thread is still creating it under the lock.
+        /// not fully built while another thread is still creating it under the lock. A call with
+        /// another precision or scale builds a new instance; columns keep the one they were given.
         /// </summary>
         public static SQLDecimal Instance(int precision, int scale)
         {
-            if (instance == null)
+            var current = instance;
+            if (current == null || current.Precision != precision || current.Scale != scale)
             {
                 lock (syncRoot)
                 {
-                    if (instance == null)
+                    if (instance == null || instance.Precision != precision || instance.Scale != scale)
                         instance = new SQLDecimal(precision, scale);
+                    current = instance;
                 }
             }
 
-            return instance;
+            return current;
         }
         /// <summary>
         /// Null-like input passes. Text that does not parse as decimal reports DataStructure. A

@@ -1,0 +1,146 @@
+using SolneVio;
+using SolneVio.Types.Double;
+using SolneVio.Types.SQLDateTime;
+using SolneVio.Types.SQLString;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Xunit;
+
+namespace Tests
+{
+    public class SolneVioTests
+    {
+        private static DataSetStructure Structure()
+        {
+            return TableStructure.GetSqlTableStructure(new List<string> { "Customers.sql", "Orders.sql" },
+                new List<string> { "AllowedValues.Customers.txt" }, "Relations.txt");
+        }
+
+        /// <summary>
+        /// Two customers and two orders that fit the embedded schema.
+        /// </summary>
+        private static DataSet GoodRows()
+        {
+            var ds = new DataSet();
+            var customers = ds.Tables.Add("Customers");
+            foreach (var c in new[] { "CustomerID", "Name", "Status", "CreditLimit", "Created" }) customers.Columns.Add(c);
+            customers.Rows.Add("1", "Ann", "Active", "1500.00", "2024-01-02 10:00:00");
+            customers.Rows.Add("2", "Bob", "", "", "");
+            var orders = ds.Tables.Add("Orders");
+            foreach (var c in new[] { "OrderID", "CustomerID", "Amount", "Quantity", "OrderDate" }) orders.Columns.Add(c);
+            orders.Rows.Add("1", "1", "99.95", "2", "2024-01-05");
+            orders.Rows.Add("2", "2", "12345678.99", "", "");
+            return ds;
+        }
+
+        private static List<ValidationError> Validate(DataSet ds)
+        {
+            List<ValidationError> result = null;
+            ValidationHelper.ValidateOnBackgroundThread(ds, Structure(), (message, percent) => { }, errors => result = errors);
+            return result;
+        }
+
+        [Fact]
+        public void StructureIsBuiltFromTheEmbeddedScripts()
+        {
+            var structure = Structure();
+
+            Assert.Equal(new[] { "Customers", "Orders" }, structure.Tables.Select(t => t.TableName));
+            var customers = structure.Tables[0];
+            var orders = structure.Tables[1];
+            Assert.Equal("CustomerID", customers.PrimaryKey.Name);
+            Assert.Equal("OrderID", orders.PrimaryKey.Name);
+            var name = customers.columnStructures.Single(c => c.Name == "Name");
+            Assert.Same(SQLNVarChar.Instance, name.SqlType);
+            Assert.Equal(50, name.FixedLength);
+            Assert.False(name.Nullable);
+            var created = customers.columnStructures.Single(c => c.Name == "Created");
+            Assert.Same(SQLDateTime2.Instance, created.SqlType);
+            Assert.True(created.Nullable);
+            Assert.Equal(-1, created.FixedLength);
+            Assert.Equal(new[] { "Active", "Closed" }, customers.columnStructures.Single(c => c.Name == "Status").AllowedValues);
+            Assert.Equal(18, ((SQLDecimal)customers.columnStructures.Single(c => c.Name == "CreditLimit").SqlType).Precision);
+            Assert.Equal(99999999.99m, ((SQLDecimal)orders.columnStructures.Single(c => c.Name == "Amount").SqlType).MaxValue);
+
+            var relation = Assert.Single(structure.AllRelations);
+            Assert.Same(customers, relation.PrimaryTable);
+            Assert.Same(orders, relation.SecondaryTable);
+            Assert.Same(customers.PrimaryKey, relation.PK);
+            Assert.Same(orders.columnStructures.Single(c => c.Name == "CustomerID"), relation.FK);
+            Assert.Same(relation, Assert.Single(customers.Relations));
+            Assert.Same(relation, Assert.Single(orders.Relations));
+        }
+
+        [Fact]
+        public void ValidationPassesGoodRowsAndReportsAnOrphanForeignKey()
+        {
+            var ds = GoodRows();
+            ds.Tables["Orders"].Rows.Add("3", "7", "5.00", "1", "2024-01-06");
+
+            var error = Assert.Single(Validate(ds));
+
+            Assert.Equal(ErrorType.TableRelations, error.ErrorType);
+            Assert.Equal(3, error.RowNumber);
+            Assert.Equal("CustomerID", error.Column.Name);
+            Assert.Equal("Orders", error.table.TableName);
+        }
+
+        [Theory]
+        [InlineData("Customers", "Name", "", ErrorType.IncorrectOrMissingValue)]
+        [InlineData("Customers", "Name", "This name is longer than the fifty characters allowed", ErrorType.IncorrectOrMissingValue)]
+        [InlineData("Customers", "Status", "Lost", ErrorType.ValueNotAllowed)]
+        [InlineData("Orders", "Quantity", "40000", ErrorType.boundaries)]
+        [InlineData("Orders", "Amount", "123456789.50", ErrorType.boundaries)]
+        [InlineData("Orders", "Amount", "ten", ErrorType.DataStructure)]
+        [InlineData("Orders", "OrderDate", "tomorrow", ErrorType.DataStructure)]
+        public void EachBadValueGivesItsErrorKind(string table, string column, string value, ErrorType expected)
+        {
+            var ds = GoodRows();
+            ds.Tables[table].Rows[0][column] = value;
+
+            var error = Assert.Single(Validate(ds));
+
+            Assert.Equal(expected, error.ErrorType);
+            Assert.Equal(column, error.Column.Name);
+            Assert.Equal(1, error.RowNumber);
+        }
+
+        [Fact]
+        public void ColumnsAndTablesTheSchemaDoesNotMatchAreRelationErrors()
+        {
+            var ds = GoodRows();
+            ds.Tables.Remove("Orders");
+            ds.Tables["Customers"].Columns.Add("Phone");
+
+            var errors = Validate(ds).OrderBy(e => e.ErrorMessage).ToList();
+
+            Assert.All(errors, e => Assert.Equal(ErrorType.TableRelations, e.ErrorType));
+            Assert.Equal(new[] { "Column \"Phone\" in table Customers not found in structure. Case sensitive!", "Secondary table Orders not found" },
+                errors.Select(e => e.ErrorMessage));
+        }
+
+        [Theory]
+        [InlineData("varchar", "50", typeof(SQLVarChar))]
+        [InlineData("varchar", "max", typeof(SQLVarcharMax))]
+        [InlineData("uniqueidentifier", "", null)]
+        public void GetTypeMapsTheScriptTypeName(string typeName, string size, Type expected)
+        {
+            Assert.Equal(expected, SQLType.GetType(typeName, size.Split(','))?.GetType());
+        }
+
+        [Fact]
+        public void GetTypeBuildsDecimalAndNumericFromTheirSize()
+        {
+            var small = (SQLDecimal)SQLType.GetType("decimal", new[] { "5", "2" });
+            var large = (SQLDecimal)SQLType.GetType("decimal", new[] { "10", "2" });
+            var unsized = (SQLDecimal)SQLType.GetType("decimal", new[] { "" });
+
+            Assert.Equal(999.99m, small.MaxValue);
+            Assert.Equal(99999999.99m, large.MaxValue);
+            Assert.Equal((18, 0), (unsized.Precision, unsized.Scale));
+            Assert.Equal(999m, ((SQLNumeric)SQLType.GetType("numeric", new[] { "3" })).MaxValue);
+        }
+    }
+}

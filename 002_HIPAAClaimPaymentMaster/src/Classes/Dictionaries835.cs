@@ -8,8 +8,6 @@ using HIPAAUtilities;
 
 using CodeSets;
 
-using AEIX.Core;
-using HIPAAClaimPaymentMaster.Automation;
 using HIPAAClaimMaster.Classes;
 
 namespace HIPAAClaimPaymentMaster.Classes

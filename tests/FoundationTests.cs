@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CodeSets;
+using DynamicArrayNamespace;
+using HIPAAClaimPaymentMaster.Classes;
+using HIPAAUtilities;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The settings, code sets, log and claim records that every job of 002 stands on, through the
+    /// program's own Registry835, Dictionaries835 and Log835.
+    /// </summary>
+    public class FoundationTests
+    {
+        /// <summary>A claim built the way Handler835 builds it from CLP, CAS and SVC segments.</summary>
+        private static DynamicArray Claim(string[] clp, params string[][] svcs)
+        {
+            var claim = new DynamicArray();
+            for (int i = 1; i <= clp.Length; i++)
+                if (i != 10) claim.Value(33, i).StringValue = clp[i - 1];
+            for (int line = 1; line <= svcs.Length; line++)
+                for (int e = 1; e <= svcs[line - 1].Length; e++)
+                    claim.SubValue(70, line, e).StringValue = svcs[line - 1][e - 1].Replace(':', Convert.ToChar(Unidata.TM));
+            return claim;
+        }
+
+        [Fact]
+        public void Registry835KeepsSettingsInTheirSectionsAcrossInstances()
+        {
+            Registry835 reg = Registry835.GetRegistryWrapper();
+            Assert.False(reg.Exists("Mode"));
+            Assert.Null(reg["Mode"]);
+            Assert.Equal("", reg.RegistryValue("Mode"));
+
+            reg["Mode"] = "Table";
+            reg["RecordsOnlyInLog"] = true.ToString();
+            var fields = new DynamicArray();
+            fields.Value(1, 1).StringValue = @"Payment\PayerName";
+            fields.Value(2, 1).StringValue = @"Payment\CheckNumber";
+            fields.Value(2, 2).StringValue = "CheckNo";
+            reg.SetFieldInArray("PaymentNodesFieldsExport", fields);
+
+            var other = (Registry835)Activator.CreateInstance(typeof(Registry835), true);
+            Assert.Equal("Table", other["Mode"]);
+            Assert.True(other.BooleanValue("RecordsOnlyInLog"));
+            Assert.False(other.BooleanValue("SplitFile"));
+            DynamicArray read = other.GetFieldInArray("PaymentNodesFieldsExport");
+            Assert.Equal(2, read.Count());
+            Assert.Equal("CheckNo", read.Value(2, 2).StringValue);
+
+            // The names keep the sections the program has always used.
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\HIPAAClaimPaymentMaster\ImageIndex"))
+                Assert.Equal("Table", key.GetValue("Mode"));
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\HIPAAClaimPaymentMaster\Options 835"))
+                Assert.Equal("True", key.GetValue("RecordsOnlyInLog"));
+        }
+
+        [Fact]
+        public void Dictionaries835LoadsEveryCodeSetOfTheShippedFileWithMenuItems()
+        {
+            var menu = new ToolStripMenuItem("Code sets");
+            new Dictionaries835(menu);
+
+            var empty = typeof(Dictionaries835).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(f => f.FieldType == typeof(Dictionary<string, string>))
+                .Where(f => ((Dictionary<string, string>)f.GetValue(null)).Count == 0)
+                .Select(f => f.Name);
+            Assert.Empty(empty);
+            Assert.Equal("Contractual Obligations", DictionariesMethods.RefLookUpInDict(Dictionaries835.AdjustmentReasonGroup, "CO"));
+            Assert.Equal("Processed as Primary", DictionariesMethods.RefLookUpInDict(Dictionaries835.Status, "1"));
+            Assert.Equal("Injection, dexamethasone sodium phosphate, 1 mg",
+                DictionariesWithCodeSets.RefLookUpInDict("J1100", Dictionaries835.ProcedureCodes, false));
+            Assert.Equal(33, menu.DropDownItems.Count);
+            Assert.Contains(menu.DropDownItems.Cast<ToolStripItem>(), i => i.Text == "Adjustment Reason Group");
+        }
+
+        [Fact]
+        public void ProcedureCodesFallBackToTheDefaultTableWhenTheConfiguredOneIsMissing()
+        {
+            new Dictionaries835();
+            RegistryWrapper alt = RegistryWrapper.GetAltRegistryWrapper();
+            alt["CodeTable"] = "NoSuchTable";
+            try
+            {
+                Dictionaries835.SetProcedureCodes();
+                Assert.Equal("Surgical trays", DictionariesWithCodeSets.RefLookUpInDict("A4550", Dictionaries835.ProcedureCodes, false));
+                Assert.Equal("", DictionariesWithCodeSets.RefLookUpInDict("X9999", Dictionaries835.ProcedureCodes, false));
+            }
+            finally
+            {
+                alt["CodeTable"] = null;
+            }
+        }
+
+        [Theory]
+        [InlineData("11", "HC:A0428", "", "Office")]
+        [InlineData("11", "NU:0450", "0450", "Hospital - Inpatient")]
+        [InlineData("13", "NU", "", "Hospital - Outpatien")]
+        public void TheFacilityOfAClaimIsReadFromItsServiceLines(string facility, string procedure, string revenueCode, string expected)
+        {
+            new Dictionaries835();
+            DynamicArray claim = Claim(
+                new[] { "PCN1", "1", "150", "100", "20", "MC", "ICN1", facility, "1" },
+                new[] { procedure, "150", "100", revenueCode, "1" });
+
+            Assert.Equal(expected, DictionariesMethods.RefLookUpInDict(Dictionaries835.GetFacilityByClaimType(claim), claim.Value(33, 8).StringValue, 20));
+        }
+
+        [Fact]
+        public void Log835WritesErrorsToItsFileAndReopensItAfterClosing()
+        {
+            Log835 log = Log835.GetLog();
+            string first = Guid.NewGuid().ToString();
+            LogUtil.NewLogItem();
+            LogUtil.Offset = 1;
+            try
+            {
+                log.ErrorMessage(new InvalidOperationException(first, new IOException("disk full")));
+                Assert.True(LogUtil.ErrorsHappened);
+                log.CloseLogFile();
+                log.StatsInLog(2);
+                log.CloseLogFile();
+            }
+            finally
+            {
+                LogUtil.Offset = 0;
+                LogUtil.ErrorsHappened = false;
+            }
+
+            string text = File.ReadAllText(log.LogFileName);
+            Assert.Contains("\tError: " + first + Environment.NewLine + "disk full", text);
+            Assert.Contains("claims: ", text.Substring(text.IndexOf(first, StringComparison.Ordinal)));
+            Assert.StartsWith("\tError: " + first, log.ItemLogStringValue());
+        }
+
+        [Fact]
+        public void AppendsKeepParallelListsAlignedAndCountLikeDcount()
+        {
+            var claim = new DynamicArray();
+            // DTM*232 and DTM*233 the way Handler835 stores claim dates: qualifier and date appended.
+            foreach (var dtm in new[] { ("232", "20240115"), ("233", "20240131") })
+            {
+                claim.Value(52, -1).StringValue = dtm.Item1;
+                claim.Iconv(StringFunc.DateFormat(dtm.Item2, "D8"), "D", 53, -1);
+            }
+            Assert.Equal(2, claim.Field(52).count);
+            Assert.True(claim.Field(52).Locate("233", out int pos, "AL"));
+            Assert.Equal("01/31/2024", claim.Oconv("D4/", 53, pos));
+            Assert.Equal("20240115", claim.Oconv("YYYYMMDD", new[] { 53, 1 }));
+
+            // One argument appends too, and an element appends only when it is assigned.
+            DynamicArrayElement unused = claim.Value(48);
+            claim.Value(1).StringValue = "7";
+            claim.Value(1).StringValue = "8";
+            Assert.Equal("7, 8", claim.Field(1).StringValue.Replace(Unidata.VM, ", "));
+            Assert.Equal(0, claim.Field(48).count);
+            var amount = new DynamicArrayElement(claim, 62, -1) { StringValue = "12.50" };
+            Assert.Equal("12.50", amount.StringValue);
+
+            Assert.False(claim.Field(52).Locate("050", out pos, "AL"));
+            Assert.Equal(3, pos);
+            Assert.Equal("", claim.SubValue(70, 4, 2).StringValue);
+            claim.Field(90).StringValue = "";
+            Assert.Equal(90, claim.Count());
+        }
+
+        [Fact]
+        public void InsertAndDeleteShiftTheFollowingElements()
+        {
+            var claim = new DynamicArray();
+            claim.Insert("", 311, 1, 1);
+            Assert.Equal("", claim.Field(311).StringValue);
+            foreach (string line in new[] { "1", "2", "3" }) claim.Value(290, -1).StringValue = line;
+
+            claim.Insert("x", 290, 2);
+            claim.Delete(290, 1);
+            claim.Value(290, 3).Del();
+            Assert.Equal("x" + Unidata.VM + "2", claim.Field(290).StringValue);
+            claim.Delete(290, 9);
+            Assert.Equal(2, claim.Field(290).count);
+
+            var copy = new DynamicArray { StringValue = claim.StringValue };
+            copy.Value(290, 1).StringValue = "y";
+            Assert.Equal("x", (string)claim.Value(290, 1));
+        }
+
+        [Theory]
+        [InlineData("123.45", "MR2", "12345", "MR2", "123.45")]
+        [InlineData("-5", "MR2", "-500", "MR2-EDI", "-5")]
+        [InlineData("2.5", "MR2", "250", "MR2-EDI", "2.5")]
+        [InlineData("", "MR2", "", "MR2", "")]
+        [InlineData("01/01/2000", "D", "11689", "D4/", "01/01/2000")]
+        [InlineData("2024-02-29", "D", "20514", "YYYYMMDD", "20240229")]
+        public void ConversionsStoreInternalValuesAndGiveThemBack(string input, string iconv, string stored, string oconv, string output)
+        {
+            var claim = new DynamicArray();
+            claim.Iconv(input, iconv, 37, 1);
+            Assert.Equal(stored, claim.Value(37, 1).StringValue);
+            Assert.Equal(output, claim.Oconv(oconv, 37, 1));
+            Assert.Equal(output, DynamicArray.OconvStr(stored, oconv));
+        }
+    }
+}

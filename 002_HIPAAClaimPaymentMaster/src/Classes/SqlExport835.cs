@@ -1066,7 +1066,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         WriteInRow(newRow, mDictPaymentTable, "PayerTechncialExtension", _claimPayment.SubValue((int) eFields.EPerPayerContactInfo + 2, I, J).StringValue);
                                         break;
                                     case "UR":
-                                        WriteInRow(newRow, mDictPaymentTable, "PayerTechncialWebsite", _claimPayment.SubValue((int) eFields.EPerPayerContactInfo + 2, I, J).StringValue);
+                                        WriteInRow(newRow, mDictPaymentTable, "PayerTechnicalWebsite", _claimPayment.SubValue((int) eFields.EPerPayerContactInfo + 2, I, J).StringValue);
                                         break;
                                 }
                             }
@@ -1345,7 +1345,7 @@ namespace HIPAAClaimPaymentMaster.Classes
 
             int LC2 = 0;
             string aMAValue, refIdValue;
-            fieldNum = (int) eFields.EReferenceId - 1;
+            fieldNum = (int) eFields.EReferenceId - 3;
             int i = _claimPayment.Field(fieldNum).count;
 
             for (pos = 1; pos <= i; pos++)
@@ -1449,8 +1449,8 @@ namespace HIPAAClaimPaymentMaster.Classes
             }
             for (pos = 1; pos <= ins2CasRepeatCount; pos++)
             {
-                WriteInLineRow(newRow, mDictClaimLinesTable, pos, "QTYQual" + pos, (string) _claimPayment.Value((int) eFields.EClaimQuantityQualifier, pos));
-                WriteInLineRow(newRow, mDictClaimLinesTable, pos, "QTY" + pos, (string) _claimPayment.Value((int) eFields.EClaimQuantity, pos));
+                WriteInLineRow(newRow, mDictClaimTable, pos, "QTYQual" + pos, (string) _claimPayment.Value((int) eFields.EClaimQuantityQualifier, pos));
+                WriteInLineRow(newRow, mDictClaimTable, pos, "QTY" + pos, (string) _claimPayment.Value((int) eFields.EClaimQuantity, pos));
             }
 
             WriteInRow(newRow, mDictClaimTable, "CoveredDaysOrVisitsCount", _claimPayment.Value((int) eFields.EMiaClaimReimbursementRate, 1).StringValue);

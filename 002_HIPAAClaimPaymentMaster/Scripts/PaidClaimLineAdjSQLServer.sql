@@ -1,0 +1,8 @@
+CREATE TABLE EDI_PaidClaimLineAdj (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LineID int,
+    AdjustmentGroup varchar(80),
+    AdjustmentReason varchar(80),
+    AdjustmentAmount decimal(15,2),
+    AdjustmentQty decimal(15,4)
+)

@@ -1,0 +1,165 @@
+// Stand-in for the maker's HIPAAUtilities.Database.DatabaseUtil: one database connection (SqlClient for SQL Server, ODBC otherwise) and the helpers that write rows.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.Odbc;
+using System.Data.SqlClient;
+using System.Globalization;
+
+namespace HIPAAUtilities.Database
+{
+    /// <summary>
+    /// The program's connection to its database, made from DatabaseSettings. provider creates the
+    /// commands, adapters and command builders for CurrentConnection.
+    /// </summary>
+    public class DatabaseUtil
+    {
+        private readonly bool _sqlServer;
+
+        public DbProviderFactory provider { get; set; }
+        public DbConnection CurrentConnection { get; set; }
+        public DatabaseSettings DbSettings { get; set; }
+
+        /// <summary>True while the open connection goes to Oracle (no ID column is selected then).</summary>
+        public bool IsOracle { get; set; }
+
+        /// <summary>
+        /// The flags say which servers this object reaches through their own client: SQL Server
+        /// through SqlClient. No Oracle or DB2 client is part of this build, so those go through
+        /// their ODBC data source whatever the flags say, as does every server without the flag.
+        /// </summary>
+        public DatabaseUtil(bool sqlServer, bool oracle, bool db2)
+        {
+            _sqlServer = sqlServer;
+        }
+
+        public virtual bool OpenDataConnection(bool closeConnection = false)
+        {
+            return OpenDataConnectionWithOracle(LogUtil.Current, closeConnection);
+        }
+
+        /// <summary>
+        /// Opens the connection of the program's settings and notes whether it goes to Oracle.
+        /// closeConnection closes it again at once (a test of the settings). Failures are logged.
+        /// </summary>
+        public bool OpenDataConnectionWithOracle(LogUtil log, bool closeConnection)
+        {
+            DbSettings = DatabaseSettings.GetCommonDatabaseSettings("");
+            if (DbSettings.ServerType == "")
+            {
+                log.ErrorMessage("You need to configure the connection to database first!");
+                return false;
+            }
+            try
+            {
+                OpenSQLConnection(DbSettings, closeConnection);
+                return true;
+            }
+            catch (Exception e)
+            {
+                log.ErrorMessage("Can't connect to database: " + LogUtil.MessageFromException(e));
+                return false;
+            }
+        }
+
+        public void OpenSQLConnection(string database, string serverType, string server, string username, string password,
+            bool closeConnection, bool directConnection, string port)
+        {
+            // SqlClient and the ODBC driver connect directly, so directConnection chooses nothing here.
+            OpenSQLConnection(new DatabaseSettings
+            {
+                Database = database, ServerType = serverType, Server = server, Username = username, Password = password, Port = port
+            }, closeConnection);
+        }
+
+        /// <summary>Opens CurrentConnection to the server of the settings; throws when it can't.</summary>
+        public void OpenSQLConnection(DatabaseSettings settings, bool closeConnection)
+        {
+            CloseConnection();
+            IsOracle = settings.ServerType.Contains("Oracle");
+            if (_sqlServer && settings.ServerType.Contains("SQL Server"))
+            {
+                provider = SqlClientFactory.Instance;
+                var builder = new SqlConnectionStringBuilder { DataSource = settings.Server + (settings.Port == "" ? "" : "," + settings.Port) };
+                if (settings.Database != "") builder.InitialCatalog = settings.Database;
+                if (settings.Username == "") builder.IntegratedSecurity = true;
+                else
+                {
+                    builder.UserID = settings.Username;
+                    builder.Password = settings.Password;
+                }
+                CurrentConnection = new SqlConnection(builder.ConnectionString);
+            }
+            else
+            {
+                provider = OdbcFactory.Instance;
+                var builder = new OdbcConnectionStringBuilder { Dsn = settings.Server };
+                if (settings.Database != "") builder["Database"] = settings.Database;
+                if (settings.Username != "") builder["UID"] = settings.Username;
+                if (settings.Password != "") builder["PWD"] = settings.Password;
+                CurrentConnection = new OdbcConnection(builder.ConnectionString);
+            }
+            CurrentConnection.Open();
+            if (closeConnection) CurrentConnection.Close();
+        }
+
+        public void CloseConnection()
+        {
+            CurrentConnection?.Close();
+        }
+
+        /// <summary>Runs a statement on the open connection and returns the number of rows it changed.</summary>
+        public int ExecuteCommand(string command)
+        {
+            using (DbCommand cmd = provider.CreateCommand())
+            {
+                cmd.Connection = CurrentConnection;
+                cmd.CommandText = command;
+                return cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// The ID of the row just inserted into the table: the identity that SQL Server gave on
+        /// this connection when the table has a key, the highest ID otherwise.
+        /// </summary>
+        public string GetLastID(bool hasPK, string tableName)
+        {
+            using (DbCommand cmd = provider.CreateCommand())
+            {
+                cmd.Connection = CurrentConnection;
+                cmd.CommandText = hasPK && provider is SqlClientFactory ? "SELECT @@IDENTITY" : "SELECT MAX(ID) FROM " + tableName;
+                return Convert.ToString(cmd.ExecuteScalar());
+            }
+        }
+
+        /// <summary>
+        /// Puts the value of a logical field into its column of the new row: dict maps the field to
+        /// the column, a field that is not mapped or an empty value is left out. Numbers and dates are
+        /// read in the invariant culture; a value the column can't hold is reported and left out.
+        /// line is the claim line (0 for none).
+        /// </summary>
+        public void WriteInTableRow(DataTable table, DataRow row, Dictionary<string, string> dict, string tableName, string method,
+            string field, string value, LogUtil log, int line = 0)
+        {
+            if (string.IsNullOrEmpty(value) || !dict.TryGetValue(field, out string column))
+                return;
+            try
+            {
+                row[column] = Convert.ChangeType(value, table.Columns[column].DataType, CultureInfo.InvariantCulture);
+            }
+            catch (Exception e)
+            {
+                ErrorMessage(e.Message, tableName, method, line, value, field, log);
+            }
+        }
+
+        /// <summary>Logs a value that was not written as it came.</summary>
+        public static void ErrorMessage(string message, string tableName, string method, int line, string value, string field, LogUtil log)
+        {
+            log.ErrorMessage("Table '" + tableName + "', field '" + field + "', value '" + value + "'"
+                + (line > 0 ? ", line " + line : "") + " in method '" + method + "': " + message);
+        }
+    }
+}

@@ -1,6 +1,4 @@
-using ClaimPaymentAdjudication;
 using DynamicArrayNamespace;
-using MasterSettingsManager;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;

@@ -4,15 +4,12 @@ using System.Runtime.InteropServices;
 using DynamicArrayNamespace;
 using HIPAAClaimPaymentMaster;
 using HIPAAClaimMasterBase.Classes;
-using HipaaCustomControls;
 using Application = Microsoft.Office.Interop.Excel.Application;
-using HIPAAsuiteProperties;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Linq;
-using SuiteUtilities.Spreadsheets;
 
 namespace HIPAAClaimPaymentMaster.Classes
 {

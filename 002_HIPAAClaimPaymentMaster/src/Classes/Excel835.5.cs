@@ -4,21 +4,14 @@ using System.Data;
 using System.Dynamic;
 using System.Linq;
 using System.Runtime.InteropServices;
-using HipaaEntities.HipaaEntities;
 using HIPAAClaimMaster;
-using HIPAAClaimMaster.ClaimsLibrary;
-using HIPAAClaimMaster.Controls;
 using Microsoft.Office.Interop.Excel;
 using DataTable = System.Data.DataTable;
 using _Application = Microsoft.Office.Interop.Excel._Application;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Security.Cryptography;
 using DynamicArrayNamespace;
-using HIPAAsuite;
 using HIPAAUtilities;
-using AEIXModelLibrary.Models;
-using HIPAABase.AuditService;
-using AuditFileType = AEIXModelLibrary.Models.AuditFileType;
 
 
 namespace HIPAAClaimPaymentMaster.Classes

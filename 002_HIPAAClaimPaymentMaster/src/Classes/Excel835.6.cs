@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.Odbc;
 using HIPAAUtilities;
-using HIPAAsuiteTroubleshooter;
 
 namespace HIPAAClaimPaymentMaster.Classes
 {

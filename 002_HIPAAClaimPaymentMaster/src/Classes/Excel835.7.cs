@@ -1,7 +1,6 @@
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Linq;
-using EDI.Claims;
 using System.Collections.Generic;
 
 namespace HIPAAClaimPaymentMaster.Classes

@@ -7,7 +7,7 @@ using DynamicArrayNamespace;
 
 namespace HIPAAClaimPaymentMaster.Classes
 {
-    public class Excel835 : Spreadsheet835
+    public partial class Excel835 : Spreadsheet835
     {
         private Excel.Application _xla;
         private Excel.Workbook _xlb;

@@ -1,12 +1,9 @@
 using DynamicArrayNamespace;
 using HIPAAClaimMasterBase;
-using HIPAAClaimMasterBase.Extensions;
 using HIPAAUtilities;
-using Register;
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
-using WindowsUtilities;
 
 using HIPAABase;
 using HIPAABase.Messages;

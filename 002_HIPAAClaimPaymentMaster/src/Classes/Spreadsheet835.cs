@@ -802,11 +802,11 @@ namespace HIPAAClaimPaymentMaster.Classes
 
                     if (Dictionaries835.CompositeIdentificationQualifier.ContainsKey(P))
                     {
-                        WriteInPaymentCell("ProcedureCodeQual", P + " - " + Dictionaries835.CompositeIdentificationQualifier.Where(m => m.Key == P).FirstOrDefault().Value);
+                        WriteInClaimLineCell("ProcedureCodeQual", P + " - " + Dictionaries835.CompositeIdentificationQualifier.Where(m => m.Key == P).FirstOrDefault().Value);
                     }
                     else
                     {
-                        WriteInPaymentCell("ProcedureCodeQual", P);
+                        WriteInClaimLineCell("ProcedureCodeQual", P);
                     }
 
                     WriteInClaimLineCell("ProcedureCode", _itemClaim.TextValue(70, i, 1, 2).StringValue);
@@ -826,11 +826,11 @@ namespace HIPAAClaimPaymentMaster.Classes
 
                     if (Dictionaries835.CompositeIdentificationQualifier.ContainsKey(P))
                     {
-                        WriteInPaymentCell("SubmittedProcedureCodeQual", P + " - " + Dictionaries835.CompositeIdentificationQualifier.Where(m => m.Key == P).FirstOrDefault().Value);
+                        WriteInClaimLineCell("SubmittedProcedureCodeQual", P + " - " + Dictionaries835.CompositeIdentificationQualifier.Where(m => m.Key == P).FirstOrDefault().Value);
                     }
                     else
                     {
-                        WriteInPaymentCell("SubmittedProcedureCodeQual", P);
+                        WriteInClaimLineCell("SubmittedProcedureCodeQual", P);
                     }
 
                     WriteInClaimLineCell("SubmittedProcedureCode", _itemClaim.TextValue(70, i, 6, 2).StringValue);
@@ -1071,7 +1071,7 @@ namespace HIPAAClaimPaymentMaster.Classes
 
                     for (int j = 1; j <= count1; j++)
                     {
-                        WriteInClaimCell("QTYQual" + j.ToString(), DictionariesMethods.RefLookUpInDict(Dictionaries835.QuantityQualifier, (string)_itemClaim.SubValue(83, i, j)));
+                        WriteInClaimLineCell("QTYQual" + j.ToString(), DictionariesMethods.RefLookUpInDict(Dictionaries835.QuantityQualifier, (string)_itemClaim.SubValue(83, i, j)));
                         WriteInClaimLineCell("QTY" + j.ToString(), (string)_itemClaim.SubValue(84, i, j));
                     }
                     // Sub-value marks become "," and text marks become ":" so that grouped remark

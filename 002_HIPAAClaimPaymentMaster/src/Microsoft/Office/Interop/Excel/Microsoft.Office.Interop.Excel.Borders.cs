@@ -10,7 +10,6 @@ namespace Microsoft.Office.Interop.Excel
     /// the right members.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [DefaultMember("_Default")]
     [Guid("00020855-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]

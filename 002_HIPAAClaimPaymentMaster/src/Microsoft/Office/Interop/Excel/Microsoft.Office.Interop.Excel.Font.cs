@@ -8,7 +8,6 @@ namespace Microsoft.Office.Interop.Excel
     /// breaks the bindings.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [Guid("0002084D-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Font

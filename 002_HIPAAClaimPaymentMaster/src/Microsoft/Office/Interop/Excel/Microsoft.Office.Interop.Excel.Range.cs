@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Interop.Excel
 {
     [ComImport]
-    [TypeIdentifier]
     [Guid("00020846-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Range : IEnumerable
@@ -33,6 +32,14 @@ namespace Microsoft.Office.Interop.Excel
         {
             [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
             [DispId(435)]
+            get;
+        }
+
+        [DispId(238)]
+        Range Cells
+        {
+            [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+            [DispId(238)]
             get;
         }
 

@@ -121,7 +121,8 @@ namespace HIPAAUtilities
             using (FileStream stream = new FileStream(fileName, FileMode.Create))
             using (ZipArchive zip = new ZipArchive(stream, ZipArchiveMode.Create))
             {
-                // The mimetype comes first and uncompressed, so that readers can tell the format.
+                // The mimetype comes first, as the format asks (Mono's zip deflates it all the same,
+                // which LibreOffice accepts).
                 using (Stream entry = zip.CreateEntry("mimetype", CompressionLevel.NoCompression).Open())
                 {
                     byte[] bytes = Encoding.ASCII.GetBytes(MimeType);

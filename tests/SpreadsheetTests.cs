@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Xml.Linq;
+using DynamicArrayNamespace;
+using HIPAAClaimPaymentMaster.Classes;
+using HIPAAUtilities;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The spreadsheet export of Data/835/sample.835 as Commands835 runs it: Handler835's claims
+    /// collected at ClaimIsReady, then PrintExcel835's Initialize, Print and Finish with the settings
+    /// that Frm835ExportSetup saves ("Group" and "Group\Field" entries, flat adjustment lists).
+    /// </summary>
+    public class SpreadsheetTests
+    {
+        private const string HC = "HC - Health Care Financing Administration Common Procedural Coding System (HCPCS) Codes";
+        private const string CO = "Contractual Obligations";
+        private const string PR = "Patient Responsibility";
+        private static readonly XNamespace Table = "urn:oasis:names:tc:opendocument:xmlns:table:1.0";
+
+        /// <summary>The ODS rows that are not blank, cells joined by commas (a covered cell is empty).</summary>
+        private static readonly string[] OdsRows =
+        {
+            "Claim Payment", "Id,Financial,Trn", "Id,PaymentAmount,CheckNumber", "1,1110.00,0012345678", "2,210.00,CHK556677",
+            "Paid Claims", "Id,PaymentId,Claim,", "Id,PaymentId,ClaimID,ClaimPaid",
+            "Claim - 1,1,PCN1001,640.00", "Claim - 2,2,PCN1002,480.00", "Claim - 3,3,PCN2001,210.00",
+            "Claim Line", "Id,ClaimID,Line,,", "Id,ClaimID,ProcedureCodeQual,ProcedureCode,ChargedAmount",
+            "1,Claim - 1," + HC + ",99214,300.00", "2,Claim - 1," + HC + ",93000,500.00", "3,Claim - 2," + HC + ",99213,150.00",
+            "4,Claim - 2," + HC + ",80053,400.00", "5,Claim - 3," + HC + ",97110,300.00",
+            "Claim Level Adjustment", "Id,ClaimID,AdjustmentGroup,AdjustmentAmount", "1,Claim - 1," + CO + ",10.00",
+            "Provider Level Adjustment", "Id,PaymentID,ProviderID,AdjustmentIdentifier,AdjustmentAmount",
+            "Claim - 2,2,1234567893,INT0001,-5.00", "Claim - 2,2,1234567893,OVP0001,15.00",
+            "Line Level Adjustment", "Id,LineID,AdjustmentGroup,AdjustmentAmount",
+            "1,1," + CO + ",30.00", "2,1," + PR + ",20.00", "3,2," + CO + ",65.00", "4,2," + CO + ",5.00", "5,2," + PR + ",30.00",
+            "6,3," + PR + ",20.00", "7,4," + CO + ",50.00", "8,5," + CO + ",60.00", "9,5,Other Adjustments,30.00"
+        };
+
+        private readonly string _dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Spreadsheets");
+
+        public SpreadsheetTests()
+        {
+            if (Directory.Exists(_dir)) Directory.Delete(_dir, true);
+            new Dictionaries835();
+            LogUtil.NewLogItem();
+        }
+
+        private static DynamicArray Fields(params string[] names)
+        {
+            var fields = new DynamicArray();
+            for (int i = 1; i <= names.Length; i++) fields.Value(i, 1).StringValue = names[i - 1];
+            return fields;
+        }
+
+        private Registry835 Settings(string format, string sheets, bool withFields)
+        {
+            Registry835 reg = Registry835.GetRegistryWrapper();
+            reg["SpreadsheetFile"] = _dir;
+            reg["SpreadsheetFormat"] = format;
+            reg["InSingleSheet"] = sheets;
+            reg.SetFieldInArray("PaymentNodesFieldsExport", withFields ? Fields("Financial", @"Financial\PaymentAmount", "Trn", @"Trn\CheckNumber") : null);
+            reg.SetFieldInArray("ClaimNodesFieldsExport", withFields ? Fields("Claim", @"Claim\ClaimID", @"Claim\ClaimPaid") : null);
+            reg.SetFieldInArray("ClaimLinesNodesFieldsExport", withFields ? Fields("Line", @"Line\ProcedureCodeQual", @"Line\ProcedureCode", @"Line\ChargedAmount") : null);
+            reg.SetFieldInArray("ClaimLevelAdjustment", withFields ? Fields("ClaimID", "AdjustmentGroup", "AdjustmentAmount") : null);
+            reg.SetFieldInArray("ProviderLevelAdjustment", withFields ? Fields("PaymentID", "ProviderID", "AdjustmentIdentifier", "AdjustmentAmount") : null);
+            reg.SetFieldInArray("LineLevelAdjustment", withFields ? Fields("LineID", "AdjustmentGroup", "AdjustmentAmount") : null);
+            return reg;
+        }
+
+        /// <summary>Parses the sample and exports its claims; returns the file written.</summary>
+        private string Export(string format, string sheets)
+        {
+            Settings(format, sheets, true);
+            string[] before = Directory.Exists(_dir) ? Directory.GetFiles(_dir) : new string[0];
+            var hndl = new Handler835();
+            hndl.ClaimIsReady += (s, e) => (hndl.lstitemPayment = hndl.lstitemPayment ?? new List<DynamicArray>()).Add(hndl.mitemPayment);
+            hndl.Parse(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", "sample.835"));
+
+            var print = new PrintExcel835 { ShortFileName = "sample.835" };
+            Assert.True(print.Initialize());
+            Assert.True(print.Print(hndl.lstitemPayment, "sample.835"));
+            print.Finish();
+            return Directory.GetFiles(_dir).Except(before).Single();
+        }
+
+        private static Dictionary<string, string[]> Sheets(string ods)
+        {
+            using (ZipArchive zip = ZipFile.OpenRead(ods))
+            using (Stream content = zip.GetEntry("content.xml").Open())
+                return XDocument.Load(content).Descendants(Table + "table").ToDictionary(t => (string)t.Attribute(Table + "name"),
+                    t => t.Elements(Table + "table-row").Select(r => string.Join(",", r.Elements().Select(c => c.Value))).Where(r => r != "").ToArray());
+        }
+
+        [Fact]
+        public void CsvHasARowPerPaymentClaimLineAndAdjustmentInTheChosenColumns()
+        {
+            string file = Export("csv", "S");
+
+            Assert.Equal(Path.Combine(_dir, "sample.csv"), file);
+            Assert.Equal(new[]
+            {
+                "Claim Payment", "Id,PaymentAmount,CheckNumber,", "1,1110.00,0012345678,", "2,210.00,CHK556677,",
+                "Paid Claim", "Id,PaymentId,ClaimID,ClaimPaid,", "Claim - 1,1,PCN1001,640.00,", "Claim - 2,2,PCN1002,480.00,", "Claim - 3,3,PCN2001,210.00,",
+                "Claim Line", "Id,ClaimID,ProcedureCodeQual,ProcedureCode,ChargedAmount,",
+                "1,Claim - 1," + HC + ",99214,300.00,", "2,Claim - 1," + HC + ",93000,500.00,", "3,Claim - 2," + HC + ",99213,150.00,",
+                "4,Claim - 2," + HC + ",80053,400.00,", "5,Claim - 3," + HC + ",97110,300.00,",
+                "Claim Level Adjustment", "Id,ClaimID,AdjustmentGroup,AdjustmentAmount,", "1,Claim - 1," + CO + ",10.00,",
+                "Provider Level Adjustment", "Id,PaymentID,ProviderID,AdjustmentIdentifier,AdjustmentAmount,",
+                "Claim - 2,2,1234567893,INT0001,-5.00,", "Claim - 2,2,1234567893,OVP0001,15.00,",
+                // LineID counts claims here, unlike the ODS export.
+                "Line Level Adjustment", "Id,LineID,AdjustmentGroup,AdjustmentAmount,",
+                "1,1," + CO + ",30.00,", "2,1," + PR + ",20.00,", "3,1," + CO + ",65.00,", "4,1," + CO + ",5.00,", "5,1," + PR + ",30.00,",
+                "6,2," + PR + ",20.00,", "7,2," + CO + ",50.00,", "8,3," + CO + ",60.00,", "9,3,Other Adjustments,30.00,"
+            }, File.ReadAllLines(file).Where(l => l != ""));
+            Assert.Contains("The file '" + _dir + @"\sample.csv' has been created", Log835.GetLog().ItemLogStringValue());
+
+            // A name that is taken gets a number.
+            Assert.Equal(Path.Combine(_dir, "sample_1.csv"), Export("csv", "S"));
+        }
+
+        [Fact]
+        public void OdsOnOneSheetHoldsEverySectionWithItsGroupHeaders()
+        {
+            string file = Export("ods", "S");
+
+            Assert.Equal(Path.Combine(_dir, "sample.ods"), file);
+            Dictionary<string, string[]> sheets = Sheets(file);
+            Assert.Equal(new[] { "Claim Payment" }, sheets.Keys);
+            Assert.Equal(OdsRows, sheets["Claim Payment"]);
+        }
+
+        [Fact]
+        public void OdsOnSixSheetsGivesEachSectionItsOwnSheet()
+        {
+            Dictionary<string, string[]> sheets = Sheets(Export("ods", "M"));
+
+            Assert.Equal(new[] { "Payment", "Paid Claim", "Claim Line", "Claim Level Adjustment", "Provider Level Adjustment", "Line Level Adjustment" }, sheets.Keys);
+            Assert.Equal(new[] { "Claim Payment", "Paid Claims", "Claim Line", "Claim Level Adjustment", "Provider Level Adjustment", "Line Level Adjustment" },
+                sheets.Values.Select(rows => rows[0]));
+            Assert.Equal(OdsRows, sheets.Values.SelectMany(rows => rows));
+        }
+
+        [Fact]
+        public void InitializeRefusesWithoutFolderFieldListsOrFormat()
+        {
+            Registry835 reg = Settings("ods", "S", false);
+            Assert.False(new PrintExcel835 { ShortFileName = "sample.835" }.Initialize());
+
+            Settings(null, "S", true);
+            Assert.False(new PrintExcel835 { ShortFileName = "sample.835" }.Initialize());
+
+            reg["SpreadsheetFile"] = null;
+            Assert.False(new PrintExcel835 { ShortFileName = "sample.835" }.Initialize());
+
+            Assert.Equal(new[]
+            {
+                "Error: You need to set up fields to be saved in the Spreadsheet file (menu item SpreadSheet -> SpreadSheet File Setup) !",
+                "Error: You need to set up a format (XLS, XLSX or ODS) of the Spreadsheet file (menu item Setup -> SpreadSheet File Setup) !",
+                "Error: You need to determine the directory where the Spreadsheet file will be saved!"
+            }, Log835.GetLog().ItemLogStringValue().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.False(Directory.Exists(_dir));
+        }
+
+        [Fact]
+        public void ExcelFormatsReportTheMissingExcelAndWriteNothing()
+        {
+            Settings("xlsx", "M", true);
+
+            Assert.False(new PrintExcel835 { ShortFileName = "sample.835" }.Initialize());
+
+            Assert.StartsWith("Error: ", Log835.GetLog().ItemLogStringValue());
+            Assert.Empty(Directory.GetFiles(_dir));
+        }
+    }
+}

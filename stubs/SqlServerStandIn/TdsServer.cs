@@ -215,8 +215,9 @@ namespace SqlServerStandIn
                     if (closing) break;
                 }
             }
-            catch (Exception e) when (e is IOException || e is EndOfStreamException || e is ObjectDisposedException || e is SocketException)
+            catch (Exception)
             {
+                // A closed socket or a request the stand-in can't read ends the connection.
             }
             finally
             {
@@ -318,7 +319,7 @@ namespace SqlServerStandIn
         {
             string Text(int at) => Encoding.Unicode.GetString(message, BitConverter.ToUInt16(message, at), BitConverter.ToUInt16(message, at + 2) * 2);
             string user = Text(40);
-            // The password travels with each byte XORed with 0xA5 and its nibbles swapped.
+            // The password travels with the nibbles of each byte swapped, then XORed with 0xA5.
             byte[] hidden = message.Skip(BitConverter.ToUInt16(message, 44)).Take(BitConverter.ToUInt16(message, 46) * 2).ToArray();
             string password = Encoding.Unicode.GetString(hidden.Select(b => (byte)(((b ^ 0xA5) << 4 | (b ^ 0xA5) >> 4) & 0xFF)).ToArray());
             string database = Text(68);
@@ -529,7 +530,7 @@ namespace SqlServerStandIn
         {
             const RegexOptions I = RegexOptions.IgnoreCase;
             // T-SQL runs statements together without ';' (e.g. "... WHERE ID = 5DELETE FROM ...").
-            sql = Regex.Replace(sql, @"(?<=\S)\s*(?=(DELETE\s+FROM|SET\s+(FMTONLY|NO_BROWSETABLE))\b)", ";", I);
+            sql = Regex.Replace(sql, @"(?:(?<=\S)\s+|(?<=[^\s\w]|\d))(?=(DELETE\s+FROM|SET\s+(FMTONLY|NO_BROWSETABLE))\b)", ";", I);
             sql = Regex.Replace(sql, @"(\[dbo\]|\bdbo)\s*\.\s*(?=[\[\w])", "", I);
             sql = Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "strftime('%Y-%m-%d %H:%M:%f', 'now', 'localtime')", I);
             sql = Regex.Replace(sql, @"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", "last_insert_rowid()", I);

@@ -238,10 +238,7 @@ namespace SqlServerStandIn
             return buffer;
         }
 
-        /// <summary>
-        /// Sends a reply in TDS packets of at most 4096 bytes, each in a SMUX frame under MARS, all in one
-        /// write: Mono's SqlClient fails on a reply whose later packets are not there yet when it reads.
-        /// </summary>
+        /// <summary>Sends a reply in TDS packets of at most 4096 bytes, each in a SMUX frame under MARS.</summary>
         private void Send(int sid, byte[] data)
         {
             const int max = 4096 - 8;

@@ -1,0 +1,97 @@
+using EmbeddedResourcesHandler;
+using SolneVio;
+using SolneVio.Services;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// SolneVio's export job, ExportAsync with DbEngine.MSSQL, on the SQL Server stand-in.
+    /// </summary>
+    public class SolneVioExportTests : IClassFixture<SqlServerFixture>
+    {
+        private readonly SqlServerFixture sql;
+        private readonly List<TableStructure> tables = TableStructure.GetSqlTableStructure(
+            new List<string> { "Customers.sql", "Orders.sql" }, new List<string>(), "Relations.txt").Tables;
+
+        public SolneVioExportTests(SqlServerFixture sql)
+        {
+            this.sql = sql;
+        }
+
+        private DatabaseInfo Info(string password) =>
+            new DatabaseInfo(DbEngine.MSSQL, sql.Server, "Export", SqlServerFixture.User, password, false, null);
+
+        /// <summary>
+        /// Customers 10 and 20 with their orders, keyed as in an import file.
+        /// </summary>
+        private static DataSet Rows()
+        {
+            var ds = new DataSet();
+            var customers = ds.Tables.Add("Customers");
+            foreach (var c in new[] { "CustomerID", "Name", "Status", "CreditLimit", "Created" }) customers.Columns.Add(c);
+            customers.Rows.Add("10", "Ann", "Active", "1500.00", "2024-01-02 10:00:00");
+            customers.Rows.Add("20", "Bob", "", "", "");
+            var orders = ds.Tables.Add("Orders");
+            foreach (var c in new[] { "OrderID", "CustomerID", "Amount", "Quantity", "OrderDate" }) orders.Columns.Add(c);
+            orders.Rows.Add("7", "20", "99.95", "2", "2024-01-05");
+            orders.Rows.Add("8", "10", "5.00", "", "");
+            return ds;
+        }
+
+        private List<string> Query(string text, params object[] values)
+        {
+            using (var connection = new SqlConnection(sql.ConnectionString()))
+            using (var command = new SqlCommand(text, connection))
+            {
+                connection.Open();
+                for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("@p" + i, values[i]);
+                var rows = new List<string>();
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                        rows.Add(string.Join(" ", Enumerable.Range(0, reader.FieldCount).Select(i => string.Format(CultureInfo.InvariantCulture, "{0}", reader[i]))));
+                }
+                return rows;
+            }
+        }
+
+        [Fact]
+        public async Task ExportRenumbersKeysAfterTheTableRowsAndKeepsTheOrdersWithTheirCustomers()
+        {
+            // The tables come from the same embedded scripts as the structure; one customer is there already.
+            var scripts = new EmbeddedResourcesServices(typeof(TableStructure).Assembly);
+            Query(scripts.GetFileString("Customers.sql"));
+            Query(scripts.GetFileString("Orders.sql"));
+            Query("INSERT INTO [dbo].[Customers] ([Name]) VALUES (@p0)", "Existing");
+
+            List<string> messages = null;
+            Assert.Empty(await Rows().ExportAsync(tables, Info(SqlServerFixture.Password), (m, p) => { }, f => messages = f));
+            Assert.Empty(messages);
+            // A second export of the same rows continues the keys.
+            Assert.Empty(await Rows().ExportAsync(tables, Info(SqlServerFixture.Password), (m, p) => { }, f => { }));
+
+            Assert.Equal(new[] { "1 Existing", "2 Ann", "3 Bob", "4 Ann", "5 Bob" },
+                Query("SELECT [CustomerID], [Name] FROM [Customers] ORDER BY [CustomerID]"));
+            Assert.Equal(new[] { "1 3 Bob 99.95 2", "2 2 Ann 5.00 ", "3 5 Bob 99.95 2", "4 4 Ann 5.00 " },
+                Query("SELECT o.[OrderID], c.[CustomerID], c.[Name], o.[Amount], o.[Quantity] FROM [Orders] o " +
+                      "JOIN [Customers] c ON c.[CustomerID] = o.[CustomerID] ORDER BY o.[OrderID]"));
+        }
+
+        [Fact]
+        public async Task ExportWhoseConnectionCannotBeOpenedReportsIt()
+        {
+            bool finished = false;
+            var error = await Assert.ThrowsAsync<SqlException>(() =>
+                Rows().ExportAsync(tables, Info("wrong"), (m, p) => { }, f => finished = true));
+            Assert.Contains("Login failed", error.Message);
+            Assert.False(finished);
+        }
+    }
+}

@@ -327,15 +327,15 @@ namespace SqlServerStandIn
                 closing = true;
                 return;
             }
-            int rc = SQLitePCL.raw.sqlite3_open_v2(server.DataFile, out db, SQLitePCL.raw.SQLITE_OPEN_READWRITE | SQLitePCL.raw.SQLITE_OPEN_CREATE, null);
+            int rc = raw.sqlite3_open_v2(server.DataFile, out db, raw.SQLITE_OPEN_READWRITE | raw.SQLITE_OPEN_CREATE, null);
             if (rc != 0)
             {
-                WriteError(w, new TdsError(4060, $"Cannot open database \"{database}\": {SQLitePCL.raw.sqlite3_errstr(rc).utf8_to_string()}", 11));
+                WriteError(w, new TdsError(4060, $"Cannot open database \"{database}\": {raw.sqlite3_errstr(rc).utf8_to_string()}", 11));
                 Done(w, 0xFD, DoneError, 0, 0);
                 closing = true;
                 return;
             }
-            SQLitePCL.raw.sqlite3_busy_timeout(db, 10000);
+            raw.sqlite3_busy_timeout(db, 10000);
             EnvChange(w, 1, database.Length > 0 ? database : "master", "master");
             EnvChange(w, 4, BitConverter.ToInt32(message, 8).ToString(Inv), "4096");
             w.Write((byte)0xE3);

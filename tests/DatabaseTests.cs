@@ -72,7 +72,7 @@ namespace Tests
             table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column], System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 
         /// <summary>Clicks "Create Table" on every tab of the form, as the user does.</summary>
-        private static void CreateTables()
+        internal static void CreateTables()
         {
             using (var form = new Frm835CreateTables(true, false, false))
             {

@@ -530,6 +530,9 @@ namespace HIPAAClaimPaymentMaster.Classes
             // decimals may therefore split into separate cells.
             format.Culture.NumberFormat.NumberDecimalSeparator = ",";
             format.Encoding = new System.Text.UTF8Encoding();
+            // Lines end as the setup's template writes them (Environment.NewLine); EPPlus expects
+            // "\r\n" otherwise, which reads a template written under Mono as one line.
+            format.EOL = Environment.NewLine;
 
             var m_Source = new FileInfo(filePath);
             using (var excelPackage = new ExcelPackage())
@@ -2157,72 +2160,68 @@ namespace HIPAAClaimPaymentMaster.Classes
                                                             dr2[STATUS_COLUMN] = ROW_PROCESS_FAILED;
                                                         }
                                                     }
-                                                }
-                                            }
-
-
-                                            DataTable dtClaimLinesAdjustment = ds.Tables["PaidClaimLineAdjustment"];
-                                            if (dtClaimLinesAdjustment != null && dtClaimLinesAdjustment.Rows.Count > 0 && dtClaimLinesAdjustment.Columns.Count > 0)
-                                            {
-                                                if (!dtClaimLinesAdjustment.Columns.Contains(ERROR_MESSAGE))
-                                                {
-                                                    dtClaimLinesAdjustment.Columns.Add(ERROR_MESSAGE);
-                                                }
-                                                if (!dtClaimLinesAdjustment.Columns.Contains(STATUS_COLUMN))
-                                                {
-                                                    dtClaimLinesAdjustment.Columns.Add(STATUS_COLUMN);
-                                                }
-                                                if (!dtClaimLinesAdjustment.Columns.Contains(LineId))
-                                                {
-                                                    dtClaimLinesAdjustment.Columns.Add(LineId);
-                                                }
-                                                List<string> lstClaimLinesAdjustment = dtClaimLinesAdjustment.Columns.Cast<DataColumn>().Where(m => m.ColumnName != STATUS_COLUMN && m.ColumnName != ERROR_MESSAGE).Select(p => p.ColumnName).ToList(); ;
-                                                List<object> claimLinesAdjustmentValues = new List<object>();
-                                                // Adjustments are selected by the file LineId of the
-                                                // last line processed in the loop above. They are
-                                                // inserted after all lines of the claim have been
-                                                // handled.
-                                                DataRow[] drClaimLinesAdjustment = dtClaimLinesAdjustment.Select("LineId = " + paidClameLineTableId + "");
-                                                foreach (DataRow dr2 in drClaimLinesAdjustment)
-                                                {
-                                                    foreach (string s in lstClaimLinesAdjustment)
+                                                    DataTable dtClaimLinesAdjustment = ds.Tables["PaidClaimLineAdjustment"];
+                                                    if (dtClaimLinesAdjustment != null && dtClaimLinesAdjustment.Rows.Count > 0 && dtClaimLinesAdjustment.Columns.Count > 0)
                                                     {
-                                                        if (!s.Equals(STATUS_COLUMN, StringComparison.OrdinalIgnoreCase) && !s.Equals(LineId, StringComparison.OrdinalIgnoreCase) && !s.Equals(ERROR_MESSAGE, StringComparison.OrdinalIgnoreCase))
+                                                        if (!dtClaimLinesAdjustment.Columns.Contains(ERROR_MESSAGE))
                                                         {
-                                                            if (string.IsNullOrEmpty(Convert.ToString(dr2[s])))
-                                                            {
-                                                                claimLinesAdjustmentValues.Add(null);
-                                                            }
-                                                            else
-                                                            {
-                                                                claimLinesAdjustmentValues.Add(Common.RemoveSpecialCharacter(Convert.ToString(dr2[s])));
-                                                            }
+                                                            dtClaimLinesAdjustment.Columns.Add(ERROR_MESSAGE);
                                                         }
-                                                        // The LineId column stays in the insert list but is
-                                                        // filled with the new database line ID rather than
-                                                        // the spreadsheet value. Because of this, the column
-                                                        // must exist, which is why it is added when absent.
-                                                        if (s.Equals(LineId, StringComparison.OrdinalIgnoreCase))
+                                                        if (!dtClaimLinesAdjustment.Columns.Contains(STATUS_COLUMN))
                                                         {
-                                                            paidClameLineTableId = paidClameLineTableIdInSuccess;
-                                                            claimLinesAdjustmentValues.Add(paidClameLineTableIdInSuccess.ToString());
+                                                            dtClaimLinesAdjustment.Columns.Add(STATUS_COLUMN);
                                                         }
-                                                    }
-                                                    if (claimLinesAdjustmentValues.Count > 0)
-                                                    {
-                                                        if (ExecuteInsert(TABLE_PAID_CLAIM_LINE_ADJUSTMENT, lstClaimLinesAdjustment, claimLinesAdjustmentValues) > 0)
+                                                        if (!dtClaimLinesAdjustment.Columns.Contains(LineId))
                                                         {
-                                                            claimLinesAdjustmentValues.Clear();
-                                                            long currentClaimLinesAdjustmentNo = 0;
-                                                            if (long.TryParse(_db.GetLastID(true, TABLE_PAID_CLAIM_LINE_ADJUSTMENT, ""), out currentClaimLinesAdjustmentNo))
+                                                            dtClaimLinesAdjustment.Columns.Add(LineId);
+                                                        }
+                                                        List<string> lstClaimLinesAdjustment = dtClaimLinesAdjustment.Columns.Cast<DataColumn>().Where(m => m.ColumnName != STATUS_COLUMN && m.ColumnName != ERROR_MESSAGE).Select(p => p.ColumnName).ToList(); ;
+                                                        List<object> claimLinesAdjustmentValues = new List<object>();
+                                                        // The adjustments of this line, selected by its
+                                                        // file LineId.
+                                                        DataRow[] drClaimLinesAdjustment = dtClaimLinesAdjustment.Select("LineId = " + paidClameLineTableId + "");
+                                                        foreach (DataRow drLineAdj in drClaimLinesAdjustment)
+                                                        {
+                                                            foreach (string s in lstClaimLinesAdjustment)
                                                             {
-                                                                dr2[STATUS_COLUMN] = ROW_PROCESS_SUCCESS;
+                                                                if (!s.Equals(STATUS_COLUMN, StringComparison.OrdinalIgnoreCase) && !s.Equals(LineId, StringComparison.OrdinalIgnoreCase) && !s.Equals(ERROR_MESSAGE, StringComparison.OrdinalIgnoreCase))
+                                                                {
+                                                                    if (string.IsNullOrEmpty(Convert.ToString(drLineAdj[s])))
+                                                                    {
+                                                                        claimLinesAdjustmentValues.Add(null);
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        claimLinesAdjustmentValues.Add(Common.RemoveSpecialCharacter(Convert.ToString(drLineAdj[s])));
+                                                                    }
+                                                                }
+                                                                // The LineId column stays in the insert list but is
+                                                                // filled with the new database line ID rather than
+                                                                // the spreadsheet value. Because of this, the column
+                                                                // must exist, which is why it is added when absent.
+                                                                if (s.Equals(LineId, StringComparison.OrdinalIgnoreCase))
+                                                                {
+                                                                    paidClameLineTableId = paidClameLineTableIdInSuccess;
+                                                                    claimLinesAdjustmentValues.Add(paidClameLineTableIdInSuccess.ToString());
+                                                                }
                                                             }
-                                                        }
-                                                        else
-                                                        {
-                                                            claimLinesAdjustmentValues.Clear();
-                                                            dr2[STATUS_COLUMN] = ROW_PROCESS_FAILED;
+                                                            if (claimLinesAdjustmentValues.Count > 0)
+                                                            {
+                                                                if (ExecuteInsert(TABLE_PAID_CLAIM_LINE_ADJUSTMENT, lstClaimLinesAdjustment, claimLinesAdjustmentValues) > 0)
+                                                                {
+                                                                    claimLinesAdjustmentValues.Clear();
+                                                                    long currentClaimLinesAdjustmentNo = 0;
+                                                                    if (long.TryParse(_db.GetLastID(true, TABLE_PAID_CLAIM_LINE_ADJUSTMENT, ""), out currentClaimLinesAdjustmentNo))
+                                                                    {
+                                                                        drLineAdj[STATUS_COLUMN] = ROW_PROCESS_SUCCESS;
+                                                                    }
+                                                                }
+                                                                else
+                                                                {
+                                                                    claimLinesAdjustmentValues.Clear();
+                                                                    drLineAdj[STATUS_COLUMN] = ROW_PROCESS_FAILED;
+                                                                }
+                                                            }
                                                         }
                                                     }
                                                 }

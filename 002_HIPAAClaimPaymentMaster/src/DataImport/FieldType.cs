@@ -7,6 +7,7 @@ namespace HIPAAClaimPaymentMaster.DataImport
     {
         PaymentFields,
         ClaimsFields,
-        ClaimLinesFields
+        ClaimLinesFields,
+        ProviderAdjustmentsFields
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using HIPAAUtilities;
+using ImportData = HIPAAUtilities.ImportData;
 using HIPAAClaimPaymentMaster.Classes;
 
 namespace HIPAAClaimPaymentMaster.DataImport

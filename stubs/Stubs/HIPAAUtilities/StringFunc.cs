@@ -92,5 +92,8 @@ namespace HIPAAUtilities
             }
             return -1;
         }
+
+        /// <summary>FindIndex with the code first: the index of the code's item, -1 when there is none.</summary>
+        public static int GetComboBoxIndex(this string code, ComboBox comboBox) => FindIndex(comboBox, code);
     }
 }

@@ -121,15 +121,36 @@ namespace HIPAAUtilities.Database
         }
 
         /// <summary>
-        /// The ID of the row just inserted into the table: the identity that SQL Server gave on
-        /// this connection when the table has a key, the highest ID otherwise.
+        /// Like ExecuteCommand(command), but with logError a failure is logged and gives -1
+        /// instead of an exception.
         /// </summary>
-        public string GetLastID(bool hasPK, string tableName)
+        public int ExecuteCommand(string command, bool logError)
+        {
+            try
+            {
+                return ExecuteCommand(command);
+            }
+            catch (Exception e) when (logError)
+            {
+                LogUtil.Current.ErrorMessage("Database command failed: " + LogUtil.MessageFromException(e));
+                return -1;
+            }
+        }
+
+        public string GetLastID(bool hasPK, string tableName) => GetLastID(hasPK, tableName, "");
+
+        /// <summary>
+        /// The ID of the row just inserted into the table: the identity that SQL Server gave on
+        /// this connection when the table has a key, the highest key otherwise. idColumn names the
+        /// key column ("" for ID).
+        /// </summary>
+        public string GetLastID(bool hasPK, string tableName, string idColumn)
         {
             using (DbCommand cmd = provider.CreateCommand())
             {
                 cmd.Connection = CurrentConnection;
-                cmd.CommandText = hasPK && provider is SqlClientFactory ? "SELECT @@IDENTITY" : "SELECT MAX(ID) FROM " + tableName;
+                cmd.CommandText = hasPK && provider is SqlClientFactory ? "SELECT @@IDENTITY"
+                    : "SELECT MAX(" + (idColumn == "" ? "ID" : idColumn) + ") FROM " + tableName;
                 return Convert.ToString(cmd.ExecuteScalar());
             }
         }

@@ -1087,7 +1087,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                     }
 
                                     // All lines fit on this page, so the segment moves on to PLB.
-                                    CurrentSubSection = 0;
+                                    CurrentSubSection = 1;
                                     PrintingExtensions.CurrentSubItem = 0;
                                     NewSegment = true;
                                     CurrentSegment = "PLB";
@@ -1108,7 +1108,9 @@ namespace HIPAAClaimPaymentMaster.Classes
                                 // CurrentItem and i to the next claim and restarts at HEADER. It
                                 // returns true, meaning the job is done, only once i has moved
                                 // past the last claim; otherwise it returns false so the next
-                                // claim starts on a fresh page.
+                                // claim starts on a fresh page. The finished claim is reported as
+                                // printed, as the PaymentItem layout does.
+                                OnRecordIsPrinted(new HIPAAUtilities.Print.RecordPrintedEventArgs(CurrentRecordPay));
                                 FirstPage = true; LastPayment = CurrentItem; CurrentItem = ++i; CurrentSegment = "HEADER"; return i > claims.Count;
                             }
                     }

@@ -11,14 +11,15 @@ namespace HIPAAUtilities.Print
 {
     /// <summary>
     /// SetTypeOfPrinting chooses the outputs for one EDI file, Print sends the form's pages (one
-    /// payment, or one claim) to each of them, Finish ends the file. The printer gets one job per
-    /// Print; each Print makes one image file (pages one below the other), and the index gets one
-    /// entry per record on it; the screen pages are kept and shown together in one preview window
-    /// by Finish. Pages are US letter.
+    /// payment, or one claim) to each of them, Finish ends the file. The form draws its pages on
+    /// US letter images, which go to the outputs: the printer gets one job per Print; each Print
+    /// makes one image file (pages one below the other), and the index gets one entry per record
+    /// on it; the screen pages are kept and shown together in one preview window by Finish.
     /// </summary>
     public class PrintProcessor
     {
-        private const float ImageDpi = 200f;
+        /// <summary>The resolution of the pages for the printer and the image files.</summary>
+        private const float PageDpi = 200f;
         private const float ScreenDpi = 96f;
 
         private readonly LogUtil _log;
@@ -55,10 +56,8 @@ namespace HIPAAUtilities.Print
             if (!print) return true;
 
             _printerName = string.IsNullOrEmpty(printerName) ? RegistryUtil.GetRegistryWrapper().RegistryValue("PrinterName") : printerName;
-            var settings = new PrinterSettings();
-            if (_printerName != "") settings.PrinterName = _printerName;
-            if (settings.IsValid) return true;
-            _log.ErrorMessage("Printer '" + settings.PrinterName + "' is not available.");
+            if (PrinterIsValid(_printerName)) return true;
+            _log.ErrorMessage("Printer '" + _printerName + "' is not available.");
             return false;
         }
 
@@ -66,11 +65,17 @@ namespace HIPAAUtilities.Print
         public bool Print(IPrintForm form)
         {
             if (_stopped) return false;
+            List<Bitmap> pages = null;
             try
             {
                 if (_screen) _screenPages.AddRange(DrawPages(form, ScreenDpi, new List<DynamicArray>()));
-                if (_image) SaveImage(form);
-                if (_print) PrintDocument(form);
+                if (_image || _print)
+                {
+                    var records = new List<DynamicArray>();
+                    pages = DrawPages(form, PageDpi, records);
+                    if (_image) SaveImage(pages, records);
+                    if (_print) ShowPages(pages, false);
+                }
                 return !_stopped;
             }
             catch (Exception e)
@@ -78,12 +83,16 @@ namespace HIPAAUtilities.Print
                 _log.ErrorMessage(e);
                 return false;
             }
+            finally
+            {
+                pages?.ForEach(page => page.Dispose());
+            }
         }
 
         /// <summary>Shows the pages kept for the screen, then forgets them.</summary>
         public void Finish()
         {
-            if (_screenPages.Count > 0) ShowPreview();
+            if (_screenPages.Count > 0) ShowPages(_screenPages, true);
             _screenPages.ForEach(page => page.Dispose());
             _screenPages.Clear();
         }
@@ -92,6 +101,21 @@ namespace HIPAAUtilities.Print
         public void Stop()
         {
             _stopped = true;
+        }
+
+        /// <summary>An empty name means the default printer; any error of the printing system counts as not valid.</summary>
+        private static bool PrinterIsValid(string name)
+        {
+            try
+            {
+                var settings = new PrinterSettings();
+                if (name != "") settings.PrinterName = name;
+                return settings.IsValid;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>Draws every page of the form on a white letter page; records gets the records drawn completely.</summary>
@@ -126,23 +150,17 @@ namespace HIPAAUtilities.Print
         }
 
         /// <summary>One file, named after the first record on it, and an index entry for each record.</summary>
-        private void SaveImage(IPrintForm form)
+        private void SaveImage(List<Bitmap> pages, List<DynamicArray> records)
         {
-            var records = new List<DynamicArray>();
-            List<Bitmap> pages = DrawPages(form, ImageDpi, records);
+            if (records.Count == 0) throw new InvalidOperationException("No record was printed completely, so the image has no name.");
             using (var image = new Bitmap(pages[0].Width, pages[0].Height * pages.Count, PixelFormat.Format24bppRgb))
             {
-                image.SetResolution(ImageDpi, ImageDpi);
+                image.SetResolution(PageDpi, PageDpi);
                 using (Graphics gr = Graphics.FromImage(image))
                 {
                     for (int i = 0; i < pages.Count; i++)
-                    {
                         gr.DrawImageUnscaled(pages[i], 0, i * pages[i].Height);
-                        pages[i].Dispose();
-                    }
                 }
-                if (records.Count == 0) throw new InvalidOperationException("No record was printed completely, so the image has no name.");
-
                 _pathProvider.GenerateImageFileName(records[0]);
                 string path = _pathProvider.ImageFilePath;
                 image.Save(path, _pathProvider.Format);
@@ -154,34 +172,31 @@ namespace HIPAAUtilities.Print
             }
         }
 
-        private void PrintDocument(IPrintForm form)
-        {
-            using (var document = new PrintDocument { DocumentName = _pathProvider.ShortFileName })
-            {
-                if (_printerName != "") document.PrinterSettings.PrinterName = _printerName;
-                if (_silent) document.PrintController = new StandardPrintController();
-                document.BeginPrint += form.BeginPrint;
-                document.PrintPage += form.PrintPage;
-                document.EndPrint += form.EndPrint;
-                document.Print();
-            }
-        }
-
-        /// <summary>A print preview window over the kept pages, one letter page each.</summary>
-        private void ShowPreview()
+        /// <summary>
+        /// The pages as a document, each on the sheet's corner: to the printer, or in a print
+        /// preview window.
+        /// </summary>
+        private void ShowPages(List<Bitmap> pages, bool preview)
         {
             int next = 0;
             using (var document = new PrintDocument { DocumentName = _pathProvider.ShortFileName })
-            using (var dialog = new PrintPreviewDialog { Document = document, WindowState = FormWindowState.Maximized })
             {
                 document.BeginPrint += (sender, e) => next = 0;
                 document.PrintPage += (sender, e) =>
                 {
                     e.Graphics.PageUnit = GraphicsUnit.Display;
-                    e.Graphics.DrawImage(_screenPages[next], 0, 0, 850, 1100);
-                    e.HasMorePages = ++next < _screenPages.Count;
+                    e.Graphics.DrawImage(pages[next], -e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY, 850, 1100);
+                    e.HasMorePages = ++next < pages.Count;
                 };
-                dialog.ShowDialog();
+                if (preview)
+                {
+                    using (var dialog = new PrintPreviewDialog { Document = document, WindowState = FormWindowState.Maximized })
+                        dialog.ShowDialog();
+                    return;
+                }
+                if (_printerName != "") document.PrinterSettings.PrinterName = _printerName;
+                if (_silent) document.PrintController = new StandardPrintController();
+                document.Print();
             }
         }
     }

@@ -1,6 +1,5 @@
 using DynamicArrayNamespace;
 using HIPAAUtilities;
-using HIPAAsuiteSettingsManager;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using Ediware;

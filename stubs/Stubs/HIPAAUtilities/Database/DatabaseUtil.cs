@@ -155,6 +155,25 @@ namespace HIPAAUtilities.Database
             }
         }
 
+        /// <summary>
+        /// Puts the value of an image index field into its column of the new index row: dict maps the
+        /// field to the column, and only a column that the table selected is filled. An empty value is
+        /// left out, as is a value the column can't hold (reported).
+        /// </summary>
+        public static void WriteInIndexTableRow(DataTable table, DataRow row, Dictionary<string, string> dict, string field, string value, LogUtil log)
+        {
+            if (string.IsNullOrEmpty(value) || !dict.TryGetValue(field, out string column) || !table.Columns.Contains(column))
+                return;
+            try
+            {
+                row[column] = Convert.ChangeType(value, table.Columns[column].DataType, CultureInfo.InvariantCulture);
+            }
+            catch (Exception e)
+            {
+                ErrorMessage(e.Message, table.TableName, "WriteInIndexTableRow", 0, value, field, log);
+            }
+        }
+
         /// <summary>Logs a value that was not written as it came.</summary>
         public static void ErrorMessage(string message, string tableName, string method, int line, string value, string field, LogUtil log)
         {

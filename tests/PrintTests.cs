@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using HIPAAClaimPaymentMaster.Classes;
+using HIPAAUtilities.Print;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The remittance pages of Data/835/sample.835 (two payments: claims PCN1001 and PCN1002, then
+    /// PCN2001) written as image files with their index file, through PrintProcessor, PaymentForm,
+    /// ImagePathProvider835 and ImageInfoProvider835 joined to Handler835 the way
+    /// Commands835.ParseFile and Hndl_ClaimIsReady join them; the index table on the SQL Server
+    /// stand-in.
+    /// </summary>
+    public class PrintTests : IClassFixture<SqlServerFixture>
+    {
+        private static readonly string Out = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PrintOut");
+        private static readonly string Images = Path.Combine(Out, "images");
+        private static readonly string Index = Path.Combine(Out, "index");
+
+        private readonly Registry835 _reg = Registry835.GetRegistryWrapper();
+        private readonly SqlServerFixture _server;
+
+        public PrintTests(SqlServerFixture server)
+        {
+            _server = server;
+            if (Directory.Exists(Out)) Directory.Delete(Out, true);
+            new Dictionaries835();
+            _reg["ImageFormat"] = "PNG";
+            _reg["ImageFilesDir"] = Images;
+            _reg["ImageFolder"] = null;
+            _reg["ImageFilename"] = "ClaimID";
+            _reg["DisplayMode"] = null;
+            _reg["FormStyle"] = null;
+            _reg["CreateImageInfoFile"] = "True";
+            _reg["ImageInfoDir"] = Index;
+            _reg["ImageIndex"] = string.Join(Convert.ToChar(254).ToString(), "EDIFilename", "ImageFilename", "ClaimNo", "PayorName", "AmountPaid");
+            _reg["WriteImageInfoRecord"] = null;
+        }
+
+        /// <summary>Parses the file and hands each payment, or each claim, to the printer as Commands835 does.</summary>
+        private static void ImageFile(string file, bool pageForEachClaim)
+        {
+            var prnt = new PrintProcessor(Log835.GetLog(), true);
+            var eop = new List<string>();
+            using (var infoProvider = new ImageInfoProvider835())
+            {
+                Assert.True(prnt.SetTypeOfPrinting(new ImagePathProvider835(file), infoProvider, false, true, false, null));
+                var form = new PaymentForm();
+                var hndl = new Handler835();
+                hndl.ClaimIsReady += (s, e) =>
+                {
+                    if (pageForEachClaim)
+                    {
+                        form.SetRecord(hndl.mitemPayment, hndl.mlngClaimCounter835);
+                        Assert.True(prnt.Print(form));
+                        return;
+                    }
+                    eop.Add(hndl.mitemPayment.StringValue);
+                    if (!e.LastClaimInPayment) return;
+                    form.SetRecordSet(eop);
+                    Assert.True(prnt.Print(form));
+                    eop.Clear();
+                };
+                hndl.FinishParsing += (s, e) => prnt.Finish();
+                hndl.Parse(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", file));
+            }
+        }
+
+        private static string[] ImageNames() => Directory.GetFiles(Images).Select(Path.GetFileName).OrderBy(n => n).ToArray();
+
+        private static string[] IndexLines() => File.ReadAllLines(Path.Combine(Index, "sample_ImageInfo.txt"));
+
+        private static string IndexLine(string image, string claim, string paid) =>
+            string.Join("\t", "sample.835", Path.Combine(Images, image), claim, "ACME HEALTH PLAN", paid);
+
+        [Fact]
+        public void EachPaymentBecomesOneImageNamedAfterItsFirstClaimWithAnIndexLineAndRowPerClaim()
+        {
+            using (var connection = new SqlConnection(_server.ConnectionString()))
+            using (var create = new SqlCommand("CREATE TABLE ImageIndex (ID int IDENTITY(1,1) PRIMARY KEY, EDIFilename nvarchar(50), " +
+                "ImageFilename nvarchar(400), ClaimNo nvarchar(50), PayorName nvarchar(60), AmountPaid decimal(12,2))", connection))
+            {
+                connection.Open();
+                create.ExecuteNonQuery();
+            }
+            _reg["WriteImageInfoRecord"] = "True";
+            _reg["ImageIndexTable"] = "ImageIndex";
+            _reg["ImageIndexType"] = "SQL Server";
+            _reg["ImageIndexDSN"] = _server.Server;
+            _reg["ImageIndexDatabase"] = "Tests";
+            _reg["ImageIndexUsername"] = SqlServerFixture.User;
+            _reg["ImageIndexPassword"] = SqlServerFixture.Password;
+
+            ImageFile("sample.835", false);
+
+            Assert.Equal(new[] { "PCN1001.png", "PCN2001.png" }, ImageNames());
+            // Letter pages at 200 dpi, one below the other: the first payment takes two.
+            using (var image = new Bitmap(Path.Combine(Images, "PCN1001.png")))
+                Assert.Equal(new Size(1700, 2 * 2200), image.Size);
+            using (var image = new Bitmap(Path.Combine(Images, "PCN2001.png")))
+                Assert.Equal(new Size(1700, 2200), image.Size);
+            Assert.Equal(new[]
+            {
+                IndexLine("PCN1001.png", "PCN1001", "640.00"),
+                IndexLine("PCN1001.png", "PCN1002", "480.00"),
+                IndexLine("PCN2001.png", "PCN2001", "210.00")
+            }, IndexLines());
+            var rows = new DataTable();
+            using (var adapter = new SqlDataAdapter("SELECT ImageFilename, ClaimNo, AmountPaid FROM ImageIndex ORDER BY ID", _server.ConnectionString()))
+                adapter.Fill(rows);
+            Assert.Equal(new[] { "PCN1001.png|PCN1001|640.00", "PCN1001.png|PCN1002|480.00", "PCN2001.png|PCN2001|210.00" },
+                rows.Rows.Cast<DataRow>().Select(r => Path.GetFileName((string)r[0]) + "|" + r[1] + "|" + ((decimal)r[2]).ToString("0.00")));
+        }
+
+        [Fact]
+        public void SingleClaimModeGivesEachClaimItsImageAndAnotherRunNewNames()
+        {
+            _reg["DisplayMode"] = "SingleClaim";
+            ImageFile("sample.835", true);
+            ImageFile("sample.835", true);
+
+            Assert.Equal(new[] { "PCN1001.png", "PCN1001_1.png", "PCN1002.png", "PCN1002_1.png", "PCN2001.png", "PCN2001_1.png" }, ImageNames());
+            Assert.Equal(IndexLine("PCN1002.png", "PCN1002", "480.00"), IndexLines()[1]);
+            Assert.Equal(IndexLine("PCN1002_1.png", "PCN1002", "480.00"), IndexLines()[4]);
+        }
+
+        [Fact]
+        public void TheSecondFormStyleNamesAndIndexesItsImagesToo()
+        {
+            _reg["FormStyle"] = "False";
+            _reg["ImageFolder"] = StandardImagePathProvider.SameAsClaimFile;
+            _reg["ImageFormat"] = "JPEG";
+            ImageFile("sample.835", false);
+
+            string folder = Path.Combine(Images, "sample");
+            Assert.Equal(new[] { "PCN1001.jpeg", "PCN2001.jpeg" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(new[] { "PCN1001", "PCN1002", "PCN2001" }, IndexLines().Select(line => line.Split('\t')[2]));
+            Assert.Equal(Path.Combine(folder, "PCN1001.jpeg"), IndexLines()[1].Split('\t')[1]);
+        }
+
+        [Fact]
+        public void SettingsThatCantBeUsedStopThePrintingBeforeTheFileIsParsed()
+        {
+            var prnt = new PrintProcessor(Log835.GetLog(), true);
+            using (var infoProvider = new ImageInfoProvider835())
+            {
+                _reg["ImageFormat"] = "PDF";
+                Assert.False(prnt.SetTypeOfPrinting(new ImagePathProvider835("sample.835"), infoProvider, false, true, false, null));
+                _reg["ImageFormat"] = "PNG";
+                _reg["ImageFilesDir"] = null;
+                Assert.False(prnt.SetTypeOfPrinting(new ImagePathProvider835("sample.835"), infoProvider, false, true, false, null));
+                Assert.False(prnt.SetTypeOfPrinting(new ImagePathProvider835("sample.835"), infoProvider, true, false, false, "No Such Printer"));
+            }
+            string log = Log835.GetLog().ItemLogStringValue();
+            Assert.Contains("Image format 'PDF' is not supported.", log);
+            Assert.Contains("Directory for image files is not set!", log);
+            Assert.Contains("Printer 'No Such Printer' is not available.", log);
+        }
+    }
+}

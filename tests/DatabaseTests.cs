@@ -27,17 +27,24 @@ namespace Tests
         public DatabaseTests(SqlServerFixture server)
         {
             _server = server;
-            _reg["DatabaseType"] = "SQL Server";
-            _reg["Server"] = server.Server;
-            _reg["Database"] = "HIPAA";
-            _reg["Username"] = SqlServerFixture.User;
-            _reg["Password"] = SqlServerFixture.Password;
+            UseStandIn(server);
+        }
+
+        /// <summary>Points the program at the stand-in, names the six tables and sets the exported fields.</summary>
+        internal static void UseStandIn(SqlServerFixture server)
+        {
+            Registry835 reg = Registry835.GetRegistryWrapper();
+            reg["DatabaseType"] = "SQL Server";
+            reg["Server"] = server.Server;
+            reg["Database"] = "HIPAA";
+            reg["Username"] = SqlServerFixture.User;
+            reg["Password"] = SqlServerFixture.Password;
             foreach (var table in new Dictionary<string, string>
             {
                 ["PaymentTable"] = "EDI_ClaimPayment", ["ClaimTable"] = "EDI_PaidClaims", ["ClaimAdjTable"] = "EDI_ClaimLevelAdjustments",
                 ["ClaimLinesTable"] = "EDI_PaidClaimLines", ["ClaimLineAdjTable"] = "EDI_PaidClaimLineAdj", ["PLBTable"] = "EDI_ProviderLevelAdjustments"
             })
-                _reg[table.Key] = table.Value;
+                reg[table.Key] = table.Value;
             // "Group\Field" rows as the field setup saves them; the payer name goes to a column of another name.
             Fields("PaymentFields", "Payment", "EDIFileName", "TransactionSetControlNo", "PaymentAmount", "CheckNumber", "EffectiveDate", "PayerName PAYER_NAME", "PayeeID");
             Fields("ClaimFields", "Claim", "PaymentID", "ClaimID", "ClaimStatus", "ClaimAmount", "ClaimPaid", "PatientLast", "RendProvOtherIDQual1", "RendProvOtherID1");
@@ -47,7 +54,7 @@ namespace Tests
             Fields("PBLFields", "PLB", "PaymentID", "ProviderID", "FiscalPeriodDate", "AdjustmentReason", "AdjustmentIdentifier", "AdjustmentAmount");
         }
 
-        private void Fields(string name, string group, params string[] fields)
+        internal static void Fields(string name, string group, params string[] fields)
         {
             var list = new DynamicArray();
             for (int i = 1; i <= fields.Length; i++)
@@ -56,7 +63,7 @@ namespace Tests
                 list.Value(i, 1).StringValue = group + "\\" + field[0];
                 if (field.Length > 1) list.Value(i, 2).StringValue = field[1];
             }
-            _reg.SetFieldInArray(name, list);
+            Registry835.GetRegistryWrapper().SetFieldInArray(name, list);
         }
 
         private DataTable Rows(string query)
@@ -72,7 +79,7 @@ namespace Tests
             table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column], System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 
         /// <summary>Clicks "Create Table" on every tab of the form, as the user does.</summary>
-        private static void CreateTables()
+        internal static void CreateTables()
         {
             using (var form = new Frm835CreateTables(true, false, false))
             {
@@ -92,7 +99,7 @@ namespace Tests
         }
 
         /// <summary>Parses the file and exports each claim as it is ready, as Commands835 does.</summary>
-        private static bool Export(string file)
+        internal static bool Export(string file)
         {
             var export = new SqlExport835();
             if (!export.Initialize(file))

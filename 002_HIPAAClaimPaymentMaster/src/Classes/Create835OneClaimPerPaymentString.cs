@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using HIPAAUtilities.CreateFiles;
-using EDI_Exchange.EDI_Transaction;
-using EDI_Exchange.SEL835;
 using DynamicArrayNamespace;
 
 namespace HIPAAClaimPaymentMaster.Classes

@@ -8,7 +8,6 @@ using DynamicArrayNamespace;
 
 using HIPAAUtilities;
 using HIPAAUtilities.CreateFiles;
-using HIPAAUtilities.FileFormatPlugIn;
 using HIPAAUtilities.Messages;
 
 using EDI_Exchange.Classes;

@@ -1,0 +1,89 @@
+// Stand-in for the maker's HIPAAUtilities.Database.Helpers.SqlWrapper and Mapper: table rows loaded as entity objects.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.Linq;
+
+namespace HIPAAUtilities.Database.Helpers
+{
+    /// <summary>
+    /// Loads rows of one table on the open connection of db and makes each an entity through
+    /// ParseEntity. schema, when not empty, qualifies the table name.
+    /// </summary>
+    public abstract class SqlWrapper
+    {
+        private readonly DatabaseUtil _db;
+        private readonly string _table;
+        private readonly LogUtil _log;
+
+        protected SqlWrapper(DatabaseUtil db, string tableName, string schema, LogUtil log)
+        {
+            _db = db;
+            _table = schema == "" ? tableName : schema + "." + tableName;
+            _log = log;
+        }
+
+        public abstract ISqlWrapperObject ParseEntity(DataRow row);
+
+        /// <summary>The entities of the rows that the query (a whole SELECT) returns.</summary>
+        public IEnumerable<ISqlWrapperObject> LoadEntities(string query) => Load(query, new List<long>());
+
+        /// <summary>The entities whose ID is one of ids, in the table's order.</summary>
+        public IEnumerable<ISqlWrapperObject> LoadEntities(List<long> ids)
+        {
+            List<long> distinct = ids.Distinct().ToList();
+            if (distinct.Count == 0) return new List<ISqlWrapperObject>();
+            bool named = _db.provider is SqlClientFactory;
+            string list = string.Join(", ", distinct.Select((id, i) => named ? "@ID" + i : "?"));
+            return Load("SELECT * FROM " + _table + " WHERE ID IN (" + list + ")", distinct);
+        }
+
+        private List<ISqlWrapperObject> Load(string query, List<long> parameters)
+        {
+            var table = new DataTable();
+            using (DbCommand cmd = _db.provider.CreateCommand())
+            using (DbDataAdapter adapter = _db.provider.CreateDataAdapter())
+            {
+                cmd.Connection = _db.CurrentConnection;
+                cmd.CommandText = query;
+                for (int i = 0; i < parameters.Count; i++)
+                {
+                    DbParameter parameter = cmd.CreateParameter();
+                    parameter.ParameterName = "@ID" + i;
+                    parameter.Value = parameters[i];
+                    cmd.Parameters.Add(parameter);
+                }
+                adapter.SelectCommand = cmd;
+                adapter.Fill(table);
+            }
+            _log.LogEvent("Rows read from " + _table + ": " + table.Rows.Count);
+            return table.Rows.Cast<DataRow>().Select(ParseEntity).ToList();
+        }
+    }
+
+    /// <summary>Maps table rows onto entity objects.</summary>
+    public static class Mapper
+    {
+        /// <summary>
+        /// A new T whose properties take the row's columns of the same name (any case): a property
+        /// of one of the given types gets the value converted to its type (NULL leaves it unset), a
+        /// string property the value as text ("" for NULL). Other properties stay unset.
+        /// </summary>
+        public static T ExplicitMap<T>(DataRow row, List<Type> types) where T : new()
+        {
+            var entity = new T();
+            foreach (var property in typeof(T).GetProperties().Where(p => p.CanWrite && row.Table.Columns.Contains(p.Name)))
+            {
+                object value = row[property.Name];
+                if (types.Contains(property.PropertyType) && value != DBNull.Value)
+                    property.SetValue(entity, Convert.ChangeType(value, property.PropertyType, CultureInfo.InvariantCulture));
+                else if (property.PropertyType == typeof(string))
+                    property.SetValue(entity, Convert.ToString(value, CultureInfo.InvariantCulture));
+            }
+            return entity;
+        }
+    }
+}

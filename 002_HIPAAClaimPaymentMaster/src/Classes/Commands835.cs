@@ -508,15 +508,15 @@ namespace HIPAAClaimPaymentMaster.Classes
                 _sqlExp.Finish();
             }
 
-            // In folder mode the next file is started from here, at the end of the current one. So
-            // everything above must finish using this file's state first.
-            if (UseDirectory)
-                ProcessFilesInEdiDirectory();
-
             if (NeedToExportToExcel)
             {
                 _print835.Finish();
             }
+
+            // In folder mode the next file is started from here, at the end of the current one. So
+            // everything above must finish using this file's state first.
+            if (UseDirectory)
+                ProcessFilesInEdiDirectory();
 
             // The handler is cleared only after the next file in the folder has been dealt with.
             // Until then the count properties keep reporting the values of the last handler.

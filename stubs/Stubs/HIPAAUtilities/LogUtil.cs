@@ -18,6 +18,8 @@ namespace HIPAAUtilities
         private static LogUtil _current;
 
         private StreamWriter _writer;
+        private int _files;
+        private int _claims;
 
         /// <summary>True when the program runs with its main form, false on the command line.</summary>
         public static bool FormIsVisible { get; set; }
@@ -93,6 +95,26 @@ namespace HIPAAUtilities
             ErrorsHappened = true;
             Write("Error: " + message);
             return Show(message, caption, buttons, icon);
+        }
+
+        /// <summary>
+        /// Logs how long the processing took since startTime (a time of day as logged at the start)
+        /// and how many payments or claims it handled.
+        /// </summary>
+        public void ProcessingTimeResultInLog(int count, string startTime, bool payments)
+        {
+            string what = (payments ? " payment" : " claim") + (count == 1 ? "" : "s");
+            string took = DateTime.TryParse(startTime, out DateTime start)
+                ? " in " + Math.Max((DateTime.Now - start).TotalSeconds, 0).ToString("0.0") + " s" : "";
+            LogEvent("Processed " + count + what + took + ", ended at " + DateTime.Now.ToString("HH:mm:ss"));
+        }
+
+        /// <summary>Adds a processed file with its claims to the totals of the run and logs them.</summary>
+        public void StatsInLog(int claims)
+        {
+            _files++;
+            _claims += claims;
+            LogEvent("Files processed: " + _files + "; claims: " + _claims);
         }
 
         /// <summary>Closes the log file; the next line opens it again.</summary>

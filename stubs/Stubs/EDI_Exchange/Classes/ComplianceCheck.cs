@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using HIPAAUtilities;
 
 namespace EDI_Exchange.Classes
@@ -32,7 +33,19 @@ namespace EDI_Exchange.Classes
             public long Before { get; }
         }
 
+        private readonly bool _showOnScreen;
         private string _type = "";
+
+        public ComplianceCheck()
+        {
+        }
+
+        /// <summary>A check whose faults are also shown in a message box (a run shown on screen).</summary>
+        public ComplianceCheck(bool showOnScreen)
+        {
+            _showOnScreen = showOnScreen;
+        }
+
         private string _version = "";
 
         public void Initialize(string transactionType, string version, string guide, object settings)
@@ -56,7 +69,11 @@ namespace EDI_Exchange.Classes
                 {
                     Offset offset = offsets?.FirstOrDefault(o => o.Level == level);
                     long number = i + 1 - (offset?.Skipped ?? 0) + (offset?.Before ?? 0);
-                    LogUtil.Current.LogEvent("Segment " + number + " (" + e[0] + "): " + message);
+                    string fault = "Segment " + number + " (" + e[0] + "): " + message;
+                    if (_showOnScreen)
+                        LogUtil.Current.LogEvent(fault, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    else
+                        LogUtil.Current.LogEvent(fault);
                     ok = false;
                 }
                 switch (e[0])
@@ -86,6 +103,17 @@ namespace EDI_Exchange.Classes
                 }
             }
             return ok;
+        }
+
+        /// <summary>
+        /// Records the processing of an incoming file in EDI Exchange's transaction log. The module
+        /// is not installed, so the entry goes into the program's log.
+        /// </summary>
+        public void WriteProcessingInTransLog(string tradingPartnerID, string fileName, string fileType, string firstRecordID, int count, string note,
+            DateTime start, DateTime end, string ediVersion, bool loaded, string filePath, string errorMessage, string response)
+        {
+            LogUtil.Current.LogEvent(string.Join("\t", "Transaction log:", tradingPartnerID, fileName, fileType, firstRecordID, count, note, start, end,
+                ediVersion, loaded ? "loaded" : "not loaded", filePath, errorMessage, response));
         }
 
         public void Dispose()

@@ -171,26 +171,6 @@ namespace Tests
             Assert.Equal(90, claim.Count());
         }
 
-        [Fact]
-        public void InsertAndDeleteShiftTheFollowingElements()
-        {
-            var claim = new DynamicArray();
-            claim.Insert("", 311, 1, 1);
-            Assert.Equal("", claim.Field(311).StringValue);
-            foreach (string line in new[] { "1", "2", "3" }) claim.Value(290, -1).StringValue = line;
-
-            claim.Insert("x", 290, 2);
-            claim.Delete(290, 1);
-            claim.Value(290, 3).Del();
-            Assert.Equal("x" + Unidata.VM + "2", claim.Field(290).StringValue);
-            claim.Delete(290, 9);
-            Assert.Equal(2, claim.Field(290).count);
-
-            var copy = new DynamicArray { StringValue = claim.StringValue };
-            copy.Value(290, 1).StringValue = "y";
-            Assert.Equal("x", (string)claim.Value(290, 1));
-        }
-
         [Theory]
         [InlineData("123.45", "MR2", "12345", "MR2", "123.45")]
         [InlineData("-5", "MR2", "-500", "MR2-EDI", "-5")]

@@ -89,13 +89,17 @@ namespace Tests
             return table;
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+        internal static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
-        private static void Click(Control control) => OnClick.Invoke(control, new object[] { EventArgs.Empty });
+        internal static void Click(Control control) => OnClick.Invoke(control, new object[] { EventArgs.Empty });
 
-        /// <summary>Runs open, which shows a modal window, and lets answer work that window once it is up.</summary>
-        private static void Modal(Action open, Action<Form> answer)
+        /// <summary>
+        /// Runs open, which shows a modal window, and lets answer work that window once it is up. A
+        /// failure of answer closes the window and is thrown when open returns.
+        /// </summary>
+        internal static void Modal(Action open, Action<Form> answer)
         {
+            Exception failure = null;
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
@@ -103,11 +107,20 @@ namespace Tests
                     Form window = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
                     if (window == null) return;
                     timer.Stop();
-                    answer(window);
+                    try
+                    {
+                        answer(window);
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                        window.Close();
+                    }
                 };
                 timer.Start();
                 open();
             }
+            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
         /// <summary>Checks the nodes ("Group\Field" or "Field") the way a click does: a field checks its group.</summary>

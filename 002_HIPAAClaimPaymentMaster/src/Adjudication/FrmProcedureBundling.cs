@@ -203,21 +203,21 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 
             int iCAS1;
             // The negative OA 94 moves the folded charges onto the bundle line. For example,
-            // folded lines of 3000 and 2000 give -5,000.00.
+            // folded lines of 3000 and 2000 give -5000.
             if (!_claimItem.Value(361, bundleline).Locate("94", out iCAS1, "AL"))
             {
                 iCAS1 = _claimItem.Value(360, bundleline).count + 1;
             }
             _claimItem.SubValue(360, bundleline, iCAS1).StringValue = "OA";
             _claimItem.SubValue(361, bundleline, iCAS1).StringValue = "94";                 
-            _claimItem.SubValue(362, bundleline, iCAS1).StringValue = (-bundleCharge).ToString("N2");
+            _claimItem.SubValue(362, bundleline, iCAS1).StringValue = (-bundleCharge).ToString("0");
 
             float resultAmt;
             float amtPaid;
             float.TryParse(_claimItem.Value(299, bundleline).StringValue, out resultAmt);  
             float.TryParse(txtAmt.Text, out amtPaid);  
-            // The entered amount is stored times 100. An entry of 80.00 is stored as "8,000.00".
-            _claimItem.Value(364, bundleline).StringValue = (amtPaid * 100).ToString("N2");
+            // The entered amount is stored times 100. An entry of 80.00 is stored as "8000".
+            _claimItem.Value(364, bundleline).StringValue = (amtPaid * 100).ToString("0");
             // The result is the combined charge minus the paid amount, truncated toward zero by
             // the cast. For example, 5000 + 5000 - 8000 = 2000 gives CO 45 of 2000.
             int bundleAmt = (int)(resultAmt + bundleCharge - (amtPaid * 100));
@@ -236,7 +236,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             {
                 _claimItem.SubValue(360, _lineNumbers[0], iCAS2).StringValue = "CO";
                 _claimItem.SubValue(361, _lineNumbers[0], iCAS2).StringValue = "45";
-                _claimItem.SubValue(362, _lineNumbers[0], iCAS2).StringValue = bundleAmt.ToString("N2");
+                _claimItem.SubValue(362, _lineNumbers[0], iCAS2).StringValue = bundleAmt.ToString();
             }
             else if (blnBundleAmt)
             {

@@ -322,11 +322,11 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     for (int i2 = 0; i2 < SuppAmountArray.Count; i2++)
                     {
                         string[] AmountItem = SuppAmountArray[i2];
-                        mitemClaim.SubValue(217, i2, 1).StringValue = AmountItem[0].Split(' ')[0];
+                        mitemClaim.SubValue(217, i2 + 1, 1).StringValue = AmountItem[0].Split(' ')[0];
                         mitemClaim.Iconv(AmountItem[1], "MR2", new int[3]
                         {
                             217,
-                            i2,
+                            i2 + 1,
                             2
                         });
                     }
@@ -338,8 +338,8 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     for (int k = 0; k < SuppQtyArray.Count; k++)
                     {
                         string[] QtyItem = SuppQtyArray[k];
-                        mitemClaim.SubValue(218, k, 1).StringValue = QtyItem[0].Split(' ')[0];
-                        mitemClaim.SubValue(218, k, 2).StringValue = QtyItem[1];
+                        mitemClaim.SubValue(218, k + 1, 1).StringValue = QtyItem[0].Split(' ')[0];
+                        mitemClaim.SubValue(218, k + 1, 2).StringValue = QtyItem[1];
                     }
                 }
 

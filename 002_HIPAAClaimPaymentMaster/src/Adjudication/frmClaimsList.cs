@@ -14,7 +14,6 @@ using HIPAAClaimMaster.Classes;
 using HIPAAClaimPaymentMaster.Classes;
 
 using HIPAAUtilities.Database;
-using HIPAAUtilities.Database.SQL;
 
 namespace HIPAAClaimPaymentMaster.Adjudication
 {

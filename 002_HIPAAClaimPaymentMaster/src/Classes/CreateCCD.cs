@@ -7,6 +7,7 @@ using DynamicArrayNamespace;
 using HIPAAUtilities;
 using HIPAAClaimPaymentMaster.Adjudication;
 using EDI_Exchange.Classes;
+using FileNames = EDI_Exchange.Classes.FileNames;
 
 
 namespace HIPAAClaimPaymentMaster.Classes
@@ -48,11 +49,11 @@ namespace HIPAAClaimPaymentMaster.Classes
             _company = Company;
             _tpName = TradingPartner.Name;
             _tp = TradingPartner; //Added for Filename discussion
-            int temp;
-            int.TryParse(OpenAmount, out temp);
-            // Turns whole units into cents, so "125" becomes "12500". Text that is not a whole
-            // number fails to parse and yields "0".
-            _amount = (temp * 100).ToString();
+            decimal temp;
+            decimal.TryParse(OpenAmount, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out temp);
+            // Turns units into cents, so "125.40" becomes "12540". Text that is not a number
+            // fails to parse and yields "0".
+            _amount = decimal.Round(temp * 100).ToString("0");
             string date = Claim.Oconv("D4/", 10);
             // If the date does not match MM/dd/yyyy, TryParseExact leaves _effectiveDate at
             // DateTime.MinValue, and that value is what the batch header prints.

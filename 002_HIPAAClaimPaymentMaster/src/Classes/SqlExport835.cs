@@ -640,7 +640,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     rowPosition++;
                 }
 
-                WriteInRow(newRow, mDictAdjPaymentTable, "CreationDate", DateTime.Now.ToString("yyyy - MM - dd HH: MM:ss"));
+                WriteInRow(newRow, mDictAdjPaymentTable, "CreationDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 WriteInRow(newRow, mDictAdjPaymentTable, "FilePath", fileName);
 
                 _adjPaymentTable.Rows.Add(newRow);

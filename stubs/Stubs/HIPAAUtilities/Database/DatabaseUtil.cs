@@ -109,6 +109,8 @@ namespace HIPAAUtilities.Database
             CurrentConnection?.Close();
         }
 
+        public void CloseSQLConnection() => CloseConnection();
+
         /// <summary>Runs a statement on the open connection and returns the number of rows it changed.</summary>
         public int ExecuteCommand(string command)
         {

@@ -1,0 +1,22 @@
+CREATE TABLE EDI_Claims (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ClaimNo varchar(80),
+    ClaimType varchar(1),
+    Version varchar(80),
+    Amount decimal(15,2),
+    BillProvLast varchar(80),
+    BillProvFirst varchar(80),
+    BillProvMiddle varchar(80),
+    BillProvSuffix varchar(80),
+    BillProvNPI varchar(80),
+    PatientLast varchar(80),
+    PatientFirst varchar(80),
+    PatientMiddle varchar(80),
+    PatientSuffix varchar(80),
+    ServiceDateFrom varchar(80),
+    ServiceDateTo varchar(80),
+    PayerName varchar(80),
+    PayerID varchar(80),
+    PayerResponsibility varchar(1),
+    ClaimStatus varchar(80)
+)

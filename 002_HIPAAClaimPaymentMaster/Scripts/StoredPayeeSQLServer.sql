@@ -1,0 +1,2 @@
+CREATE VIEW StoredPayee AS
+    SELECT * FROM Payee

@@ -55,7 +55,7 @@ namespace HIPAAClaimMaster.Classes
             yield return "Billing provider: " + (c.Value(18, 1).StringValue + ", " + c.Value(19, 1).StringValue).Trim(',', ' ') + "  NPI " + c.Value(23, 1).StringValue;
             for (int p = 1; p <= c.Field(80).count; p++)
                 yield return "Payer " + p + ": " + c.Value(80, p).StringValue + "  " + c.Value(82, p).StringValue;
-            yield return "Adjudicated " + c.Value(5, 1).StringValue + ", payment " + c.Value(8, 1).StringValue + ", paid " + c.Oconv("MR2", 104)
+            yield return "Adjudicated " + c.Oconv("D4/", 5, 1) + ", payment " + c.Value(8, 1).StringValue + ", paid " + c.Oconv("MR2", 104)
                 + ", status " + c.Value(6, 1).StringValue + " " + c.Value(7, 1).StringValue;
             for (int i = 1; i <= c.Field(205).count; i++)
                 yield return "  Claim adjustment " + c.Value(205, i).StringValue + "-" + c.Value(206, i).StringValue + " " + c.Oconv("MR2", 207, i);

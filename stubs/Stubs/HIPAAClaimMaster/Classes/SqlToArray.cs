@@ -71,6 +71,7 @@ namespace HIPAAClaimMaster.Classes
                 claim.Value(290, line).StringValue = line.ToString();
                 foreach (var (column, attribute, subValue) in LineColumns)
                 {
+                    if (Text(row, column) == "") continue;
                     if (subValue == 0) claim.Value(attribute, line).StringValue = Text(row, column);
                     else claim.SubValue(attribute, line, subValue).StringValue = Text(row, column);
                 }
@@ -85,8 +86,11 @@ namespace HIPAAClaimMaster.Classes
 
         private string Parameter() => _db.provider is SqlClientFactory ? "@ID" : "?";
 
+        /// <summary>The column's text, "" when the table lacks it; a number without trailing zeros.</summary>
         private static string Text(DataRow row, string column) =>
-            row.Table.Columns.Contains(column) ? Convert.ToString(row[column], CultureInfo.InvariantCulture).Trim() : "";
+            !row.Table.Columns.Contains(column) ? ""
+            : row[column] is decimal number ? number.ToString("0.####", CultureInfo.InvariantCulture)
+            : Convert.ToString(row[column], CultureInfo.InvariantCulture).Trim();
 
         private DataTable Fill(string tableName, string query, string id)
         {

@@ -23,6 +23,9 @@ namespace HIPAAUtilities
 
         public static RegistryUtil GetRegistryWrapper() => _childInstance;
 
+        /// <summary>Each registered name with its section, in the order they were added.</summary>
+        public IEnumerable<KeyValuePair<string, string>> RegisteredItems => _sections;
+
         private string ProgramKey => @"Software\" + GetType().Namespace.Split('.')[0];
 
         protected override string KeyOf(string name) =>

@@ -8,7 +8,6 @@ using DynamicArrayNamespace;
 
 using HIPAAUtilities;
 using HIPAAUtilities.CreateFiles;
-using HIPAAUtilities.FileFormatPlugIn;
 using HIPAAUtilities.Messages;
 
 using EDI_Exchange.Classes;
@@ -753,8 +752,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                 }
 
                 OutboxDir = "";
-                int idx = fileName.LastIndexOf('\\');
-                // The folder is the text before the last backslash. A name without a backslash, or
+                int idx = fileName.LastIndexOfAny(new char[] { '\\', '/' });
+                // The folder is the text before the last path separator. A name without one, or
                 // with one only at position 0, leaves OutboxDir empty.
                 if (idx > 0)
                 {
@@ -762,9 +761,9 @@ namespace HIPAAClaimPaymentMaster.Classes
                 }
                 FileName = fileName;
                 createdFileNames = WriteTextInFile(FileName, ResultString);
-                // FileName minus the folder and the backslashes at either end, so "C:\out\a.835"
+                // FileName minus the folder and the separators at either end, so "C:\out\a.835"
                 // becomes "a.835".
-                ShortFileName = FileName.Replace(OutboxDir, "").Trim(new char[] { '\\' });
+                ShortFileName = (OutboxDir == "" ? FileName : FileName.Replace(OutboxDir, "")).Trim(new char[] { '\\', '/' });
 
             }
             catch (Exception e)

@@ -185,6 +185,7 @@ namespace HIPAAClaimPaymentMaster
             // 
             this.mnuCreateFromDb.Name = "mnuCreateFromDb";
             this.mnuCreateFromDb.Text = "835 File from Database &Query...";
+            this.mnuCreateFromDb.Click += new System.EventHandler(this.MnuCreateFromDb_Click);
             // 
             // mnuImport
             // 

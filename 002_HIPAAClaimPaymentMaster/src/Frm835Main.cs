@@ -1,4 +1,5 @@
 using HIPAAClaimPaymentMaster.Classes;
+using HIPAAUtilities;
 using System;
 using System.Windows.Forms;
 
@@ -22,6 +23,45 @@ namespace HIPAAClaimPaymentMaster
             // The code sets get their menu items here; the command line loads them without menu in
             // Commands835.
             new Dictionaries835(mnuCodeSets);
+        }
+
+        /// <summary>
+        /// Runs a job with a new item log, and shows that log in the window afterwards.
+        /// </summary>
+        private void RunJob(Action job)
+        {
+            LogUtil.NewLogItem();
+            Cursor = Cursors.WaitCursor;
+            try
+            {
+                job();
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+                txtLog.Text = Log835.GetLog().ItemLogStringValue();
+            }
+        }
+
+        /// <summary>
+        /// The 835 file is built from the payments that the query finds, with the envelope of the
+        /// default company, and saved under the chosen name (a bare name goes to the outbox
+        /// folder).
+        /// </summary>
+        private void MnuCreateFromDb_Click(object sender, EventArgs e)
+        {
+            using (SaveFileDialog dlg = new SaveFileDialog { Title = "Save 835 File", Filter = "835 files (*.835)|*.835|All files (*.*)|*.*", OverwritePrompt = false })
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    CreateEdiFile(txtQuery.Text, dlg.FileName);
+                }
+            }
+        }
+
+        internal void CreateEdiFile(string query, string fileName)
+        {
+            RunJob(() => new Create835Service().CreateEdiFromCommandLine(query, fileName, "", false));
         }
 
         private void MnuOptions_Click(object sender, EventArgs e)

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using EDI_Exchange.Classes;
 using HIPAAClaimPaymentMaster.Classes;
 using HIPAAUtilities;
-using OfficeOpenXml;
 using static HIPAABase.Messages.HIPAAMessageBox;
 
 namespace HIPAAClaimPaymentMaster
@@ -48,7 +47,6 @@ namespace HIPAAClaimPaymentMaster
                     return -1;
                 }
 
-                ExcelPackage.LicenseContext = LicenseContext.NonCommercial;
                 ProgramUtil.SetDefaultAppSettings(Log835.GetLog());
 
                 // The mutex is created with initial ownership on every start; ok is false when

@@ -87,16 +87,19 @@ namespace HIPAAClaimPaymentMaster
             this.mnuOpenFile.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O)));
             this.mnuOpenFile.Name = "mnuOpenFile";
             this.mnuOpenFile.Text = "&Open File...";
+            this.mnuOpenFile.Click += new System.EventHandler(this.MnuOpenFile_Click);
             // 
             // mnuOpenFolder
             // 
             this.mnuOpenFolder.Name = "mnuOpenFolder";
             this.mnuOpenFolder.Text = "Open &Folder...";
+            this.mnuOpenFolder.Click += new System.EventHandler(this.MnuOpenFolder_Click);
             // 
             // mnuEditEdi
             // 
             this.mnuEditEdi.Name = "mnuEditEdi";
             this.mnuEditEdi.Text = "&Edit EDI File...";
+            this.mnuEditEdi.Click += new System.EventHandler(this.MnuEditEdi_Click);
             // 
             // mnuExit
             // 
@@ -123,6 +126,7 @@ namespace HIPAAClaimPaymentMaster
             this.mnuScreen.Tag = "Screen";
             this.mnuScreen.Name = "mnuScreen";
             this.mnuScreen.Text = "&Screen";
+            this.mnuScreen.Click += new System.EventHandler(this.MnuOutput_Click);
             // 
             // mnuPrint
             // 
@@ -130,6 +134,7 @@ namespace HIPAAClaimPaymentMaster
             this.mnuPrint.Tag = "Print";
             this.mnuPrint.Name = "mnuPrint";
             this.mnuPrint.Text = "&Print";
+            this.mnuPrint.Click += new System.EventHandler(this.MnuOutput_Click);
             // 
             // mnuImage
             // 
@@ -137,6 +142,7 @@ namespace HIPAAClaimPaymentMaster
             this.mnuImage.Tag = "Image";
             this.mnuImage.Name = "mnuImage";
             this.mnuImage.Text = "&Image";
+            this.mnuImage.Click += new System.EventHandler(this.MnuOutput_Click);
             // 
             // mnuDatabase
             // 
@@ -155,6 +161,7 @@ namespace HIPAAClaimPaymentMaster
             this.mnuStop.Enabled = false;
             this.mnuStop.Name = "mnuStop";
             this.mnuStop.Text = "S&top";
+            this.mnuStop.Click += new System.EventHandler(this.MnuStop_Click);
             // 
             // mnuSpreadSheetMenu
             // 
@@ -168,11 +175,13 @@ namespace HIPAAClaimPaymentMaster
             // 
             this.mnuSpreadsheetFromQuery.Name = "mnuSpreadsheetFromQuery";
             this.mnuSpreadsheetFromQuery.Text = "SpreadSheet from &Query";
+            this.mnuSpreadsheetFromQuery.Click += new System.EventHandler(this.MnuSpreadsheetFromQuery_Click);
             // 
             // mnuSpreadsheetSetup
             // 
             this.mnuSpreadsheetSetup.Name = "mnuSpreadsheetSetup";
             this.mnuSpreadsheetSetup.Text = "SpreadSheet File Setup...";
+            this.mnuSpreadsheetSetup.Click += new System.EventHandler(this.MnuSpreadsheetSetup_Click);
             // 
             // mnuCreate
             // 
@@ -199,11 +208,13 @@ namespace HIPAAClaimPaymentMaster
             // 
             this.mnuImportExcel.Name = "mnuImportExcel";
             this.mnuImportExcel.Text = "Import from &Excel or CSV File...";
+            this.mnuImportExcel.Click += new System.EventHandler(this.MnuImportExcel_Click);
             // 
             // mnuImportSetup
             // 
             this.mnuImportSetup.Name = "mnuImportSetup";
             this.mnuImportSetup.Text = "Import &Setup...";
+            this.mnuImportSetup.Click += new System.EventHandler(this.MnuImportSetup_Click);
             // 
             // mnuSetup
             // 
@@ -224,6 +235,7 @@ namespace HIPAAClaimPaymentMaster
             // 
             this.mnuSetupSpreadsheet.Name = "mnuSetupSpreadsheet";
             this.mnuSetupSpreadsheet.Text = "SpreadSheet File Setup...";
+            this.mnuSetupSpreadsheet.Click += new System.EventHandler(this.MnuSpreadsheetSetup_Click);
             // 
             // mnuCreateTables
             // 
@@ -328,6 +340,7 @@ namespace HIPAAClaimPaymentMaster
             this.Name = "Frm835Main";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "HIPAA Claim Payment Master";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Frm835Main_FormClosing);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.statusStrip1.ResumeLayout(false);

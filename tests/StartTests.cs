@@ -33,11 +33,12 @@ namespace Tests
             LogUtil.NewLogItem();
         }
 
-        /// <summary>Starts the program with a new HOME, so that its settings are new too.</summary>
+        /// <summary>Starts the program with a new HOME, so that its settings are new too; the command line without a display.</summary>
         private static Process Start(string arguments)
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "HIPAAClaimPaymentMaster.exe") + "\" " + arguments) { UseShellExecute = false };
             info.EnvironmentVariables["HOME"] = Directory.CreateDirectory(Path.Combine(Dir, "home")).FullName;
+            if (arguments != "") info.EnvironmentVariables.Remove("DISPLAY");
             return Process.Start(info);
         }
 

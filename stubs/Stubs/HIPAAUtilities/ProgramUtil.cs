@@ -6,13 +6,17 @@ namespace HIPAAUtilities
     public static class ProgramUtil
     {
         /// <summary>
-        /// Visual styles, GDI+ text, and an exception that no handler of a window catches goes to
-        /// the log instead of ending the program.
+        /// Visual styles and GDI+ text for the windows (not on the command line, which may run
+        /// without a display), and an exception that no handler of a window catches goes to the log
+        /// instead of ending the program.
         /// </summary>
         public static void SetDefaultAppSettings(LogUtil log)
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
+            if (LogUtil.FormIsVisible)
+            {
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+            }
             Application.ThreadException += (sender, e) => log.ErrorMessage(e.Exception);
         }
     }

@@ -115,7 +115,8 @@ namespace Tests
             string walk = string.Join(",", opened);
             Assert.StartsWith("&Open File...,DialogForm,Open &Folder...,DialogForm,&Edit EDI File...,DialogForm,SpreadSheet from &Query," +
                 "SpreadSheet File Setup...,Frm835ExportSetup,835 File from Database &Query...,Import from &Excel or CSV File...,Frm835ExcelImport," +
-                "Import &Setup...,Frm835ExcelImportSetup,&Options...,FrmOptions,SpreadSheet File Setup...,Frm835ExportSetup," +
+                "Import &Setup...,Frm835ExcelImportSetup,&Claims for Adjudication...,frmClaimsList,&Pay Adjudicated Claims...,frmPayAdjudicatedClaims," +
+                "Pa&yees...,FrmPayee,&Options...,FrmOptions,SpreadSheet File Setup...,Frm835ExportSetup," +
                 "Create &Tables...,Frm835CreateTables,Adjustment Reason,FrmProcedureCodes,", walk);
             // Every code set opens its codes.
             Assert.Equal(33, opened.Count(n => n == "FrmProcedureCodes"));

@@ -38,6 +38,10 @@ namespace HIPAAClaimPaymentMaster
             this.mnuImport = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImportExcel = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImportSetup = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAdjudication = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuClaimsList = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuPayAdjudicated = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuPayees = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSetup = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuOptions = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSetupSpreadsheet = new System.Windows.Forms.ToolStripMenuItem();
@@ -63,6 +67,7 @@ namespace HIPAAClaimPaymentMaster
             this.mnuSpreadSheetMenu,
             this.mnuCreate,
             this.mnuImport,
+            this.mnuAdjudication,
             this.mnuSetup,
             this.mnuCodeSets,
             this.mnuHelp});
@@ -215,6 +220,33 @@ namespace HIPAAClaimPaymentMaster
             this.mnuImportSetup.Name = "mnuImportSetup";
             this.mnuImportSetup.Text = "Import &Setup...";
             this.mnuImportSetup.Click += new System.EventHandler(this.MnuImportSetup_Click);
+            // 
+            // mnuAdjudication
+            // 
+            this.mnuAdjudication.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuClaimsList,
+            this.mnuPayAdjudicated,
+            this.mnuPayees});
+            this.mnuAdjudication.Name = "mnuAdjudication";
+            this.mnuAdjudication.Text = "&Adjudication";
+            // 
+            // mnuClaimsList
+            // 
+            this.mnuClaimsList.Name = "mnuClaimsList";
+            this.mnuClaimsList.Text = "&Claims for Adjudication...";
+            this.mnuClaimsList.Click += new System.EventHandler(this.MnuClaimsList_Click);
+            // 
+            // mnuPayAdjudicated
+            // 
+            this.mnuPayAdjudicated.Name = "mnuPayAdjudicated";
+            this.mnuPayAdjudicated.Text = "&Pay Adjudicated Claims...";
+            this.mnuPayAdjudicated.Click += new System.EventHandler(this.MnuPayAdjudicated_Click);
+            // 
+            // mnuPayees
+            // 
+            this.mnuPayees.Name = "mnuPayees";
+            this.mnuPayees.Text = "Pa&yees...";
+            this.mnuPayees.Click += new System.EventHandler(this.MnuPayees_Click);
             // 
             // mnuSetup
             // 
@@ -370,6 +402,10 @@ namespace HIPAAClaimPaymentMaster
         private System.Windows.Forms.ToolStripMenuItem mnuImport;
         private System.Windows.Forms.ToolStripMenuItem mnuImportExcel;
         private System.Windows.Forms.ToolStripMenuItem mnuImportSetup;
+        private System.Windows.Forms.ToolStripMenuItem mnuAdjudication;
+        private System.Windows.Forms.ToolStripMenuItem mnuClaimsList;
+        private System.Windows.Forms.ToolStripMenuItem mnuPayAdjudicated;
+        private System.Windows.Forms.ToolStripMenuItem mnuPayees;
         private System.Windows.Forms.ToolStripMenuItem mnuSetup;
         private System.Windows.Forms.ToolStripMenuItem mnuOptions;
         private System.Windows.Forms.ToolStripMenuItem mnuSetupSpreadsheet;

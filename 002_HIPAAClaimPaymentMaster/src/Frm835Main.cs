@@ -1,3 +1,4 @@
+using HIPAAClaimPaymentMaster.Adjudication;
 using HIPAAClaimPaymentMaster.Classes;
 using HIPAAClaimPaymentMaster.DataImport;
 using HIPAAUtilities;
@@ -10,8 +11,9 @@ namespace HIPAAClaimPaymentMaster
     /// <summary>
     /// The main window. Its menu reaches every job of the program: an 835 file or folder processed
     /// with the chosen outputs (screen, print, image, database, spreadsheet), a spreadsheet or an
-    /// 835 file from a database query, the EDI editor, the import from Excel or CSV, the setup forms
-    /// and the code sets. The item log of the last job is shown in the window.
+    /// 835 file from a database query, the EDI editor, the import from Excel or CSV, the adjudication
+    /// and payment of claims with their payees, the setup forms and the code sets. The item log of
+    /// the last job is shown in the window.
     /// </summary>
     public partial class Frm835Main : Form
     {
@@ -249,6 +251,24 @@ namespace HIPAAClaimPaymentMaster
         private void MnuSpreadsheetSetup_Click(object sender, EventArgs e)
         {
             ShowDialogOf(new Frm835ExportSetup());
+        }
+
+        /// <summary>
+        /// The claims of the 837 program's claims database, to view and adjudicate.
+        /// </summary>
+        private void MnuClaimsList_Click(object sender, EventArgs e)
+        {
+            ShowDialogOf(new frmClaimsList());
+        }
+
+        private void MnuPayAdjudicated_Click(object sender, EventArgs e)
+        {
+            ShowDialogOf(new frmPayAdjudicatedClaims());
+        }
+
+        private void MnuPayees_Click(object sender, EventArgs e)
+        {
+            ShowDialogOf(new FrmPayee());
         }
 
         private void MnuOptions_Click(object sender, EventArgs e)

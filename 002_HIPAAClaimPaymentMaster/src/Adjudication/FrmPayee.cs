@@ -38,6 +38,8 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         private IContainer components = null;
 
         private DataGridView dgvPayees;
+        private DataGridViewTextBoxColumn colNPI;
+        private DataGridViewTextBoxColumn colName;
         private GroupBox grpPayee;
         private Button cmdNew;
         private Button cmdSave;
@@ -60,17 +62,9 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         {
             DataTable payees = new SqlPayee().ListPayee();
             dgvPayees.DataSource = payees;
-            if (payees == null)
-            {
-                return;
-            }
-            foreach (DataGridViewColumn column in dgvPayees.Columns)
-            {
-                column.Visible = column.Name == "NPI" || column.Name == "Name";
-            }
             foreach (DataGridViewRow row in dgvPayees.Rows)
             {
-                row.Selected = row.Cells["NPI"].Value.ToString().Trim() == npi;
+                row.Selected = row.Cells[colNPI.Index].Value.ToString().Trim() == npi;
             }
         }
 
@@ -80,7 +74,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             {
                 return;
             }
-            Payee payee = new SqlPayee().ReadPayeeSQL(dgvPayees.SelectedRows[0].Cells["NPI"].Value.ToString());
+            Payee payee = new SqlPayee().ReadPayeeSQL(dgvPayees.SelectedRows[0].Cells[colNPI.Index].Value.ToString());
             if (payee != null)
             {
                 ShowPayee(payee);
@@ -177,6 +171,8 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         private void InitializeComponent()
         {
             dgvPayees = new DataGridView();
+            colNPI = new DataGridViewTextBoxColumn();
+            colName = new DataGridViewTextBoxColumn();
             grpPayee = new GroupBox();
             cmdNew = new Button();
             cmdSave = new Button();
@@ -190,7 +186,9 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             // 
             dgvPayees.AllowUserToAddRows = false;
             dgvPayees.AllowUserToDeleteRows = false;
+            dgvPayees.AutoGenerateColumns = false;
             dgvPayees.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            dgvPayees.Columns.AddRange(new DataGridViewColumn[] { colNPI, colName });
             dgvPayees.Location = new Point(12, 12);
             dgvPayees.MultiSelect = false;
             dgvPayees.Name = "dgvPayees";
@@ -200,6 +198,12 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             dgvPayees.Size = new Size(220, 470);
             dgvPayees.TabIndex = 0;
             dgvPayees.SelectionChanged += DgvPayees_SelectionChanged;
+            colNPI.DataPropertyName = "NPI";
+            colNPI.HeaderText = "NPI";
+            colNPI.Name = "colNPI";
+            colName.DataPropertyName = "Name";
+            colName.HeaderText = "Name";
+            colName.Name = "colName";
             // 
             // grpPayee: a label and a text box, or a check box, for each field, in two columns
             // 

@@ -47,7 +47,7 @@ namespace Tests
                 "PaymentID", "PaymentAmount", "CompanyID", "AdjustmentReasonGroup1", "AdjustmentReason1", "AdjustmentAmount1");
             DatabaseTests.Fields("AdjustmentDetailFields", "Detail", "ClaimID", "AdjudicationDate", "LineNumber", "ChargeAmount", "PaidAmount",
                 "ProcedureIDQual", "ProcedureID", "BundledLineNumber", "AdjustmentReasonGroup1", "AdjustmentReason1", "AdjustmentAmount1",
-                "AdjustmentReasonGroup2", "AdjustmentReason2", "AdjustmentAmount2");
+                "AdjustmentReasonGroup2", "AdjustmentReason2", "AdjustmentAmount2", "RemarkCode1");
             DatabaseTests.Fields("AdjustmentPaymentFields", "Payment", "PaymentID", "ProviderID", "TradingPartnerID", "PaymentAmount", "PaymentDate",
                 "AdjustmentReason", "AdjustmentIdentifier", "AdjustmentAmount", "CreationDate", "FilePath");
             if (_tablesCreatedOn != server)
@@ -204,6 +204,9 @@ namespace Tests
 
             // Line 2's 50.00 moves to line 1 (OA-94), which pays 120.00 of 150.00 (CO-45); line 2 pays nothing (CO-97).
             Assert.Equal(new[] { "1 99215 120.00 OA 94 -50.00 CO 45 30.00", "2 99215 0.00 1 CO 97 50.00" }, Lines("1"));
+            // Both lines get the bundling remark M15, though neither had a remark before.
+            Assert.Equal(new object[] { "M15", "M15" }, Rows("SELECT d.RemarkCode1 FROM ClaimAdjustmentDetail d, ClaimAdjustmentHeader h WHERE d.ClaimID = h.ID AND h.ClaimNumber = '1' ORDER BY d.ID")
+                .Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
             Assert.Equal(120.00m, Rows("SELECT PaymentAmount FROM ClaimAdjustmentHeader").Rows[0][0]);
         }
 

@@ -53,9 +53,14 @@ namespace DynamicArrayNamespace
         /// <summary>Reads the value at the position and returns it converted.</summary>
         public string Oconv(string conversion, params int[] position) => OconvStr(Extract(position), conversion);
 
-        /// <summary>Pick INS: inserts the value before the position and shifts the rest.</summary>
+        /// <summary>
+        /// Pick INS: inserts the value before the position and shifts the rest; 0 as the last
+        /// position inserts before the first element.
+        /// </summary>
         public void Insert(string value, params int[] position)
         {
+            position = (int[])position.Clone();
+            if (position[position.Length - 1] == 0) position[position.Length - 1] = 1;
             _value = Edit(_value, position, 0, true, (parts, i) =>
             {
                 while (parts.Count < i - 1) parts.Add("");

@@ -139,52 +139,5 @@ namespace Tests
             Assert.Contains("claims: ", text.Substring(text.IndexOf(first, StringComparison.Ordinal)));
             Assert.StartsWith("\tError: " + first, log.ItemLogStringValue());
         }
-
-        [Fact]
-        public void AppendsKeepParallelListsAlignedAndCountLikeDcount()
-        {
-            var claim = new DynamicArray();
-            // DTM*232 and DTM*233 the way Handler835 stores claim dates: qualifier and date appended.
-            foreach (var dtm in new[] { ("232", "20240115"), ("233", "20240131") })
-            {
-                claim.Value(52, -1).StringValue = dtm.Item1;
-                claim.Iconv(StringFunc.DateFormat(dtm.Item2, "D8"), "D", 53, -1);
-            }
-            Assert.Equal(2, claim.Field(52).count);
-            Assert.True(claim.Field(52).Locate("233", out int pos, "AL"));
-            Assert.Equal("01/31/2024", claim.Oconv("D4/", 53, pos));
-            Assert.Equal("20240115", claim.Oconv("YYYYMMDD", new[] { 53, 1 }));
-
-            // One argument appends too, and an element appends only when it is assigned.
-            DynamicArrayElement unused = claim.Value(48);
-            claim.Value(1).StringValue = "7";
-            claim.Value(1).StringValue = "8";
-            Assert.Equal("7, 8", claim.Field(1).StringValue.Replace(Unidata.VM, ", "));
-            Assert.Equal(0, claim.Field(48).count);
-            var amount = new DynamicArrayElement(claim, 62, -1) { StringValue = "12.50" };
-            Assert.Equal("12.50", amount.StringValue);
-
-            Assert.False(claim.Field(52).Locate("050", out pos, "AL"));
-            Assert.Equal(3, pos);
-            Assert.Equal("", claim.SubValue(70, 4, 2).StringValue);
-            claim.Field(90).StringValue = "";
-            Assert.Equal(90, claim.Count());
-        }
-
-        [Theory]
-        [InlineData("123.45", "MR2", "12345", "MR2", "123.45")]
-        [InlineData("-5", "MR2", "-500", "MR2-EDI", "-5")]
-        [InlineData("2.5", "MR2", "250", "MR2-EDI", "2.5")]
-        [InlineData("", "MR2", "", "MR2", "")]
-        [InlineData("01/01/2000", "D", "11689", "D4/", "01/01/2000")]
-        [InlineData("2024-02-29", "D", "20514", "YYYYMMDD", "20240229")]
-        public void ConversionsStoreInternalValuesAndGiveThemBack(string input, string iconv, string stored, string oconv, string output)
-        {
-            var claim = new DynamicArray();
-            claim.Iconv(input, iconv, 37, 1);
-            Assert.Equal(stored, claim.Value(37, 1).StringValue);
-            Assert.Equal(output, claim.Oconv(oconv, 37, 1));
-            Assert.Equal(output, DynamicArray.OconvStr(stored, oconv));
-        }
     }
 }

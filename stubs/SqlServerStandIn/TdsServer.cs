@@ -204,7 +204,9 @@ namespace SqlServerStandIn
                     else
                     {
                         byte[] header = ReadExact(8);
-                        packet = header.Concat(ReadExact((header[2] << 8 | header[3]) - 8)).ToArray();
+                        packet = new byte[header[2] << 8 | header[3]];
+                        header.CopyTo(packet, 0);
+                        ReadExact(packet, 8);
                     }
                     Session session = sessions[sid];
                     session.Message.Write(packet, 8, packet.Length - 8);
@@ -226,12 +228,14 @@ namespace SqlServerStandIn
             }
         }
 
-        private byte[] ReadExact(int count)
+        private byte[] ReadExact(int count) => ReadExact(new byte[count], 0);
+
+        /// <summary>Fills the buffer from offset to its end.</summary>
+        private byte[] ReadExact(byte[] buffer, int offset)
         {
-            var buffer = new byte[count];
-            for (int offset = 0; offset < count;)
+            while (offset < buffer.Length)
             {
-                int read = net.Read(buffer, offset, count - offset);
+                int read = net.Read(buffer, offset, buffer.Length - offset);
                 if (read <= 0) throw new EndOfStreamException();
                 offset += read;
             }

@@ -199,7 +199,7 @@ namespace SqlServerStandIn
                         if (header[1] != SmuxData) continue;
                         sessions[sid].Received++;
                         // Opens the client's send window again, 4 packets ahead.
-                        net.Write(Smux(sid, SmuxAck, new byte[0]), 0, 16);
+                        net.Write(Smux(sid, SmuxAck, 0), 0, 16);
                     }
                     else
                     {
@@ -243,43 +243,39 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Sends a reply in TDS packets of at most 4096 bytes, each in a SMUX frame under MARS.</summary>
-        private void Send(int sid, byte[] data)
+        private void Send(int sid, MemoryStream reply)
         {
             const int max = 4096 - 8;
-            var all = new MemoryStream();
+            byte[] data = reply.GetBuffer();
+            int size = (int)reply.Length;
+            var all = new MemoryStream(size + (size / max + 1) * 24);
             for (int offset = 0, id = 1; ; offset += max, id++)
             {
-                int length = Math.Min(max, data.Length - offset);
-                bool last = offset + length >= data.Length;
-                var packet = new byte[length + 8];
-                packet[0] = 4;
-                packet[1] = (byte)(last ? 1 : 0);
-                packet[2] = (byte)((length + 8) >> 8);
-                packet[3] = (byte)(length + 8);
-                packet[5] = 51;
-                packet[6] = (byte)id;
-                Buffer.BlockCopy(data, offset, packet, 8, length);
-                all.Write(sid < 0 ? packet : Smux(sid, SmuxData, packet), 0, packet.Length + (sid < 0 ? 0 : 16));
+                int length = Math.Min(max, size - offset);
+                bool last = offset + length >= size;
+                if (sid >= 0) all.Write(Smux(sid, SmuxData, length + 8), 0, 16);
+                all.Write(new byte[] { 4, (byte)(last ? 1 : 0), (byte)((length + 8) >> 8), (byte)(length + 8), 0, 51, (byte)id, 0 }, 0, 8);
+                all.Write(data, offset, length);
                 if (last) break;
             }
-            net.Write(all.ToArray(), 0, (int)all.Length);
+            all.WriteTo(net);
         }
 
-        private byte[] Smux(int sid, byte flags, byte[] payload)
+        /// <summary>The 16-byte SMUX header of a frame that carries payloadLength bytes after it.</summary>
+        private byte[] Smux(int sid, byte flags, int payloadLength)
         {
             Session session = sessions[sid];
-            var frame = new byte[16 + payload.Length];
-            frame[0] = 0x53;
-            frame[1] = flags;
-            BitConverter.GetBytes((ushort)sid).CopyTo(frame, 2);
-            BitConverter.GetBytes(frame.Length).CopyTo(frame, 4);
-            BitConverter.GetBytes(flags == SmuxData ? session.Sent++ : session.Sent).CopyTo(frame, 8);
-            BitConverter.GetBytes(session.Received + 4).CopyTo(frame, 12);
-            payload.CopyTo(frame, 16);
-            return frame;
+            var header = new byte[16];
+            header[0] = 0x53;
+            header[1] = flags;
+            BitConverter.GetBytes((ushort)sid).CopyTo(header, 2);
+            BitConverter.GetBytes(16 + payloadLength).CopyTo(header, 4);
+            BitConverter.GetBytes(flags == SmuxData ? session.Sent++ : session.Sent).CopyTo(header, 8);
+            BitConverter.GetBytes(session.Received + 4).CopyTo(header, 12);
+            return header;
         }
 
-        private byte[] Handle(byte type, byte[] message)
+        private MemoryStream Handle(byte type, byte[] message)
         {
             var ms = new MemoryStream();
             var w = new BinaryWriter(ms, Encoding.Unicode);
@@ -295,7 +291,7 @@ namespace SqlServerStandIn
                     Done(w, 0xFD, DoneError, 0, 0);
                     break;
             }
-            return ms.ToArray();
+            return ms;
         }
 
         private static int SkipHeaders(byte[] message) => BitConverter.ToInt32(message, 0);
@@ -711,7 +707,7 @@ namespace SqlServerStandIn
                 throw new TdsError(8114, "Error converting data type: " + e.Message);
             }
             WriteColumns(w, columns);
-            w.Write(body.ToArray());
+            body.WriteTo(w.BaseStream);
             Done(w, done, DoneMore | DoneCount, 0xC1, rows.Count);
         }
 

@@ -283,7 +283,10 @@ namespace SqlServerStandIn
             {
                 case 0x12: PreLogin(message, w); break;
                 case 0x10: Login(message, w); break;
-                case 0x01: Execute(Encoding.Unicode.GetString(message, SkipHeaders(message), message.Length - SkipHeaders(message)), null, w, false); break;
+                case 0x01:
+                    int start = SkipHeaders(message);
+                    Execute(Encoding.Unicode.GetString(message, start, message.Length - start), null, w, false);
+                    break;
                 case 0x03: Rpc(message, w); break;
                 case 0x06: Done(w, 0xFD, DoneAttention, 0, 0); break;
                 default:
@@ -596,7 +599,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Prepares each statement, binds its @ parameters and calls onRow for every row.</summary>
-        private void Step(string sql, Dictionary<string, object> parameters, Action<sqlite3_stmt, int> onRow, Action<sqlite3_stmt> onStatement)
+        private void Step(string sql, Dictionary<string, object> parameters, Action<sqlite3_stmt, int> onRow, Action<sqlite3_stmt, int> onStatement)
         {
             for (string rest = sql; rest.Trim().Length > 0;)
             {
@@ -619,8 +622,8 @@ namespace SqlServerStandIn
                         else if (v is double || v is float) raw.sqlite3_bind_double(stmt, i, Convert.ToDouble(v));
                         else raw.sqlite3_bind_int64(stmt, i, Convert.ToInt64(v));
                     }
-                    onStatement?.Invoke(stmt);
                     int n = raw.sqlite3_column_count(stmt), rc;
+                    onStatement?.Invoke(stmt, n);
                     if (fmtOnly) continue;
                     while ((rc = raw.sqlite3_step(stmt)) == raw.SQLITE_ROW) onRow(stmt, n);
                     if (rc != raw.SQLITE_DONE) throw new TdsError(50000 + rc, raw.sqlite3_errmsg(db).utf8_to_string());
@@ -654,10 +657,10 @@ namespace SqlServerStandIn
             if (top.Success) statement = "SELECT " + top.Groups[1].Value + statement.Substring(top.Length) + " LIMIT " + top.Groups[2].Value;
             var columns = new List<Column>();
             var rows = new List<object[]>();
-            Step(statement, parameters, (stmt, n) => rows.Add(Row(stmt, n)), stmt =>
+            Step(statement, parameters, (stmt, n) => rows.Add(Row(stmt, n)), (stmt, n) =>
             {
                 columns.Clear();
-                for (int i = 0; i < raw.sqlite3_column_count(stmt); i++)
+                for (int i = 0; i < n; i++)
                 {
                     string declared = raw.sqlite3_column_decltype(stmt, i).utf8_to_string();
                     Column c = declared == null ? null : Column.FromDeclared(declared);

@@ -60,6 +60,12 @@ namespace SqlServerStandIn
             catch (ObjectDisposedException) { }
         }
 
+        /// <summary>Forgets a connection that has ended; Dispose closes only those still open.</summary>
+        internal void Remove(TcpClient client)
+        {
+            lock (clients) clients.Remove(client);
+        }
+
         public void Dispose()
         {
             listener.Stop();
@@ -224,6 +230,7 @@ namespace SqlServerStandIn
             finally
             {
                 client.Close();
+                server.Remove(client);
                 db?.Dispose();
             }
         }

@@ -26,27 +26,12 @@ namespace SolneVio.Types.Double
             MinValue = decimal.MinusOne * ((decimal)Math.Pow(10, precision - scale) - (decimal)Math.Pow(10, -scale));
             MaxValue = (decimal)Math.Pow(10, precision - scale) - (decimal)Math.Pow(10, -scale);
         }
-        private static volatile SQLDecimal? instance = null!;
-        private static object syncRoot = new object();
         /// <summary>
-        /// Double-checked locking. The volatile field makes sure no thread sees an instance that is
-        /// not fully built while another thread is still creating it under the lock. A call with
-        /// another precision or scale builds a new instance; columns keep the one they were given.
+        /// The bounds depend on the precision and scale, so each call builds its own instance.
         /// </summary>
         public static SQLDecimal Instance(int precision, int scale)
         {
-            var current = instance;
-            if (current == null || current.Precision != precision || current.Scale != scale)
-            {
-                lock (syncRoot)
-                {
-                    if (instance == null || instance.Precision != precision || instance.Scale != scale)
-                        instance = new SQLDecimal(precision, scale);
-                    current = instance;
-                }
-            }
-
-            return current;
+            return new SQLDecimal(precision, scale);
         }
         /// <summary>
         /// Null-like input passes. Text that does not parse as decimal reports DataStructure. A

@@ -7,10 +7,7 @@ namespace SolneVio.Types.Double
     /// </summary>
     public class SQLNumeric : SQLDoubleType
     {
-        private static volatile SQLNumeric? instance = null!;
-        private static object syncRoot = new object();
         public new const string TypeName = "numeric";
-        public int Precision { get; }
         public decimal MinValue { get; }
         public decimal MaxValue { get; }
         /// <summary>
@@ -19,29 +16,16 @@ namespace SolneVio.Types.Double
         /// </summary>
         private SQLNumeric(int precision)
         {
-            Precision = precision;
             MinValue = decimal.MinusOne * (decimal)Math.Pow(10, precision) + decimal.One;
             MaxValue = (decimal)Math.Pow(10, precision) - decimal.One;
         }
 
         /// <summary>
-        /// A call with another precision builds a new instance; columns keep the one they were
-        /// given.
+        /// The bounds depend on the precision, so each call builds its own instance.
         /// </summary>
         public static SQLNumeric Instance(int precision)
         {
-            var current = instance;
-            if (current == null || current.Precision != precision)
-            {
-                lock (syncRoot)
-                {
-                    if (instance == null || instance.Precision != precision)
-                        instance = new SQLNumeric(precision);
-                    current = instance;
-                }
-            }
-
-            return current;
+            return new SQLNumeric(precision);
         }
         public override (bool IsValid, ErrorType? ErrorType) Validate(string value, ColumnStructure columnStructure)
         {

@@ -2,8 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
 using HIPAAUtilities.Database;
 
 namespace HIPAAUtilities
@@ -46,20 +44,7 @@ namespace HIPAAUtilities
                 return;
             try
             {
-                var table = new DataTable();
-                using (DbCommand cmd = db.provider.CreateCommand())
-                using (DbDataAdapter adapter = db.provider.CreateDataAdapter())
-                {
-                    bool sqlServer = db.provider is SqlClientFactory;
-                    cmd.Connection = db.CurrentConnection;
-                    cmd.CommandText = "SELECT * FROM COMPANY_SETUP WHERE ID = " + (sqlServer ? "@ID" : "?");
-                    DbParameter parameter = cmd.CreateParameter();
-                    parameter.ParameterName = "@ID";
-                    parameter.Value = id;
-                    cmd.Parameters.Add(parameter);
-                    adapter.SelectCommand = cmd;
-                    adapter.Fill(table);
-                }
+                DataTable table = db.Select("SELECT * FROM COMPANY_SETUP WHERE ID = " + db.ParameterMarker(), false, id);
                 if (table.Rows.Count == 0)
                 {
                     log.ErrorMessage("There is no company with ID " + id + " in COMPANY_SETUP.");

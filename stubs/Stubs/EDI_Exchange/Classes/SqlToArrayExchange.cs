@@ -1,8 +1,6 @@
 // Stand-in for the maker's EDI_Exchange.Classes.SqlToArrayExchange: EDI Exchange's reads from the program's database (trading partners, checks of rows to import).
 using System;
 using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Text;
 using HIPAAUtilities;
@@ -22,7 +20,7 @@ namespace EDI_Exchange.Classes
         /// <summary>The trading partner of this ID from EDI Exchange's table TRADING_PARTNERS (ID, Name, EDINo); null when there is none.</summary>
         public TradingPartnerUtility ReadTradingPartnerUtilitySQLObject(string id)
         {
-            DataTable table = Read("SELECT * FROM TRADING_PARTNERS WHERE ID = " + (provider is SqlClientFactory ? "@ID" : "?"), id);
+            DataTable table = Select("SELECT * FROM TRADING_PARTNERS WHERE ID = " + ParameterMarker(), false, id);
             if (table.Rows.Count == 0)
                 return null;
             var tp = new TradingPartnerUtility { Name = Convert.ToString(table.Rows[0]["Name"]).Trim() };
@@ -39,7 +37,7 @@ namespace EDI_Exchange.Classes
         {
             if (CurrentConnection?.State != ConnectionState.Open && !OpenDataConnection(false))
                 return;
-            DataTable columns = Read("SELECT * FROM " + tableName, null, true);
+            DataTable columns = Select("SELECT * FROM " + tableName, true);
             if (!rows.Columns.Contains("Status")) rows.Columns.Add("Status");
             if (!rows.Columns.Contains("ErrorMessage")) rows.Columns.Add("ErrorMessage");
             foreach (DataRow row in rows.Rows)
@@ -72,28 +70,6 @@ namespace EDI_Exchange.Classes
                     row["ErrorMessage"] = errors.ToString().Trim();
                 }
             }
-        }
-
-        private DataTable Read(string query, string id, bool schemaOnly = false)
-        {
-            var table = new DataTable();
-            using (DbCommand cmd = provider.CreateCommand())
-            using (DbDataAdapter adapter = provider.CreateDataAdapter())
-            {
-                cmd.Connection = CurrentConnection;
-                cmd.CommandText = query;
-                if (id != null)
-                {
-                    DbParameter parameter = cmd.CreateParameter();
-                    parameter.ParameterName = "@ID";
-                    parameter.Value = id;
-                    cmd.Parameters.Add(parameter);
-                }
-                adapter.SelectCommand = cmd;
-                if (schemaOnly) adapter.FillSchema(table, SchemaType.Mapped);
-                else adapter.Fill(table);
-            }
-            return table;
         }
     }
 }

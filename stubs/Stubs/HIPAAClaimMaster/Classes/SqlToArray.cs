@@ -1,8 +1,6 @@
 // Stand-in for the 837 program's HIPAAClaimMaster.Classes.SqlToArray: its claims read from the claims tables, as lists and as 837 claim records.
 using System;
 using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
 using System.Globalization;
 using DynamicArrayNamespace;
 using HIPAAUtilities;
@@ -35,10 +33,10 @@ namespace HIPAAClaimMaster.Classes
         }
 
         /// <summary>The rows that the query selects from the claims table.</summary>
-        public DataTable ClaimList(string tableName, string query) => Fill(tableName, query, null);
+        public DataTable ClaimList(string tableName, string query) => Fill(tableName, query);
 
         /// <summary>The rows that the query selects from the service lines table.</summary>
-        public DataTable DetailList(string tableName, string query) => Fill(tableName, query, null);
+        public DataTable DetailList(string tableName, string query) => Fill(tableName, query);
 
         /// <summary>
         /// The claim of this ID as an 837 claim record (ItemID = the ID): CLM01 in 110, the charge
@@ -51,7 +49,7 @@ namespace HIPAAClaimMaster.Classes
         /// </summary>
         public DynamicArray ItemFromSQL(string claimId, bool logMissing, bool withLines)
         {
-            DataTable header = Fill(_db.HeaderTable, "SELECT * FROM " + _db.HeaderTable + " WHERE ID = " + Parameter(), claimId);
+            DataTable header = Fill(_db.HeaderTable, "SELECT * FROM " + _db.HeaderTable + " WHERE ID = " + _db.ParameterMarker(), claimId);
             if (header.Rows.Count == 0)
             {
                 if (logMissing) LogUtil.Current.ErrorMessage("Claim " + claimId + " is not found in " + _db.HeaderTable + ".");
@@ -64,27 +62,27 @@ namespace HIPAAClaimMaster.Classes
             claim.Iconv(Text(row, "Amount"), "MR2", 111);
             if (!withLines) return claim;
 
-            DataTable lines = Fill(_db.DetailTable, "SELECT * FROM " + _db.DetailTable + " WHERE ClaimID = " + Parameter() + " ORDER BY ID", claimId);
+            DataTable lines = Fill(_db.DetailTable, "SELECT * FROM " + _db.DetailTable + " WHERE ClaimID = " + _db.ParameterMarker() + " ORDER BY ID", claimId);
             for (int line = 1; line <= lines.Rows.Count; line++)
             {
                 row = lines.Rows[line - 1];
                 claim.Value(290, line).StringValue = line.ToString();
                 foreach (var (column, attribute, subValue) in LineColumns)
                 {
-                    if (Text(row, column) == "") continue;
-                    if (subValue == 0) claim.Value(attribute, line).StringValue = Text(row, column);
-                    else claim.SubValue(attribute, line, subValue).StringValue = Text(row, column);
+                    string text = Text(row, column);
+                    if (text == "") continue;
+                    if (subValue == 0) claim.Value(attribute, line).StringValue = text;
+                    else claim.SubValue(attribute, line, subValue).StringValue = text;
                 }
                 claim.Iconv(Text(row, "Charge"), "MR2", 299, line);
-                if (Text(row, "LineControlNo") == "") continue;
+                string control = Text(row, "LineControlNo");
+                if (control == "") continue;
                 claim.SubValue(309, line, 1).StringValue = "6R";
-                claim.SubValue(310, line, 1).StringValue = Text(row, "LineControlNo");
+                claim.SubValue(310, line, 1).StringValue = control;
             }
             claim.Field(131).StringValue = lines.Rows.Count.ToString();
             return claim;
         }
-
-        private string Parameter() => _db.provider is SqlClientFactory ? "@ID" : "?";
 
         /// <summary>The column's text, "" when the table lacks it; a number without trailing zeros.</summary>
         private static string Text(DataRow row, string column) =>
@@ -92,24 +90,10 @@ namespace HIPAAClaimMaster.Classes
             : row[column] is decimal number ? number.ToString("0.####", CultureInfo.InvariantCulture)
             : Convert.ToString(row[column], CultureInfo.InvariantCulture).Trim();
 
-        private DataTable Fill(string tableName, string query, string id)
+        private DataTable Fill(string tableName, string query, params object[] values)
         {
-            var table = new DataTable(tableName);
-            using (DbCommand cmd = _db.provider.CreateCommand())
-            using (DbDataAdapter adapter = _db.provider.CreateDataAdapter())
-            {
-                cmd.Connection = _db.CurrentConnection;
-                cmd.CommandText = query;
-                if (id != null)
-                {
-                    DbParameter parameter = cmd.CreateParameter();
-                    parameter.ParameterName = "@ID";
-                    parameter.Value = id;
-                    cmd.Parameters.Add(parameter);
-                }
-                adapter.SelectCommand = cmd;
-                adapter.Fill(table);
-            }
+            DataTable table = _db.Select(query, false, values);
+            table.TableName = tableName;
             return table;
         }
     }

@@ -139,6 +139,35 @@ namespace HIPAAUtilities.Database
             }
         }
 
+        /// <summary>The marker of Select's i-th value in a query: @ID0, @ID1... for SQL Server, ? otherwise.</summary>
+        public string ParameterMarker(int i = 0) => provider is SqlClientFactory ? "@ID" + i : "?";
+
+        /// <summary>
+        /// The rows that the query selects on the open connection, its markers (ParameterMarker)
+        /// taking the values in order; schemaOnly gives the columns without rows.
+        /// </summary>
+        public DataTable Select(string query, bool schemaOnly, params object[] values)
+        {
+            var table = new DataTable();
+            using (DbCommand cmd = provider.CreateCommand())
+            using (DbDataAdapter adapter = provider.CreateDataAdapter())
+            {
+                cmd.Connection = CurrentConnection;
+                cmd.CommandText = query;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    DbParameter parameter = cmd.CreateParameter();
+                    parameter.ParameterName = "@ID" + i;
+                    parameter.Value = values[i];
+                    cmd.Parameters.Add(parameter);
+                }
+                adapter.SelectCommand = cmd;
+                if (schemaOnly) adapter.FillSchema(table, SchemaType.Mapped);
+                else adapter.Fill(table);
+            }
+            return table;
+        }
+
         public string GetLastID(bool hasPK, string tableName) => GetLastID(hasPK, tableName, "");
 
         /// <summary>

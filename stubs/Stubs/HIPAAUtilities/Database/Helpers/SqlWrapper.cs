@@ -2,8 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Linq;
 
@@ -29,36 +27,20 @@ namespace HIPAAUtilities.Database.Helpers
         public abstract ISqlWrapperObject ParseEntity(DataRow row);
 
         /// <summary>The entities of the rows that the query (a whole SELECT) returns.</summary>
-        public IEnumerable<ISqlWrapperObject> LoadEntities(string query) => Load(query, new List<long>());
+        public IEnumerable<ISqlWrapperObject> LoadEntities(string query) => Load(query);
 
         /// <summary>The entities whose ID is one of ids, in the table's order.</summary>
         public IEnumerable<ISqlWrapperObject> LoadEntities(List<long> ids)
         {
             List<long> distinct = ids.Distinct().ToList();
             if (distinct.Count == 0) return new List<ISqlWrapperObject>();
-            bool named = _db.provider is SqlClientFactory;
-            string list = string.Join(", ", distinct.Select((id, i) => named ? "@ID" + i : "?"));
-            return Load("SELECT * FROM " + _table + " WHERE ID IN (" + list + ")", distinct);
+            string list = string.Join(", ", distinct.Select((id, i) => _db.ParameterMarker(i)));
+            return Load("SELECT * FROM " + _table + " WHERE ID IN (" + list + ")", distinct.Cast<object>().ToArray());
         }
 
-        private List<ISqlWrapperObject> Load(string query, List<long> parameters)
+        private List<ISqlWrapperObject> Load(string query, params object[] ids)
         {
-            var table = new DataTable();
-            using (DbCommand cmd = _db.provider.CreateCommand())
-            using (DbDataAdapter adapter = _db.provider.CreateDataAdapter())
-            {
-                cmd.Connection = _db.CurrentConnection;
-                cmd.CommandText = query;
-                for (int i = 0; i < parameters.Count; i++)
-                {
-                    DbParameter parameter = cmd.CreateParameter();
-                    parameter.ParameterName = "@ID" + i;
-                    parameter.Value = parameters[i];
-                    cmd.Parameters.Add(parameter);
-                }
-                adapter.SelectCommand = cmd;
-                adapter.Fill(table);
-            }
+            DataTable table = _db.Select(query, false, ids);
             _log.LogEvent("Rows read from " + _table + ": " + table.Rows.Count);
             return table.Rows.Cast<DataRow>().Select(ParseEntity).ToList();
         }

@@ -1,5 +1,5 @@
 // Stand-in for the maker's HIPAAUtilities.HipaaGraphics: the page surface of the printed forms, in millimetres, over a System.Drawing Graphics or a PDFsharp XGraphics.
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Drawing;
 using PdfSharp.Drawing;
 
@@ -16,7 +16,13 @@ namespace HIPAAUtilities
 
         private readonly Graphics _gr;
         private readonly XGraphics _xgr;
-        private readonly Dictionary<Font, Font> _fonts = new Dictionary<Font, Font>();
+
+        /// <summary>
+        /// The fonts in millimetres, made once for the run by name, point size and style, whatever
+        /// page or Font object asks for them.
+        /// </summary>
+        private static readonly ConcurrentDictionary<(string Name, float Points, FontStyle Style), Font> Fonts =
+            new ConcurrentDictionary<(string Name, float Points, FontStyle Style), Font>();
 
         public HipaaGraphics(Graphics gr)
         {
@@ -74,12 +80,8 @@ namespace HIPAAUtilities
         }
 
         /// <summary>The font with its point size given in millimetres of the scaled surface.</summary>
-        private Font MmFont(Font font)
-        {
-            if (!_fonts.TryGetValue(font, out Font mm))
-                _fonts[font] = mm = new Font(font.FontFamily, font.SizeInPoints / PointsPerMm, font.Style, GraphicsUnit.World);
-            return mm;
-        }
+        private static Font MmFont(Font font) =>
+            Fonts.GetOrAdd((font.Name, font.SizeInPoints, font.Style), key => new Font(key.Name, key.Points / PointsPerMm, key.Style, GraphicsUnit.World));
 
         private static XFont XFontOf(Font font) =>
             new XFont(font.Name, font.SizeInPoints / PointsPerMm, (XFontStyleEx)font.Style);

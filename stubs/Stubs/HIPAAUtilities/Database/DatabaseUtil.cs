@@ -195,16 +195,7 @@ namespace HIPAAUtilities.Database
         public void WriteInTableRow(DataTable table, DataRow row, Dictionary<string, string> dict, string tableName, string method,
             string field, string value, LogUtil log, int line = 0)
         {
-            if (string.IsNullOrEmpty(value) || !dict.TryGetValue(field, out string column))
-                return;
-            try
-            {
-                row[column] = Convert.ChangeType(value, table.Columns[column].DataType, CultureInfo.InvariantCulture);
-            }
-            catch (Exception e)
-            {
-                ErrorMessage(e.Message, tableName, method, line, value, field, log);
-            }
+            WriteInRow(table, row, dict, tableName, method, field, value, log, line, false);
         }
 
         /// <summary>
@@ -214,7 +205,17 @@ namespace HIPAAUtilities.Database
         /// </summary>
         public static void WriteInIndexTableRow(DataTable table, DataRow row, Dictionary<string, string> dict, string field, string value, LogUtil log)
         {
-            if (string.IsNullOrEmpty(value) || !dict.TryGetValue(field, out string column) || !table.Columns.Contains(column))
+            WriteInRow(table, row, dict, table.TableName, "WriteInIndexTableRow", field, value, log, 0, true);
+        }
+
+        /// <summary>
+        /// The body of WriteInTableRow and WriteInIndexTableRow: selectedOnly leaves out a column
+        /// that the table lacks, which otherwise is reported like a value it can't hold.
+        /// </summary>
+        private static void WriteInRow(DataTable table, DataRow row, Dictionary<string, string> dict, string tableName, string method,
+            string field, string value, LogUtil log, int line, bool selectedOnly)
+        {
+            if (string.IsNullOrEmpty(value) || !dict.TryGetValue(field, out string column) || selectedOnly && !table.Columns.Contains(column))
                 return;
             try
             {
@@ -222,7 +223,7 @@ namespace HIPAAUtilities.Database
             }
             catch (Exception e)
             {
-                ErrorMessage(e.Message, table.TableName, "WriteInIndexTableRow", 0, value, field, log);
+                ErrorMessage(e.Message, tableName, method, line, value, field, log);
             }
         }
 

@@ -48,11 +48,11 @@ namespace Ediware
         /// <summary>
         /// Interchange sender ID (ISA06, trimmed).
         /// </summary>
-        public string TraidingPartnerID { get; private set; } = "";
+        public string TraidingPartnerID => ISA_Array.Length > 6 ? ISA_Array[6].Trim() : "";
         /// <summary>
         /// Version of the functional group (GS08).
         /// </summary>
-        public string EdiVersion { get; private set; } = "";
+        public string EdiVersion => GS_Array.Length > 8 ? GS_Array[8] : "";
         /// <summary>
         /// Claim limit for the handler; 0 or less means no limit.
         /// </summary>
@@ -77,22 +77,19 @@ namespace Ediware
 
         private void ReadSegment(object sender, SegmentReadArrayEventArgs e)
         {
-            string[] data = new[] { e.Segment }.Concat(e.Elements.Select(element => element.DataAsString)).ToArray();
             switch (e.Segment)
             {
                 case "ISA":
-                    ISA_Array = data;
-                    TraidingPartnerID = data.Length > 6 ? data[6].Trim() : "";
+                    ISA_Array = Data(e);
                     break;
                 case "GS":
-                    GS_Array = data;
-                    EdiVersion = data.Length > 8 ? data[8] : "";
+                    GS_Array = Data(e);
                     break;
                 case "ST":
-                    ST_Array = data;
-                    if (data.Length < 2 || data[1] != _transactionSetId)
+                    ST_Array = Data(e);
+                    if (ST_Array.Length < 2 || ST_Array[1] != _transactionSetId)
                     {
-                        log.ErrorMessage("Wrong type of file '" + Path.GetFileName(_fileName) + "': transaction set '" + (data.Length < 2 ? "" : data[1]) + "' instead of " + _transactionSetId + ".");
+                        log.ErrorMessage("Wrong type of file '" + Path.GetFileName(_fileName) + "': transaction set '" + (ST_Array.Length < 2 ? "" : ST_Array[1]) + "' instead of " + _transactionSetId + ".");
                         ErrorsInFile = true;
                         parser.Configuration.Stop = true;
                         return;
@@ -101,5 +98,9 @@ namespace Ediware
             }
             Parser_OnSegmentReadArray(sender, e);
         }
+
+        /// <summary>The segment ID followed by its elements.</summary>
+        private static string[] Data(SegmentReadArrayEventArgs e) =>
+            new[] { e.Segment }.Concat(e.Elements.Select(element => element.DataAsString)).ToArray();
     }
 }

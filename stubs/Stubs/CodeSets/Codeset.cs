@@ -5,8 +5,8 @@ using System.Linq;
 namespace CodeSets
 {
     /// <summary>
-    /// A code set read on first use from its file: the table named at load time, or the default
-    /// table when the file has none of that name.
+    /// A code set: the table named at load time, taken from the code sets open then, else read on
+    /// first use from its file, where the default table stands in when there is none of that name.
     /// </summary>
     public class Codeset
     {
@@ -16,10 +16,11 @@ namespace CodeSets
         private string _codeField = "CODE";
         private string _descriptionField = "DESCRIPTION";
 
-        public Codeset(string fileName, string tableName)
+        public Codeset(string fileName, string tableName, DataSet codeSets = null)
         {
             _fileName = fileName;
             _tableName = tableName;
+            _table = codeSets?.Tables[tableName]?.Copy();
         }
 
         public string DefaultTableName { get; set; }

@@ -71,11 +71,14 @@ namespace CodeSets
             return dictionary;
         }
 
-        /// <summary>A code set read from the table when first used, with a menu item that runs onClick.</summary>
+        /// <summary>
+        /// A code set taken from the table when first used, with a menu item that runs onClick: from
+        /// the code sets being loaded when there are, else from the file.
+        /// </summary>
         protected Codeset LoadDictionaryWithMenuItem(string tableName, string menuText, Action onClick)
         {
             AddMenuItem(menuText, onClick);
-            return new Codeset(_fileName, tableName);
+            return new Codeset(_fileName, tableName, ds);
         }
 
         /// <summary>Puts the menu items of the loaded code sets under the parent menu item.</summary>

@@ -4,13 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using HIPAAUtilities;
+using HIPAAUtilities.CreateFiles;
 
 namespace EDI_Exchange.Classes
 {
     /// <summary>
-    /// Checks an interchange written with "*" and "~": ST01 is the transaction type, SE01 counts
-    /// ST to SE and SE02 repeats ST02, GS08 is the version, GE01 counts the sets and GE02 repeats
-    /// GS06, IEA02 repeats ISA13. Each fault is logged with its segment number.
+    /// Checks an interchange written with CreateEDI's separators: ST01 is the transaction type,
+    /// SE01 counts ST to SE and SE02 repeats ST02, GS08 is the version, GE01 counts the sets and
+    /// GE02 repeats GS06, IEA02 repeats ISA13. Each fault is logged with its segment number.
     /// </summary>
     public class ComplianceCheck : IDisposable
     {
@@ -57,14 +58,14 @@ namespace EDI_Exchange.Classes
         /// <summary>True when the text has no fault.</summary>
         public bool ProcessOutgoingString(string text, List<Offset> offsets)
         {
-            string[][] segments = text.Split('~').Select(s => s.Trim()).Where(s => s != "").Select(s => s.Split('*')).ToArray();
+            string[][] segments = text.Split(CreateEDI.ChST).Select(s => s.Trim()).Where(s => s != "").Select(s => s.Split(CreateEDI.ChES)).ToArray();
             bool ok = true;
             string isa13 = "", gs06 = "", st02 = "";
             int sets = 0, stAt = 0;
             for (int i = 0; i < segments.Length; i++)
             {
                 string[] e = segments[i];
-                string E(int n) => n < e.Length ? e[n] : "";
+                string E(int n) => FileProcessor.E(e, n);
                 void Fault(int level, string message)
                 {
                     Offset offset = offsets?.FirstOrDefault(o => o.Level == level);
@@ -90,8 +91,8 @@ namespace EDI_Exchange.Classes
                         if (E(1) != _type) Fault(3, "ST01 is not " + _type);
                         break;
                     case "SE":
-                        if (E(1) != (i - stAt + 1).ToString()) Fault(3, "SE01 is not the number of segments " + (i - stAt + 1));
-                        if (E(2) != st02) Fault(3, "SE02 is not ST02 " + st02);
+                        foreach (string fault in FileProcessor.SEFaults(e, i - stAt + 1, st02))
+                            Fault(3, fault);
                         break;
                     case "GE":
                         if (E(1) != sets.ToString()) Fault(2, "GE01 is not the number of transaction sets " + sets);

@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using Ediware;
 using HIPAAUtilities;
+using HIPAAUtilities.CreateFiles;
 
 namespace EDI_Exchange.Classes
 {
@@ -64,7 +65,8 @@ namespace EDI_Exchange.Classes
             string[] isa = segments[0];
             DateTime now = DateTime.Now;
             string control = now.ToString("HHmmssfff");
-            var body = new List<string> { "ST*999*0001*005010X231A1", "AK1*" + E(gs, 1) + "*" + E(gs, 6) + "*" + E(gs, 8) };
+            string Segment(params object[] elements) => string.Join(CreateEDI.ES, elements);
+            var body = new List<string> { Segment("ST", "999", "0001", "005010X231A1"), Segment("AK1", E(gs, 1), E(gs, 6), E(gs, 8)) };
             int sets = 0, accepted = 0, st = 0;
             string st02 = "";
             for (int i = segments.IndexOf(gs); i < segments.Count && segments[i][0] != "GE"; i++)
@@ -75,22 +77,23 @@ namespace EDI_Exchange.Classes
                     st = i;
                     st02 = E(s, 2);
                     sets++;
-                    body.Add("AK2*" + E(s, 1) + "*" + st02);
+                    body.Add(Segment("AK2", E(s, 1), st02));
                 }
                 else if (s[0] == "SE")
                 {
-                    bool ok = E(s, 1) == (i - st + 1).ToString() && E(s, 2) == st02;
+                    bool ok = !SEFaults(s, i - st + 1, st02).Any();
                     accepted += ok ? 1 : 0;
-                    body.Add("IK5*" + (ok ? "A" : "R"));
+                    body.Add(Segment("IK5", ok ? "A" : "R"));
                 }
             }
-            body.Add("AK9*" + (accepted == sets ? "A" : accepted == 0 ? "R" : "P") + "*" + sets + "*" + sets + "*" + accepted);
-            body.Add("SE*" + (body.Count + 1) + "*0001");
-            return string.Join("~", new[]
+            body.Add(Segment("AK9", accepted == sets ? "A" : accepted == 0 ? "R" : "P", sets, sets, accepted));
+            body.Add(Segment("SE", body.Count + 1, "0001"));
+            return string.Join(CreateEDI.ST, new[]
             {
-                "ISA*00*          *00*          *" + E(isa, 7) + "*" + E(isa, 8) + "*" + E(isa, 5) + "*" + E(isa, 6) + "*" + now.ToString("yyMMdd") + "*" + now.ToString("HHmm") + "*^*00501*" + control + "*0*" + E(isa, 15) + "*:",
-                "GS*FA*" + E(gs, 3) + "*" + E(gs, 2) + "*" + now.ToString("yyyyMMdd") + "*" + now.ToString("HHmm") + "*" + control + "*X*005010X231A1"
-            }.Concat(body).Concat(new[] { "GE*1*" + control, "IEA*1*" + control })) + "~";
+                Segment("ISA", "00", "          ", "00", "          ", E(isa, 7), E(isa, 8), E(isa, 5), E(isa, 6), now.ToString("yyMMdd"), now.ToString("HHmm"),
+                    "^", "00501", control, "0", E(isa, 15), CreateEDI.SS),
+                Segment("GS", "FA", E(gs, 3), E(gs, 2), now.ToString("yyyyMMdd"), now.ToString("HHmm"), control, "X", "005010X231A1")
+            }.Concat(body).Concat(new[] { Segment("GE", 1, control), Segment("IEA", 1, control) })) + CreateEDI.ST;
         }
 
         /// <summary>The segments of the file, each its ID and its elements; null, with the reason logged, when it can't be read.</summary>
@@ -111,7 +114,15 @@ namespace EDI_Exchange.Classes
             }
         }
 
-        private static string E(string[] segment, int n) => n < segment.Length ? segment[n] : "";
+        /// <summary>Element n of the segment (0 is its ID); "" past its end. ComplianceCheck reads with it too.</summary>
+        internal static string E(string[] segment, int n) => n < segment.Length ? segment[n] : "";
+
+        /// <summary>What is wrong with an SE segment: SE01 must count the segments from ST to SE, SE02 repeat ST02.</summary>
+        internal static IEnumerable<string> SEFaults(string[] se, int segments, string st02)
+        {
+            if (E(se, 1) != segments.ToString()) yield return "SE01 is not the number of segments " + segments;
+            if (E(se, 2) != st02) yield return "SE02 is not ST02 " + st02;
+        }
 
         private static string Result(string code) =>
             code == "A" ? "accepted" : code == "E" ? "accepted with errors" : code == "P" ? "partially accepted" : "rejected (" + code + ")";

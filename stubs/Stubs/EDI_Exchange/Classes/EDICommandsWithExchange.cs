@@ -128,7 +128,8 @@ namespace EDI_Exchange.Classes
         /// <summary>Whether the processed files have somewhere to go.</summary>
         protected bool CheckSettings(bool ediExchangeIsUsed)
         {
-            if (string.IsNullOrWhiteSpace(ProcessedFolderInUse()) && (ediExchangeIsUsed || MoveProcessedFiles))
+            string processedFiles = Reg.RegistryValue("ProcessedFiles");
+            if (string.IsNullOrWhiteSpace(ProcessedFolderInUse(processedFiles)) && (ediExchangeIsUsed || Is(processedFiles, "Move")))
             {
                 _log.ErrorMessage("The directory for processed files is not set!");
                 return false;
@@ -136,10 +137,11 @@ namespace EDI_Exchange.Classes
             return true;
         }
 
-        private bool MoveProcessedFiles => string.Equals(Reg.RegistryValue("ProcessedFiles"), "Move", StringComparison.OrdinalIgnoreCase);
+        private static bool Is(string setting, string value) => string.Equals(setting, value, StringComparison.OrdinalIgnoreCase);
 
-        private string ProcessedFolderInUse() =>
-            !string.IsNullOrEmpty(ProcessedFolder) ? ProcessedFolder : MoveProcessedFiles ? Reg.RegistryValue("ProcessedFilesDir") : "";
+        /// <summary>Where processed files go, given the setting ProcessedFiles; "" when they stay or are deleted.</summary>
+        private string ProcessedFolderInUse(string processedFiles) =>
+            !string.IsNullOrEmpty(ProcessedFolder) ? ProcessedFolder : Is(processedFiles, "Move") ? Reg.RegistryValue("ProcessedFilesDir") : "";
 
         /// <summary>Processes the files of the folder Path in the order of their names.</summary>
         protected void ProcessEdiDirectory()
@@ -175,7 +177,8 @@ namespace EDI_Exchange.Classes
         /// </summary>
         protected void DeleteOrRemoveFile(string tradingPartnerID, string fileType, string subFolder)
         {
-            string folder = ProcessedFolderInUse();
+            string processedFiles = Reg.RegistryValue("ProcessedFiles");
+            string folder = ProcessedFolderInUse(processedFiles);
             try
             {
                 if (!string.IsNullOrEmpty(folder))
@@ -189,7 +192,7 @@ namespace EDI_Exchange.Classes
                     File.Move(FileName, _filePath);
                     _log.LogEvent("\t" + fileType + " file '" + ShortFileName + "' from '" + tradingPartnerID + "' is moved to '" + _filePath + "'");
                 }
-                else if (string.Equals(Reg.RegistryValue("ProcessedFiles"), "Delete", StringComparison.OrdinalIgnoreCase))
+                else if (Is(processedFiles, "Delete"))
                 {
                     File.Delete(FileName);
                     _filePath = "";

@@ -30,8 +30,7 @@ namespace DynamicArrayNamespace
                 {
                     int[] parent = new int[last];
                     Array.Copy(_position, parent, last);
-                    int count = last == 0 ? _owner.Count() : new DynamicArrayElement(_owner, parent).count;
-                    _position[last] = count + 1;
+                    _position[last] = new DynamicArrayElement(_owner, parent).count + 1;
                 }
                 _owner.Replace(value, _position);
             }

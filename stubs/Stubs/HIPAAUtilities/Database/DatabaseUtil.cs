@@ -139,6 +139,35 @@ namespace HIPAAUtilities.Database
             }
         }
 
+        /// <summary>The marker of Select's i-th value in a query: @ID0, @ID1... for SQL Server, ? otherwise.</summary>
+        public string ParameterMarker(int i = 0) => provider is SqlClientFactory ? "@ID" + i : "?";
+
+        /// <summary>
+        /// The rows that the query selects on the open connection, its markers (ParameterMarker)
+        /// taking the values in order; schemaOnly gives the columns without rows.
+        /// </summary>
+        public DataTable Select(string query, bool schemaOnly, params object[] values)
+        {
+            var table = new DataTable();
+            using (DbCommand cmd = provider.CreateCommand())
+            using (DbDataAdapter adapter = provider.CreateDataAdapter())
+            {
+                cmd.Connection = CurrentConnection;
+                cmd.CommandText = query;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    DbParameter parameter = cmd.CreateParameter();
+                    parameter.ParameterName = "@ID" + i;
+                    parameter.Value = values[i];
+                    cmd.Parameters.Add(parameter);
+                }
+                adapter.SelectCommand = cmd;
+                if (schemaOnly) adapter.FillSchema(table, SchemaType.Mapped);
+                else adapter.Fill(table);
+            }
+            return table;
+        }
+
         public string GetLastID(bool hasPK, string tableName) => GetLastID(hasPK, tableName, "");
 
         /// <summary>
@@ -166,16 +195,7 @@ namespace HIPAAUtilities.Database
         public void WriteInTableRow(DataTable table, DataRow row, Dictionary<string, string> dict, string tableName, string method,
             string field, string value, LogUtil log, int line = 0)
         {
-            if (string.IsNullOrEmpty(value) || !dict.TryGetValue(field, out string column))
-                return;
-            try
-            {
-                row[column] = Convert.ChangeType(value, table.Columns[column].DataType, CultureInfo.InvariantCulture);
-            }
-            catch (Exception e)
-            {
-                ErrorMessage(e.Message, tableName, method, line, value, field, log);
-            }
+            WriteInRow(table, row, dict, tableName, method, field, value, log, line, false);
         }
 
         /// <summary>
@@ -185,7 +205,17 @@ namespace HIPAAUtilities.Database
         /// </summary>
         public static void WriteInIndexTableRow(DataTable table, DataRow row, Dictionary<string, string> dict, string field, string value, LogUtil log)
         {
-            if (string.IsNullOrEmpty(value) || !dict.TryGetValue(field, out string column) || !table.Columns.Contains(column))
+            WriteInRow(table, row, dict, table.TableName, "WriteInIndexTableRow", field, value, log, 0, true);
+        }
+
+        /// <summary>
+        /// The body of WriteInTableRow and WriteInIndexTableRow: selectedOnly leaves out a column
+        /// that the table lacks, which otherwise is reported like a value it can't hold.
+        /// </summary>
+        private static void WriteInRow(DataTable table, DataRow row, Dictionary<string, string> dict, string tableName, string method,
+            string field, string value, LogUtil log, int line, bool selectedOnly)
+        {
+            if (string.IsNullOrEmpty(value) || !dict.TryGetValue(field, out string column) || selectedOnly && !table.Columns.Contains(column))
                 return;
             try
             {
@@ -193,7 +223,7 @@ namespace HIPAAUtilities.Database
             }
             catch (Exception e)
             {
-                ErrorMessage(e.Message, table.TableName, "WriteInIndexTableRow", 0, value, field, log);
+                ErrorMessage(e.Message, tableName, method, line, value, field, log);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -34,7 +33,7 @@ namespace Tests
             var claimMaster = new RegistryWrapper(@"Software\HIPAAClaimMaster\Database Server");
             claimMaster["DatabaseType"] = "SQL Server";
             claimMaster["Server"] = server.Server;
-            claimMaster["Database"] = "HIPAA";
+            claimMaster["Database"] = SqlServerFixture.Database;
             claimMaster["Username"] = SqlServerFixture.User;
             claimMaster["Password"] = SqlServerFixture.Password;
             Registry835 reg = Registry835.GetRegistryWrapper();
@@ -54,17 +53,17 @@ namespace Tests
             {
                 DatabaseTests.CreateTables();
                 foreach (string script in new[] { "Claims", "ClaimDetail", "AdjustmentHeader", "AdjustmentDetail", "AdjustmentPayment", "Payee", "StoredPayee", "TradingPartner" })
-                    Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", script + "SQLServer.sql")));
-                Execute("INSERT INTO COMPANY_SETUP (Name, EIN, BankName, RoutingNo, PM_SubtractPrevPayments, PM_Default, PM_Def) " +
+                    _server.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", script + "SQLServer.sql")));
+                _server.Execute("INSERT INTO COMPANY_SETUP (Name, EIN, BankName, RoutingNo, PM_SubtractPrevPayments, PM_Default, PM_Def) " +
                     "VALUES ('ACME HEALTH PLAN', '123456789', 'FIRST BANK', '987654321', '1', '0', '0')");
-                Execute("INSERT INTO EDI_Claims (ClaimNo, ClaimType, Amount, BillProvLast, BillProvNPI, PatientLast, ServiceDateFrom, PayerName, PayerID) VALUES " +
+                _server.Execute("INSERT INTO EDI_Claims (ClaimNo, ClaimType, Amount, BillProvLast, BillProvNPI, PatientLast, ServiceDateFrom, PayerName, PayerID) VALUES " +
                     $"('PCN-A1', 'P', 150, 'HEALTHY CLINIC', '{Npi}', 'DOE', '20240301', 'ACME HEALTH PLAN', 'ACME01'), " +
                     $"('PCN-B2', 'P', 200, 'HEALTHY CLINIC', '{Npi}', 'ROE', '20240302', 'ACME HEALTH PLAN', 'ACME01')");
-                Execute("INSERT INTO EDI_ClaimDetail (ClaimID, ProcedureQual, ProcedureCode, Charge, UnitType, Units) VALUES " +
+                _server.Execute("INSERT INTO EDI_ClaimDetail (ClaimID, ProcedureQual, ProcedureCode, Charge, UnitType, Units) VALUES " +
                     "(1, 'HC', '99213', 100, 'UN', 1), (1, 'HC', '93000', 50, 'UN', 1), (2, 'HC', '99214', 200, 'UN', 2)");
                 _tablesCreatedOn = server;
             }
-            Execute("DELETE FROM ClaimAdjustmentHeader; DELETE FROM ClaimAdjustmentDetail; DELETE FROM ClaimAdjustmentPayment; DELETE FROM Payee; " +
+            _server.Execute("DELETE FROM ClaimAdjustmentHeader; DELETE FROM ClaimAdjustmentDetail; DELETE FROM ClaimAdjustmentPayment; DELETE FROM Payee; " +
                 "UPDATE EDI_Claims SET ClaimStatus = NULL");
             reg["CompanyID"] = "1";
             if (Directory.Exists(_outbox)) Directory.Delete(_outbox, true);
@@ -73,27 +72,9 @@ namespace Tests
             LogUtil.ErrorsHappened = false;
         }
 
-        private void Execute(string sql)
-        {
-            using (var connection = new SqlConnection(_server.ConnectionString("HIPAA")))
-            using (var command = new SqlCommand(sql, connection))
-            {
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
-        }
-
-        private DataTable Rows(string query)
-        {
-            var table = new DataTable();
-            using (var adapter = new SqlDataAdapter(query, _server.ConnectionString("HIPAA")))
-                adapter.Fill(table);
-            return table;
-        }
-
         /// <summary>The detail rows of the claim's adjudication: line, paid amount and "group reason amount" of each adjustment.</summary>
         private string[] Lines(string claimNumber) =>
-            Rows("SELECT d.* FROM ClaimAdjustmentDetail d, ClaimAdjustmentHeader h WHERE d.ClaimID = h.ID AND h.ClaimNumber = '" + claimNumber + "' ORDER BY d.ID")
+            _server.Rows("SELECT d.* FROM ClaimAdjustmentDetail d, ClaimAdjustmentHeader h WHERE d.ClaimID = h.ID AND h.ClaimNumber = '" + claimNumber + "' ORDER BY d.ID")
                 .Rows.Cast<DataRow>().Select(r => string.Join(" ", new[] { r["LineNumber"], r["ProcedureID"], r["PaidAmount"], r["BundledLineNumber"],
                     r["AdjustmentReasonGroup1"], r["AdjustmentReason1"], r["AdjustmentAmount1"], r["AdjustmentReasonGroup2"], r["AdjustmentReason2"], r["AdjustmentAmount2"] }
                     .Select(v => Convert.ToString(v, CultureInfo.InvariantCulture)).Where(v => v != ""))).ToArray();
@@ -172,7 +153,7 @@ namespace Tests
                 Find<TreeView>(list, "trvClaims").SelectedNode = claim.Nodes[4];
                 using (Form view = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Claim PCN-A1"))
                     Assert.Contains("paid 120.00", view.Controls[0].Text);
-                DataRow header = Rows("SELECT * FROM ClaimAdjustmentHeader").Rows.Cast<DataRow>().Single();
+                DataRow header = _server.Rows("SELECT * FROM ClaimAdjustmentHeader").Rows.Cast<DataRow>().Single();
                 Assert.Equal(new object[] { "1", "PCN-A1", Npi, "HEALTHY CLINIC", 120.00m, "PR", "1", 10.00m, DBNull.Value, DateTime.Today },
                     new[] { "ClaimNumber", "ProvClaimID", "BillProvID", "BillProvName", "PaymentAmount", "AdjustmentReasonGroup1", "AdjustmentReason1",
                         "AdjustmentAmount1", "PaymentID", "AdjudicationDate" }.Select(c => header[c]));
@@ -205,9 +186,9 @@ namespace Tests
             // Line 2's 50.00 moves to line 1 (OA-94), which pays 120.00 of 150.00 (CO-45); line 2 pays nothing (CO-97).
             Assert.Equal(new[] { "1 99215 120.00 OA 94 -50.00 CO 45 30.00", "2 99215 0.00 1 CO 97 50.00" }, Lines("1"));
             // Both lines get the bundling remark M15, though neither had a remark before.
-            Assert.Equal(new object[] { "M15", "M15" }, Rows("SELECT d.RemarkCode1 FROM ClaimAdjustmentDetail d, ClaimAdjustmentHeader h WHERE d.ClaimID = h.ID AND h.ClaimNumber = '1' ORDER BY d.ID")
+            Assert.Equal(new object[] { "M15", "M15" }, _server.Rows("SELECT d.RemarkCode1 FROM ClaimAdjustmentDetail d, ClaimAdjustmentHeader h WHERE d.ClaimID = h.ID AND h.ClaimNumber = '1' ORDER BY d.ID")
                 .Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
-            Assert.Equal(120.00m, Rows("SELECT PaymentAmount FROM ClaimAdjustmentHeader").Rows[0][0]);
+            Assert.Equal(120.00m, _server.Rows("SELECT PaymentAmount FROM ClaimAdjustmentHeader").Rows[0][0]);
         }
 
         [Fact]
@@ -231,7 +212,7 @@ namespace Tests
 
             // Line 1 keeps 120.00 of its 200.00 (OA-94 80.00); the new line, split from line 1, adds 50.00.
             Assert.Equal(new[] { "1 99213 120.00 OA 94 80.00", "1 97110 50.00 1 OA 94 -50.00" }, Lines("2"));
-            Assert.Equal(170.00m, Rows("SELECT PaymentAmount FROM ClaimAdjustmentHeader").Rows[0][0]);
+            Assert.Equal(170.00m, _server.Rows("SELECT PaymentAmount FROM ClaimAdjustmentHeader").Rows[0][0]);
 
             // Opened again, the saved split gives the two lines back.
             Adjudicate("2", form => Assert.Equal(new[] { "99213", "97110" },
@@ -258,19 +239,19 @@ namespace Tests
 
                 // Without a payee nothing is paid.
                 Click(pay, "cmdPay");
-                Assert.Empty(Rows("SELECT * FROM ClaimAdjustmentPayment").Rows);
+                Assert.Empty(_server.Rows("SELECT * FROM ClaimAdjustmentPayment").Rows);
 
-                Execute("INSERT INTO Payee (NPI, Name, UseACH, RoutingNumber, AccountNumber) VALUES ('" + Npi + "', 'HEALTHY CLINIC', '1', '021000021', '55667788')");
+                _server.Execute("INSERT INTO Payee (NPI, Name, UseACH, RoutingNumber, AccountNumber) VALUES ('" + Npi + "', 'HEALTHY CLINIC', '1', '021000021', '55667788')");
                 Click(pay, "cmdPay");
                 Assert.Equal(0, providers.Rows.Count);
             }
             Assert.False(LogUtil.ErrorsHappened, Log835.GetLog().ItemLogStringValue());
 
             string file = Directory.GetFiles(_outbox).Single();
-            DataRow payment = Rows("SELECT * FROM ClaimAdjustmentPayment").Rows.Cast<DataRow>().Single();
+            DataRow payment = _server.Rows("SELECT * FROM ClaimAdjustmentPayment").Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { "EFT7001", Npi, 185.00m, "WO", "OVP1", 15.00m, file },
                 new[] { "PaymentID", "ProviderID", "PaymentAmount", "AdjustmentReason", "AdjustmentIdentifier", "AdjustmentAmount", "FilePath" }.Select(c => payment[c]));
-            Assert.Equal(payment["ID"], Rows("SELECT PaymentID FROM ClaimAdjustmentHeader").Rows[0][0]);
+            Assert.Equal(payment["ID"], _server.Rows("SELECT PaymentID FROM ClaimAdjustmentHeader").Rows[0][0]);
             Assert.Equal(new[] { "2" }, AdjustedClaimIDs(true));
 
             // NACHA: entry detail (6) and batch control (8) carry the same amount in cents, the addenda (7) the TRN.
@@ -305,7 +286,7 @@ namespace Tests
                 Assert.Equal(fields.Values, fields.Keys.Select(k => (string)typeof(Payee).GetProperty(k).GetValue(payee)));
                 Assert.True(payee.UseACH);
                 Assert.False(payee.SelfHosting);
-                Assert.Equal(1, Rows("SELECT * FROM Payee").Rows.Count);
+                Assert.Equal(1, _server.Rows("SELECT * FROM Payee").Rows.Count);
             }
         }
     }

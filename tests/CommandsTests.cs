@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using DynamicArrayNamespace;
@@ -61,13 +60,8 @@ namespace Tests
         private static string[] Names(string folder) =>
             Directory.Exists(folder) ? Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n).ToArray() : new string[0];
 
-        private string[] Column(string query)
-        {
-            var table = new DataTable();
-            using (var adapter = new SqlDataAdapter(query, _server.ConnectionString("HIPAA")))
-                adapter.Fill(table);
-            return table.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
-        }
+        private string[] Column(string query) =>
+            _server.Rows(query).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
 
         private static string Log => Log835.GetLog().ItemLogStringValue();
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using DynamicArrayNamespace;
@@ -134,12 +133,7 @@ namespace Tests
         [Fact]
         public void CommandLineWritesTheFileWithTheCompanyAsSenderAndStopsOnAnExistingFile()
         {
-            using (var connection = new SqlConnection(_server.ConnectionString()))
-            using (var insert = new SqlCommand("INSERT INTO COMPANY_SETUP (Name, FileID, SenderIDQualifier, SenderID) VALUES ('Riverside', 'RMG', 'ZZ', 'RIVERSIDE')", connection))
-            {
-                connection.Open();
-                insert.ExecuteNonQuery();
-            }
+            _server.Execute("INSERT INTO COMPANY_SETUP (Name, FileID, SenderIDQualifier, SenderID) VALUES ('Riverside', 'RMG', 'ZZ', 'RIVERSIDE')");
             _reg["CompanyID"] = "1";
             _reg["ISA"] = ISA;
             string file = PathOf("cmd.835");

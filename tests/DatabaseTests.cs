@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -36,7 +35,7 @@ namespace Tests
             Registry835 reg = Registry835.GetRegistryWrapper();
             reg["DatabaseType"] = "SQL Server";
             reg["Server"] = server.Server;
-            reg["Database"] = "HIPAA";
+            reg["Database"] = SqlServerFixture.Database;
             reg["Username"] = SqlServerFixture.User;
             reg["Password"] = SqlServerFixture.Password;
             foreach (var table in new Dictionary<string, string>
@@ -64,15 +63,6 @@ namespace Tests
                 if (field.Length > 1) list.Value(i, 2).StringValue = field[1];
             }
             Registry835.GetRegistryWrapper().SetFieldInArray(name, list);
-        }
-
-        private DataTable Rows(string query)
-        {
-            var table = new DataTable();
-            using (var connection = new SqlConnection(_server.ConnectionString()))
-            using (var adapter = new SqlDataAdapter(query, connection))
-                adapter.Fill(table);
-            return table;
         }
 
         private static string[] Column(DataTable table, string column) =>
@@ -122,35 +112,35 @@ namespace Tests
             Assert.True(Export("sample.835"));
             Assert.False(LogUtil.ErrorsHappened, Log835.GetLog().ItemLogStringValue());
 
-            DataTable payments = Rows("SELECT * FROM EDI_ClaimPayment ORDER BY ID");
+            DataTable payments = _server.Rows("SELECT * FROM EDI_ClaimPayment ORDER BY ID");
             Assert.Equal(new[] { "0012345678", "CHK556677" }, Column(payments, "CheckNumber"));
             Assert.Equal(new[] { "1110.00", "210.00" }, Column(payments, "PaymentAmount"));
             Assert.Equal(new[] { "ACME HEALTH PLAN", "ACME HEALTH PLAN" }, Column(payments, "PAYER_NAME"));
             Assert.Equal(new[] { "03/18/2024", "sample.835" }, new[] { payments.Rows[0]["EffectiveDate"], payments.Rows[1]["EDIFileName"] });
             string[] paymentIds = Column(payments, "ID");
 
-            DataTable claims = Rows("SELECT * FROM EDI_PaidClaims ORDER BY ID");
+            DataTable claims = _server.Rows("SELECT * FROM EDI_PaidClaims ORDER BY ID");
             Assert.Equal(new[] { "PCN1001", "PCN1002", "PCN2001" }, Column(claims, "ClaimID"));
             Assert.Equal(new[] { paymentIds[0], paymentIds[0], paymentIds[1] }, Column(claims, "PaymentID"));
             Assert.Equal(new[] { "640.00", "480.00", "210.00" }, Column(claims, "ClaimPaid"));
             Assert.Equal(new[] { "G2", "PRV5566" }, new[] { claims.Rows[0]["RendProvOtherIDQual1"], claims.Rows[0]["RendProvOtherID1"] });
             string[] claimIds = Column(claims, "ID");
 
-            DataTable claimAdj = Rows("SELECT * FROM EDI_ClaimLevelAdjustments");
+            DataTable claimAdj = _server.Rows("SELECT * FROM EDI_ClaimLevelAdjustments");
             Assert.Equal(new[] { claimIds[0] + " CO 253 10.00" },
                 claimAdj.Rows.Cast<DataRow>().Select(r => $"{r["ClaimID"]} {r["AdjustmentGroup"]} {r["AdjustmentReason"]} {r["AdjustmentAmount"]}"));
 
-            DataTable lines = Rows("SELECT * FROM EDI_PaidClaimLines ORDER BY ID");
+            DataTable lines = _server.Rows("SELECT * FROM EDI_PaidClaimLines ORDER BY ID");
             Assert.Equal(new[] { "99214", "93000", "99213", "80053", "97110" }, Column(lines, "ProcedureCode"));
             Assert.Equal(new[] { claimIds[0], claimIds[0], claimIds[1], claimIds[1], claimIds[2] }, Column(lines, "ClaimID"));
             Assert.Equal(new[] { "300.00", "250.00", "03/01/2024" }, new[] { Column(lines, "ChargedAmount")[0], Column(lines, "PaidAmount")[0], Column(lines, "ServiceDate")[0] });
 
-            DataTable lineAdj = Rows("SELECT * FROM EDI_PaidClaimLineAdj WHERE LineID = " + Column(lines, "ID")[1] + " ORDER BY ID");
+            DataTable lineAdj = _server.Rows("SELECT * FROM EDI_PaidClaimLineAdj WHERE LineID = " + Column(lines, "ID")[1] + " ORDER BY ID");
             Assert.Equal(new[] { "CO 45 65.00", "CO 253 5.00", "PR 1 30.00" },
                 lineAdj.Rows.Cast<DataRow>().Select(r => $"{r["AdjustmentGroup"]} {r["AdjustmentReason"]} {r["AdjustmentAmount"]}"));
-            Assert.Equal(9, Rows("SELECT ID FROM EDI_PaidClaimLineAdj").Rows.Count);
+            Assert.Equal(9, _server.Rows("SELECT ID FROM EDI_PaidClaimLineAdj").Rows.Count);
 
-            DataTable plb = Rows("SELECT * FROM EDI_ProviderLevelAdjustments ORDER BY ID");
+            DataTable plb = _server.Rows("SELECT * FROM EDI_ProviderLevelAdjustments ORDER BY ID");
             Assert.Equal(new[] { paymentIds[0] + " 1234567893 L6 INT0001 -5.00", paymentIds[0] + " 1234567893 WO OVP0001 15.00" },
                 plb.Rows.Cast<DataRow>().Select(r => $"{r["PaymentID"]} {r["ProviderID"]} {r["AdjustmentReason"]} {r["AdjustmentIdentifier"]} {r["AdjustmentAmount"]}"));
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -59,7 +58,7 @@ namespace Tests
             Registry835 reg = Registry835.GetRegistryWrapper();
             reg["DatabaseType"] = "SQL Server";
             reg["Server"] = server.Server;
-            reg["Database"] = "HIPAA";
+            reg["Database"] = SqlServerFixture.Database;
             reg["Username"] = SqlServerFixture.User;
             reg["Password"] = SqlServerFixture.Password;
             // The setup forms start from the saved fields: none.
@@ -73,20 +72,11 @@ namespace Tests
                 _tablesCreatedOn = server;
             }
             foreach (string table in Tables)
-                Rows("DELETE FROM " + table);
+                _server.Execute("DELETE FROM " + table);
             if (Directory.Exists(_dir)) Directory.Delete(_dir, true);
             Directory.CreateDirectory(_dir);
             new Dictionaries835();
             LogUtil.NewLogItem();
-        }
-
-        private DataTable Rows(string query)
-        {
-            var table = new DataTable();
-            using (var connection = new SqlConnection(_server.ConnectionString("HIPAA")))
-            using (var adapter = new SqlDataAdapter(query, connection))
-                adapter.Fill(table);
-            return table;
         }
 
         internal static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
@@ -222,24 +212,24 @@ namespace Tests
             Assert.Equal((1, 1), (import.TotalNoOfSuccessClaims, import.TotalNoOfFailClaims));
             Assert.Contains("PaymentAmount is not a Decimal value", Log835.GetLog().ItemLogStringValue());
 
-            DataRow payment = Rows("SELECT * FROM EDI_ClaimPayment").Rows.Cast<DataRow>().Single();
+            DataRow payment = _server.Rows("SELECT * FROM EDI_ClaimPayment").Rows.Cast<DataRow>().Single();
             Assert.Equal("CHK1001 640.50 1234567893 XX 20240318", $"{payment["CheckNumber"]} {payment["PaymentAmount"]:0.00} {payment["PayeeID"]} {payment["PayeeIDQual"]} {payment["FileDate"]}");
             object paymentId = payment["ID"];
 
-            DataRow plb = Rows("SELECT * FROM EDI_ProviderLevelAdjustments").Rows.Cast<DataRow>().Single();
+            DataRow plb = _server.Rows("SELECT * FROM EDI_ProviderLevelAdjustments").Rows.Cast<DataRow>().Single();
             Assert.Equal($"{paymentId} INT1 -5.00", $"{plb["PaymentID"]} {plb["AdjustmentIdentifier"]} {plb["AdjustmentAmount"]:0.00}");
 
-            DataRow claim = Rows("SELECT * FROM EDI_PaidClaims").Rows.Cast<DataRow>().Single();
+            DataRow claim = _server.Rows("SELECT * FROM EDI_PaidClaims").Rows.Cast<DataRow>().Single();
             Assert.Equal($"{paymentId} PCN1 1 640.50", $"{claim["PaymentID"]} {claim["ClaimID"]} {claim["ClaimStatus"]} {claim["ClaimPaid"]:0.00}");
 
-            DataRow claimAdj = Rows("SELECT * FROM EDI_ClaimLevelAdjustments").Rows.Cast<DataRow>().Single();
+            DataRow claimAdj = _server.Rows("SELECT * FROM EDI_ClaimLevelAdjustments").Rows.Cast<DataRow>().Single();
             Assert.Equal($"{claim["ID"]} CO 253 10.00", $"{claimAdj["ClaimID"]} {claimAdj["AdjustmentGroup"]} {claimAdj["AdjustmentReason"]} {claimAdj["AdjustmentAmount"]:0.00}");
 
-            DataTable lines = Rows("SELECT * FROM EDI_PaidClaimLines ORDER BY ID");
+            DataTable lines = _server.Rows("SELECT * FROM EDI_PaidClaimLines ORDER BY ID");
             Assert.Equal(new[] { $"{claim["ID"]} HC 99213 400.00", $"{claim["ID"]} HC 93000 240.50" },
                 lines.Rows.Cast<DataRow>().Select(l => $"{l["ClaimID"]} {l["ProcedureCodeQual"]} {l["ProcedureCode"]} {l["PaidAmount"]:0.00}"));
 
-            DataTable lineAdj = Rows("SELECT * FROM EDI_PaidClaimLineAdj ORDER BY ID");
+            DataTable lineAdj = _server.Rows("SELECT * FROM EDI_PaidClaimLineAdj ORDER BY ID");
             Assert.Equal(new[] { $"{lines.Rows[0]["ID"]} CO 45 100.00", $"{lines.Rows[1]["ID"]} PR 1 159.50" },
                 lineAdj.Rows.Cast<DataRow>().Select(a => $"{a["LineID"]} {a["AdjustmentGroup"]} {a["AdjustmentReason"]} {a["AdjustmentAmount"]:0.00}"));
         }
@@ -281,7 +271,7 @@ namespace Tests
             Assert.False(import.ImportData(file, false, true, false, true, out string error));
             Assert.Equal("Selected file has invalid fields.", error);
             Assert.Contains("Payment Column not exists in SetUp:CheckNo", Log835.GetLog().ItemLogStringValue());
-            Assert.Equal(0, Rows("SELECT ID FROM EDI_ClaimPayment").Rows.Count);
+            Assert.Equal(0, _server.Rows("SELECT ID FROM EDI_ClaimPayment").Rows.Count);
         }
 
         [Fact]

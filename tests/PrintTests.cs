@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -83,18 +82,13 @@ namespace Tests
         [Fact]
         public void EachPaymentBecomesOneImageNamedAfterItsFirstClaimWithAnIndexLineAndRowPerClaim()
         {
-            using (var connection = new SqlConnection(_server.ConnectionString()))
-            using (var create = new SqlCommand("CREATE TABLE ImageIndex (ID int IDENTITY(1,1) PRIMARY KEY, EDIFilename nvarchar(50), " +
-                "ImageFilename nvarchar(400), ClaimNo nvarchar(50), PayorName nvarchar(60), AmountPaid decimal(12,2))", connection))
-            {
-                connection.Open();
-                create.ExecuteNonQuery();
-            }
+            _server.Execute("CREATE TABLE ImageIndex (ID int IDENTITY(1,1) PRIMARY KEY, EDIFilename nvarchar(50), " +
+                "ImageFilename nvarchar(400), ClaimNo nvarchar(50), PayorName nvarchar(60), AmountPaid decimal(12,2))");
             _reg["WriteImageInfoRecord"] = "True";
             _reg["ImageIndexTable"] = "ImageIndex";
             _reg["ImageIndexType"] = "SQL Server";
             _reg["ImageIndexDSN"] = _server.Server;
-            _reg["ImageIndexDatabase"] = "Tests";
+            _reg["ImageIndexDatabase"] = SqlServerFixture.Database;
             _reg["ImageIndexUsername"] = SqlServerFixture.User;
             _reg["ImageIndexPassword"] = SqlServerFixture.Password;
 
@@ -112,11 +106,8 @@ namespace Tests
                 IndexLine("PCN1001.png", "PCN1002", "480.00"),
                 IndexLine("PCN2001.png", "PCN2001", "210.00")
             }, IndexLines());
-            var rows = new DataTable();
-            using (var adapter = new SqlDataAdapter("SELECT ImageFilename, ClaimNo, AmountPaid FROM ImageIndex ORDER BY ID", _server.ConnectionString()))
-                adapter.Fill(rows);
             Assert.Equal(new[] { "PCN1001.png|PCN1001|640.00", "PCN1001.png|PCN1002|480.00", "PCN2001.png|PCN2001|210.00" },
-                rows.Rows.Cast<DataRow>().Select(r => Path.GetFileName((string)r[0]) + "|" + r[1] + "|" + ((decimal)r[2]).ToString("0.00")));
+                _server.Rows("SELECT ImageFilename, ClaimNo, AmountPaid FROM ImageIndex ORDER BY ID").Rows.Cast<DataRow>().Select(r => Path.GetFileName((string)r[0]) + "|" + r[1] + "|" + ((decimal)r[2]).ToString("0.00")));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using EmbeddedResourcesHandler;
 using SolneVio;
 using SolneVio.Services;
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -26,7 +27,7 @@ namespace Tests
         }
 
         private DatabaseInfo Info(string password) =>
-            new DatabaseInfo(DbEngine.MSSQL, sql.Server, "Export", SqlServerFixture.User, password, false, null);
+            new DatabaseInfo(DbEngine.MSSQL, sql.Server, SqlServerFixture.Database, SqlServerFixture.User, password, false, null);
 
         /// <summary>
         /// Customers 10 and 20 with their orders, keyed as in an import file.
@@ -45,31 +46,17 @@ namespace Tests
             return ds;
         }
 
-        private List<string> Query(string text, params object[] values)
-        {
-            using (var connection = new SqlConnection(sql.ConnectionString()))
-            using (var command = new SqlCommand(text, connection))
-            {
-                connection.Open();
-                for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("@p" + i, values[i]);
-                var rows = new List<string>();
-                using (var reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
-                        rows.Add(string.Join(" ", Enumerable.Range(0, reader.FieldCount).Select(i => string.Format(CultureInfo.InvariantCulture, "{0}", reader[i]))));
-                }
-                return rows;
-            }
-        }
+        private IEnumerable<string> Query(string text) =>
+            sql.Rows(text).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray.Select(v => Convert.ToString(v, CultureInfo.InvariantCulture))));
 
         [Fact]
         public async Task ExportRenumbersKeysAfterTheTableRowsAndKeepsTheOrdersWithTheirCustomers()
         {
             // The tables come from the same embedded scripts as the structure; one customer is there already.
             var scripts = new EmbeddedResourcesServices(typeof(TableStructure).Assembly);
-            Query(scripts.GetFileString("Customers.sql"));
-            Query(scripts.GetFileString("Orders.sql"));
-            Query("INSERT INTO [dbo].[Customers] ([Name]) VALUES (@p0)", "Existing");
+            sql.Execute(scripts.GetFileString("Customers.sql"));
+            sql.Execute(scripts.GetFileString("Orders.sql"));
+            sql.Execute("INSERT INTO [dbo].[Customers] ([Name]) VALUES ('Existing')");
 
             List<string> messages = null;
             Assert.Empty(await Rows().ExportAsync(tables, Info(SqlServerFixture.Password), (m, p) => { }, f => messages = f));

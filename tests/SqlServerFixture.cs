@@ -1,5 +1,7 @@
 using SqlServerStandIn;
 using System;
+using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 
 namespace Tests
@@ -23,7 +25,29 @@ namespace Tests
         /// <summary>The server setting, "127.0.0.1,port".</summary>
         public string Server => "127.0.0.1," + server.Port;
 
-        public string ConnectionString(string database = "Tests") => $"server={Server};database={database};User Id={User};password={Password}";
+        /// <summary>The database name the settings give; the stand-in keeps every database in its one data file.</summary>
+        public const string Database = "HIPAA";
+
+        private string ConnectionString => $"server={Server};database={Database};User Id={User};password={Password}";
+
+        /// <summary>The rows that the query gives.</summary>
+        public DataTable Rows(string sql)
+        {
+            var table = new DataTable();
+            using (var adapter = new SqlDataAdapter(sql, ConnectionString))
+                adapter.Fill(table);
+            return table;
+        }
+
+        public void Execute(string sql)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            using (var command = new SqlCommand(sql, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
 
         public void Dispose()
         {

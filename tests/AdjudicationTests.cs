@@ -22,7 +22,6 @@ namespace Tests
     public class AdjudicationTests : IClassFixture<SqlServerFixture>
     {
         private const string Npi = "1234567893";
-        private static SqlServerFixture _tablesCreatedOn;
         private readonly SqlServerFixture _server;
         private readonly string _outbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Outbox");
 
@@ -30,12 +29,7 @@ namespace Tests
         {
             _server = server;
             DatabaseTests.UseStandIn(server);
-            var claimMaster = new RegistryWrapper(@"Software\HIPAAClaimMaster\Database Server");
-            claimMaster["DatabaseType"] = "SQL Server";
-            claimMaster["Server"] = server.Server;
-            claimMaster["Database"] = SqlServerFixture.Database;
-            claimMaster["Username"] = SqlServerFixture.User;
-            claimMaster["Password"] = SqlServerFixture.Password;
+            server.Connect(new RegistryWrapper(@"Software\HIPAAClaimMaster\Database Server"));
             Registry835 reg = Registry835.GetRegistryWrapper();
             reg["AdjustmentHeaderTable"] = "ClaimAdjustmentHeader";
             reg["AdjustmentDetailTable"] = "ClaimAdjustmentDetail";
@@ -49,9 +43,8 @@ namespace Tests
                 "AdjustmentReasonGroup2", "AdjustmentReason2", "AdjustmentAmount2", "RemarkCode1");
             DatabaseTests.Fields("AdjustmentPaymentFields", "Payment", "PaymentID", "ProviderID", "TradingPartnerID", "PaymentAmount", "PaymentDate",
                 "AdjustmentReason", "AdjustmentIdentifier", "AdjustmentAmount", "CreationDate", "FilePath");
-            if (_tablesCreatedOn != server)
+            server.CreateTablesOnce(() =>
             {
-                DatabaseTests.CreateTables();
                 foreach (string script in new[] { "Claims", "ClaimDetail", "AdjustmentHeader", "AdjustmentDetail", "AdjustmentPayment", "Payee", "StoredPayee", "TradingPartner" })
                     _server.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", script + "SQLServer.sql")));
                 _server.Execute("INSERT INTO COMPANY_SETUP (Name, EIN, BankName, RoutingNo, PM_SubtractPrevPayments, PM_Default, PM_Def) " +
@@ -61,8 +54,7 @@ namespace Tests
                     $"('PCN-B2', 'P', 200, 'HEALTHY CLINIC', '{Npi}', 'ROE', '20240302', 'ACME HEALTH PLAN', 'ACME01')");
                 _server.Execute("INSERT INTO EDI_ClaimDetail (ClaimID, ProcedureQual, ProcedureCode, Charge, UnitType, Units) VALUES " +
                     "(1, 'HC', '99213', 100, 'UN', 1), (1, 'HC', '93000', 50, 'UN', 1), (2, 'HC', '99214', 200, 'UN', 2)");
-                _tablesCreatedOn = server;
-            }
+            });
             _server.Execute("DELETE FROM ClaimAdjustmentHeader; DELETE FROM ClaimAdjustmentDetail; DELETE FROM ClaimAdjustmentPayment; DELETE FROM Payee; " +
                 "UPDATE EDI_Claims SET ClaimStatus = NULL");
             reg["CompanyID"] = "1";

@@ -21,7 +21,6 @@ namespace Tests
         private static readonly string In = Path.Combine(Dir, "in");
         private static readonly string Processed = Path.Combine(Dir, "processed");
         private static readonly string Images = Path.Combine(Dir, "images");
-        private static SqlServerFixture _tablesCreatedOn;
 
         private readonly SqlServerFixture _server;
         private readonly Registry835 _reg = Registry835.GetRegistryWrapper();
@@ -31,12 +30,8 @@ namespace Tests
         {
             _server = server;
             // The connection, the table names and the exported columns of the database tests.
-            new DatabaseTests(server);
-            if (_tablesCreatedOn != server)
-            {
-                DatabaseTests.CreateTables();
-                _tablesCreatedOn = server;
-            }
+            DatabaseTests.UseStandIn(server);
+            server.CreateTablesOnce();
             if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
             Directory.CreateDirectory(In);
             foreach (string name in new[] { "DisplayMode", "FormStyle", "ImageFolder", "CreateImageInfoFile", "WriteImageInfoRecord" })

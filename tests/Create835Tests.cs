@@ -19,7 +19,6 @@ namespace Tests
         private const string ISA = "ISA*00*          *00*          *ZZ*PAYERSENDER    *ZZ*PROVRECEIVER   *240401*0900*^*00501*000000777*0*P*:~";
         private const string GS = "GS*HP*PAYERSENDER*PROVRECEIVER*20240401*0900*777*X*005010X221A1~";
         private const string AllPayments = "SELECT CheckNumber FROM EDI_ClaimPayment";
-        private static SqlServerFixture _filled;
         private readonly SqlServerFixture _server;
         private readonly Registry835 _reg = Registry835.GetRegistryWrapper();
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "create835-" + Guid.NewGuid().ToString("N"));
@@ -34,11 +33,11 @@ namespace Tests
             Directory.CreateDirectory(_folder);
             LogUtil.NewLogItem();
             LogUtil.ErrorsHappened = false;
-            if (_filled == server) return;
-            DatabaseTests.CreateTables();
-            Assert.True(DatabaseTests.Export("sample.835"));
-            Assert.True(DatabaseTests.Export("second-pipe-newline.835"));
-            _filled = server;
+            server.CreateTablesOnce(() =>
+            {
+                Assert.True(DatabaseTests.Export("sample.835"));
+                Assert.True(DatabaseTests.Export("second-pipe-newline.835"));
+            });
         }
 
         /// <summary>A path with the backslash before the name, as Create835Service takes the folder from it (MONO_IOMAP=all).</summary>

@@ -33,11 +33,7 @@ namespace Tests
         internal static void UseStandIn(SqlServerFixture server)
         {
             Registry835 reg = Registry835.GetRegistryWrapper();
-            reg["DatabaseType"] = "SQL Server";
-            reg["Server"] = server.Server;
-            reg["Database"] = SqlServerFixture.Database;
-            reg["Username"] = SqlServerFixture.User;
-            reg["Password"] = SqlServerFixture.Password;
+            server.Connect(reg);
             foreach (var table in new Dictionary<string, string>
             {
                 ["PaymentTable"] = "EDI_ClaimPayment", ["ClaimTable"] = "EDI_PaidClaims", ["ClaimAdjTable"] = "EDI_ClaimLevelAdjustments",

@@ -26,7 +26,6 @@ namespace Tests
             "EDI_PaidClaimLineAdj", "EDI_PaidClaimLines", "EDI_ClaimLevelAdjustments", "EDI_PaidClaims", "EDI_ProviderLevelAdjustments", "EDI_ClaimPayment"
         };
 
-        private static SqlServerFixture _tablesCreatedOn;
         private static readonly MethodInfo OnClick = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
 
         /// <summary>Two payments, each with a provider adjustment and a claim; payment 2 has an amount that is no number.
@@ -56,21 +55,13 @@ namespace Tests
         {
             _server = server;
             Registry835 reg = Registry835.GetRegistryWrapper();
-            reg["DatabaseType"] = "SQL Server";
-            reg["Server"] = server.Server;
-            reg["Database"] = SqlServerFixture.Database;
-            reg["Username"] = SqlServerFixture.User;
-            reg["Password"] = SqlServerFixture.Password;
+            server.Connect(reg);
             // The setup forms start from the saved fields: none.
             foreach (string name in new[] { "PaymentNodesFieldsImport", "ClaimNodesFieldsImport", "ClaimLinesNodesFieldsImport", "ClaimLevelAdjustmentFieldsImport",
                 "ProviderLevelAdjustmentFieldsImport", "LineLevelAdjustmentFieldsImport", "DefaultkeyValue", "PaymentNodesFieldsExport", "ClaimNodesFieldsExport",
                 "ClaimLinesNodesFieldsExport", "ClaimLevelAdjustment", "ProviderLevelAdjustment", "LineLevelAdjustment" })
                 reg[name] = null;
-            if (_tablesCreatedOn != server)
-            {
-                DatabaseTests.CreateTables();
-                _tablesCreatedOn = server;
-            }
+            server.CreateTablesOnce();
             foreach (string table in Tables)
                 _server.Execute("DELETE FROM " + table);
             if (Directory.Exists(_dir)) Directory.Delete(_dir, true);

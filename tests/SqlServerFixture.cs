@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using HIPAAUtilities;
 
 namespace Tests
 {
@@ -15,6 +16,7 @@ namespace Tests
         public const string User = "tester";
         public const string Password = "secret";
         private readonly TdsServer server;
+        private bool tablesCreated;
         public string DataFile { get; } = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N") + ".db");
 
         public SqlServerFixture()
@@ -29,6 +31,25 @@ namespace Tests
         public const string Database = "HIPAA";
 
         private string ConnectionString => $"server={Server};database={Database};User Id={User};password={Password}";
+
+        /// <summary>Points the connection settings of the program (or of another module) at the stand-in.</summary>
+        public void Connect(RegistryWrapper settings)
+        {
+            settings["DatabaseType"] = "SQL Server";
+            settings["Server"] = Server;
+            settings["Database"] = Database;
+            settings["Username"] = User;
+            settings["Password"] = Password;
+        }
+
+        /// <summary>Creates the 835 tables, then runs more (a test class's own setup), once for this server.</summary>
+        public void CreateTablesOnce(Action more = null)
+        {
+            if (tablesCreated) return;
+            DatabaseTests.CreateTables();
+            more?.Invoke();
+            tablesCreated = true;
+        }
 
         /// <summary>The rows that the query gives.</summary>
         public DataTable Rows(string sql)

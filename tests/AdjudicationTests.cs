@@ -9,7 +9,7 @@ using HIPAAClaimPaymentMaster.Adjudication;
 using HIPAAClaimPaymentMaster.Classes;
 using HIPAAUtilities;
 using Xunit;
-using static Tests.ImportTests;
+using static Tests.Forms;
 
 namespace Tests
 {
@@ -70,8 +70,6 @@ namespace Tests
                 .Rows.Cast<DataRow>().Select(r => string.Join(" ", new[] { r["LineNumber"], r["ProcedureID"], r["PaidAmount"], r["BundledLineNumber"],
                     r["AdjustmentReasonGroup1"], r["AdjustmentReason1"], r["AdjustmentAmount1"], r["AdjustmentReasonGroup2"], r["AdjustmentReason2"], r["AdjustmentAmount2"] }
                     .Select(v => Convert.ToString(v, CultureInfo.InvariantCulture)).Where(v => v != ""))).ToArray();
-
-        private static void Click(Form form, string button) => ImportTests.Click(Find<Button>(form, button));
 
         private static void SelectLines(Form form, params int[] lines)
         {

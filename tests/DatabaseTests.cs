@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DynamicArrayNamespace;
 using HIPAAClaimPaymentMaster;
@@ -69,17 +68,13 @@ namespace Tests
         {
             using (var form = new Frm835CreateTables(true, false, false))
             {
-                var controls = new List<Control> { form };
-                for (int i = 0; i < controls.Count; i++)
-                    controls.AddRange(controls[i].Controls.Cast<Control>());
-                List<ScriptControl> scripts = controls.OfType<ScriptControl>().ToList();
+                List<ScriptControl> scripts = Forms.AllControls(form).OfType<ScriptControl>().ToList();
                 Assert.Equal(7, scripts.Count);
-                MethodInfo onClick = typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
                 foreach (ScriptControl script in scripts)
                 {
                     Assert.StartsWith("CREATE TABLE", script.Controls.OfType<TextBox>().Single().Text);
                     Button create = script.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "Create Table");
-                    onClick.Invoke(create, new object[] { EventArgs.Empty });
+                    Forms.Click(create);
                 }
             }
         }

@@ -10,6 +10,7 @@ using HIPAAClaimPaymentMaster.DataImport;
 using HIPAAUtilities;
 using OfficeOpenXml;
 using Xunit;
+using static Tests.Forms;
 
 namespace Tests
 {
@@ -26,7 +27,6 @@ namespace Tests
             "EDI_PaidClaimLineAdj", "EDI_PaidClaimLines", "EDI_ClaimLevelAdjustments", "EDI_PaidClaims", "EDI_ProviderLevelAdjustments", "EDI_ClaimPayment"
         };
 
-        private static readonly MethodInfo OnClick = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
 
         /// <summary>Two payments, each with a provider adjustment and a claim; payment 2 has an amount that is no number.
         /// The payee ID qualifier, claim status and procedure code qualifier are left blank for their defaults.</summary>
@@ -70,40 +70,6 @@ namespace Tests
             LogUtil.NewLogItem();
         }
 
-        internal static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
-
-        internal static void Click(Control control) => OnClick.Invoke(control, new object[] { EventArgs.Empty });
-
-        /// <summary>
-        /// Runs open, which shows a modal window, and lets answer work that window once it is up. A
-        /// failure of answer closes the window and is thrown when open returns.
-        /// </summary>
-        internal static void Modal(Action open, Action<Form> answer)
-        {
-            Exception failure = null;
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form window = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                    if (window == null) return;
-                    timer.Stop();
-                    try
-                    {
-                        answer(window);
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = ex;
-                        window.Close();
-                    }
-                };
-                timer.Start();
-                open();
-            }
-            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
-        }
-
         /// <summary>Checks the nodes ("Group\Field" or "Field") the way a click does: a field checks its group.</summary>
         private static void Check(Form form, string tree, params string[] paths)
         {
@@ -126,7 +92,7 @@ namespace Tests
             {
                 ComboBox codes = Find<ComboBox>(window, "cmDefaultValue");
                 codes.SelectedIndex = codes.Items.Cast<object>().ToList().FindIndex(i => i.ToString().StartsWith(code + " "));
-                Click(Find<Button>(window, "btnSave"));
+                Click(window, "btnSave");
             });
         }
 
@@ -143,9 +109,9 @@ namespace Tests
                 Check(form, "tvwPayment", @"FinancialData\PaymentAmount", @"TransactionSetData\CheckNumber", @"Payee\PayeeIDQual", @"Payee\PayeeID");
                 Check(form, "tvwClaims", @"ClaimData\ClaimStatus", @"ClaimData\ClaimAmount", @"ClaimData\ClaimPaid");
                 Check(form, "tvwClaimLines", @"SVC\ProcedureCodeQual", @"SVC\ProcedureCode", @"SVC\ChargedAmount", @"SVC\PaidAmount");
-                Click(Find<Button>(form, "btnSelectClaimAdj"));
-                Click(Find<Button>(form, "BtnSelectProviderAdj"));
-                Click(Find<Button>(form, "BtnSelectLineAdj"));
+                Click(form, "btnSelectClaimAdj");
+                Click(form, "BtnSelectProviderAdj");
+                Click(form, "BtnSelectLineAdj");
                 Click(form.cmdSaveFields);
                 SetDefault(form, "tvwPayment", @"Payee\PayeeIDQual", "XX");
                 SetDefault(form, "tvwClaims", @"ClaimData\ClaimStatus", "1");
@@ -155,8 +121,7 @@ namespace Tests
                 if (format != "csv") Find<RadioButton>(form, format == "single" ? "chkSingleSheet" : "chkMultiSheet").Checked = true;
                 Modal(() => Click(form.CmdEmptyFile), dialog =>
                 {
-                    List<Control> controls = dialog.Controls.Cast<Control>().ToList();
-                    for (int i = 0; i < controls.Count; i++) controls.AddRange(controls[i].Controls.Cast<Control>());
+                    List<Control> controls = AllControls(dialog);
                     controls.OfType<ComboBox>().Single(c => c.Text.StartsWith("ExcelPayments.")).Text = path;
                     controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
                 });
@@ -276,7 +241,7 @@ namespace Tests
                 Check(form, "tvwProviderAdjustments", "PaymentID", "AdjustmentAmount");
                 Find<RadioButton>(form, "optOds").Checked = true;
                 Find<RadioButton>(form, "optMultipleSheet").Checked = true;
-                Click(Find<Button>(form, "cmdSaveFields"));
+                Click(form, "cmdSaveFields");
             }
             Assert.Equal(new[] { "File Level Data", @"File Level Data\FileDate", "FinancialData", @"FinancialData\PaymentAmount" },
                 reg.GetFieldInArray("PaymentNodesFieldsExport").StringValue.Split('\u00FE'));

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -12,10 +11,8 @@ namespace Tests
 {
     /// <summary>
     /// The remittance pages of Data/835/sample.835 (two payments: claims PCN1001 and PCN1002, then
-    /// PCN2001) written as image files with their index file, through PrintProcessor, PaymentForm,
-    /// ImagePathProvider835 and ImageInfoProvider835 joined to Handler835 the way
-    /// Commands835.ParseFile and Hndl_ClaimIsReady join them; the index table on the SQL Server
-    /// stand-in.
+    /// PCN2001) written as image files with their index file by Commands835's image job, as the
+    /// command line runs it; the index table on the SQL Server stand-in.
     /// </summary>
     public class PrintTests : IClassFixture<SqlServerFixture>
     {
@@ -41,35 +38,18 @@ namespace Tests
             _reg["ImageInfoDir"] = Index;
             _reg["ImageIndex"] = string.Join(Convert.ToChar(254).ToString(), "EDIFilename", "ImageFilename", "ClaimNo", "PayorName", "AmountPaid");
             _reg["WriteImageInfoRecord"] = null;
+            _reg["PrinterName"] = null;
+            // The sample stays where it is.
+            _reg["ProcessedFiles"] = null;
         }
 
-        /// <summary>Parses the file and hands each payment, or each claim, to the printer as Commands835 does.</summary>
-        private static void ImageFile(string file, bool pageForEachClaim)
+        /// <summary>Runs the image job (or the print job) on the sample as the command line does; returns the log of the run.</summary>
+        private static string Run(bool print = false)
         {
-            var prnt = new PrintProcessor(Log835.GetLog(), true);
-            var eop = new List<string>();
-            using (var infoProvider = new ImageInfoProvider835())
-            {
-                Assert.True(prnt.SetTypeOfPrinting(new ImagePathProvider835(file), infoProvider, false, true, false, null));
-                var form = new PaymentForm();
-                var hndl = new Handler835();
-                hndl.ClaimIsReady += (s, e) =>
-                {
-                    if (pageForEachClaim)
-                    {
-                        form.SetRecord(hndl.mitemPayment, hndl.mlngClaimCounter835);
-                        Assert.True(prnt.Print(form));
-                        return;
-                    }
-                    eop.Add(hndl.mitemPayment.StringValue);
-                    if (!e.LastClaimInPayment) return;
-                    form.SetRecordSet(eop);
-                    Assert.True(prnt.Print(form));
-                    eop.Clear();
-                };
-                hndl.FinishParsing += (s, e) => prnt.Finish();
-                hndl.Parse(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", file));
-            }
+            var cmd = new Commands835 { Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", "sample.835"), NeedToCreateImage = !print, NeedToPrintForm = print };
+            Assert.True(cmd.Initialize());
+            cmd.Execute();
+            return Log835.GetLog().ItemLogStringValue();
         }
 
         private static string[] ImageNames() => Directory.GetFiles(Images).Select(Path.GetFileName).OrderBy(n => n).ToArray();
@@ -92,7 +72,7 @@ namespace Tests
             _reg["ImageIndexUsername"] = SqlServerFixture.User;
             _reg["ImageIndexPassword"] = SqlServerFixture.Password;
 
-            ImageFile("sample.835", false);
+            Run();
 
             Assert.Equal(new[] { "PCN1001.png", "PCN2001.png" }, ImageNames());
             // Letter pages at 200 dpi, one below the other: the first payment takes two.
@@ -114,8 +94,8 @@ namespace Tests
         public void SingleClaimModeGivesEachClaimItsImageAndAnotherRunNewNames()
         {
             _reg["DisplayMode"] = "SingleClaim";
-            ImageFile("sample.835", true);
-            ImageFile("sample.835", true);
+            Run();
+            Run();
 
             Assert.Equal(new[] { "PCN1001.png", "PCN1001_1.png", "PCN1002.png", "PCN1002_1.png", "PCN2001.png", "PCN2001_1.png" }, ImageNames());
             Assert.Equal(IndexLine("PCN1002.png", "PCN1002", "480.00"), IndexLines()[1]);
@@ -128,7 +108,7 @@ namespace Tests
             _reg["FormStyle"] = "False";
             _reg["ImageFolder"] = StandardImagePathProvider.SameAsClaimFile;
             _reg["ImageFormat"] = "JPEG";
-            ImageFile("sample.835", false);
+            Run();
 
             string folder = Path.Combine(Images, "sample");
             Assert.Equal(new[] { "PCN1001.jpeg", "PCN2001.jpeg" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
@@ -137,22 +117,21 @@ namespace Tests
         }
 
         [Fact]
-        public void SettingsThatCantBeUsedStopThePrintingBeforeTheFileIsParsed()
+        public void SettingsThatCantBeUsedStopTheFileBeforeItIsParsed()
         {
-            var prnt = new PrintProcessor(Log835.GetLog(), true);
-            using (var infoProvider = new ImageInfoProvider835())
-            {
-                _reg["ImageFormat"] = "PDF";
-                Assert.False(prnt.SetTypeOfPrinting(new ImagePathProvider835("sample.835"), infoProvider, false, true, false, null));
-                _reg["ImageFormat"] = "PNG";
-                _reg["ImageFilesDir"] = null;
-                Assert.False(prnt.SetTypeOfPrinting(new ImagePathProvider835("sample.835"), infoProvider, false, true, false, null));
-                Assert.False(prnt.SetTypeOfPrinting(new ImagePathProvider835("sample.835"), infoProvider, true, false, false, "No Such Printer"));
-            }
-            string log = Log835.GetLog().ItemLogStringValue();
-            Assert.Contains("Image format 'PDF' is not supported.", log);
-            Assert.Contains("Directory for image files is not set!", log);
+            const string stopped = "Errors while set type of printing. File processing stopped.";
+            _reg["ImageFormat"] = "PDF";
+            Assert.Contains("Image format 'PDF' is not supported.", Run());
+            Assert.Contains(stopped, Log835.GetLog().ItemLogStringValue());
+            _reg["ImageFormat"] = "PNG";
+            _reg["ImageFilesDir"] = null;
+            Assert.Contains("Directory for image files is not set!", Run());
+            _reg["PrinterName"] = "No Such Printer";
+            string log = Run(print: true);
             Assert.Contains("Printer 'No Such Printer' is not available.", log);
+            Assert.Contains(stopped, log);
+            Assert.DoesNotContain("claims have been", log);
+            Assert.False(Directory.Exists(Images));
         }
     }
 }

@@ -12,9 +12,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The spreadsheet export of Data/835/sample.835 as Commands835 runs it: Handler835's claims
-    /// collected at ClaimIsReady, then PrintExcel835's Initialize, Print and Finish with the settings
-    /// that Frm835ExportSetup saves ("Group" and "Group\Field" entries, flat adjustment lists).
+    /// The spreadsheet export of Data/835/sample.835, Commands835's spreadsheet job through
+    /// PrintExcel835, with the settings that Frm835ExportSetup saves ("Group" and "Group\Field"
+    /// entries, flat adjustment lists); PrintExcel835's own refusals.
     /// </summary>
     public class SpreadsheetTests
     {
@@ -62,6 +62,8 @@ namespace Tests
             reg["SpreadsheetFile"] = _dir;
             reg["SpreadsheetFormat"] = format;
             reg["InSingleSheet"] = sheets;
+            // The sample stays where it is.
+            reg["ProcessedFiles"] = null;
             reg.SetFieldInArray("PaymentNodesFieldsExport", withFields ? Fields("Financial", @"Financial\PaymentAmount", "Trn", @"Trn\CheckNumber") : null);
             reg.SetFieldInArray("ClaimNodesFieldsExport", withFields ? Fields("Claim", @"Claim\ClaimID", @"Claim\ClaimPaid") : null);
             reg.SetFieldInArray("ClaimLinesNodesFieldsExport", withFields ? Fields("Line", @"Line\ProcedureCodeQual", @"Line\ProcedureCode", @"Line\ChargedAmount") : null);
@@ -71,19 +73,14 @@ namespace Tests
             return reg;
         }
 
-        /// <summary>Parses the sample and exports its claims; returns the file written.</summary>
+        /// <summary>Runs the spreadsheet job on the sample as the command line does; returns the file written.</summary>
         private string Export(string format, string sheets)
         {
             Settings(format, sheets, true);
             string[] before = Directory.Exists(_dir) ? Directory.GetFiles(_dir) : new string[0];
-            var hndl = new Handler835();
-            hndl.ClaimIsReady += (s, e) => (hndl.lstitemPayment = hndl.lstitemPayment ?? new List<DynamicArray>()).Add(hndl.mitemPayment);
-            hndl.Parse(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", "sample.835"));
-
-            var print = new PrintExcel835 { ShortFileName = "sample.835" };
-            Assert.True(print.Initialize());
-            Assert.True(print.Print(hndl.lstitemPayment, "sample.835"));
-            print.Finish();
+            var cmd = new Commands835 { Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", "sample.835"), NeedToExportToExcel = true };
+            Assert.True(cmd.Initialize());
+            cmd.Execute();
             return Directory.GetFiles(_dir).Except(before).Single();
         }
 

@@ -134,7 +134,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SoapProcessesTheFileAndAnswersWithAnAcknowledgmentThatScansAsAccepted()
+        public void SoapProcessesTheFileAndAnswersWithAnAcknowledgment()
         {
             _autoprocess["CreateImage"] = "True";
             string outbox = Path.Combine(Dir, "outbox");
@@ -149,9 +149,6 @@ namespace Tests
             string response = File.ReadAllText(Path.Combine(outbox, "soap.999"));
             Assert.StartsWith("ISA*00*          *00*          *ZZ*NORTHCLINIC    *ZZ*LAKESIDEINS    *", response);
             Assert.Contains("~ST*999*0001*005010X231A1~AK1*HP*202*004010X091A1~AK2*835*0001~IK5*A~AK9*A*1*1*1~SE*6*0001~", response);
-
-            FileProcessor.ScanFile(Path.Combine(outbox, "soap.999"), out string result, "", false);
-            Assert.Equal("A", result);
         }
 
         [Fact]

@@ -114,30 +114,31 @@ namespace Tests
         }
 
         [Fact]
-        public void Log835WritesErrorsToItsFileAndReopensItAfterClosing()
+        public void Log835WritesBesideTheProgramAndUnderTheMainFormOnlyWithLogAllways()
         {
             Log835 log = Log835.GetLog();
-            string first = Guid.NewGuid().ToString();
-            LogUtil.NewLogItem();
-            LogUtil.Offset = 1;
+            Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HIPAAClaimPaymentMaster.log"), log.LogFileName);
+            Registry835 reg = Registry835.GetRegistryWrapper();
+            string kept = Guid.NewGuid().ToString(), always = Guid.NewGuid().ToString();
+            log.FileProcessing = false;
+            LogUtil.FormIsVisible = true;
             try
             {
-                log.ErrorMessage(new InvalidOperationException(first, new IOException("disk full")));
-                Assert.True(LogUtil.ErrorsHappened);
-                log.CloseLogFile();
-                log.StatsInLog(2);
-                log.CloseLogFile();
+                reg["LogAllways"] = null;
+                log.LogEvent(kept);
+                reg["LogAllways"] = "True";
+                log.LogEvent(always);
             }
             finally
             {
-                LogUtil.Offset = 0;
-                LogUtil.ErrorsHappened = false;
+                LogUtil.FormIsVisible = false;
+                reg["LogAllways"] = null;
+                log.CloseLogFile();
             }
 
             string text = File.ReadAllText(log.LogFileName);
-            Assert.Contains("\tError: " + first + Environment.NewLine + "disk full", text);
-            Assert.Contains("claims: ", text.Substring(text.IndexOf(first, StringComparison.Ordinal)));
-            Assert.StartsWith("\tError: " + first, log.ItemLogStringValue());
+            Assert.DoesNotContain(kept, text);
+            Assert.Contains(always, text);
         }
     }
 }

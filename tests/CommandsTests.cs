@@ -2,11 +2,11 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using DynamicArrayNamespace;
 using EDI_Exchange.Classes;
 using HIPAAClaimPaymentMaster.Classes;
 using HIPAAUtilities;
 using Xunit;
+using static Tests.Samples;
 
 namespace Tests
 {
@@ -34,22 +34,10 @@ namespace Tests
             server.CreateTablesOnce();
             if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
             Directory.CreateDirectory(In);
-            foreach (string name in new[] { "DisplayMode", "FormStyle", "ImageFolder", "CreateImageInfoFile", "WriteImageInfoRecord" })
-                _reg[name] = null;
-            _reg["ImageFormat"] = "PNG";
-            _reg["ImageFilesDir"] = Images;
-            _reg["ImageFilename"] = "ClaimID";
+            UseImages(Images);
             _reg["ProcessedFiles"] = "Move";
             _reg["ProcessedFilesDir"] = Processed;
             LogUtil.NewLogItem();
-        }
-
-        private static string Copy(string file, string folder, string name = null)
-        {
-            Directory.CreateDirectory(folder);
-            string path = Path.Combine(folder, name ?? file);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", file), path);
-            return path;
         }
 
         private static string[] Names(string folder) =>
@@ -89,10 +77,7 @@ namespace Tests
             _reg["SpreadsheetFile"] = sheets;
             _reg["SpreadsheetFormat"] = "csv";
             _reg["InSingleSheet"] = "S";
-            var fields = new DynamicArray();
-            fields.Value(1, 1).StringValue = "Trn";
-            fields.Value(2, 1).StringValue = @"Trn\CheckNumber";
-            _reg.SetFieldInArray("PaymentNodesFieldsExport", fields);
+            _reg.SetFieldInArray("PaymentNodesFieldsExport", SpreadsheetTests.Fields("Trn", @"Trn\CheckNumber"));
             foreach (string name in new[] { "ClaimNodesFieldsExport", "ClaimLinesNodesFieldsExport", "ClaimLevelAdjustment", "ProviderLevelAdjustment", "LineLevelAdjustment" })
                 _reg[name] = null;
             _reg["ProcessedFiles"] = "Delete";

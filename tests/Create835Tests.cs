@@ -84,8 +84,7 @@ namespace Tests
 
             Assert.Equal(new[] { "out.835" }, files);
             Assert.Equal("out.835", service.ShortFileName);
-            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835");
-            List<DynamicArray> original = Parse(Path.Combine(data, "sample.835")).Concat(Parse(Path.Combine(data, "second-pipe-newline.835"))).ToList();
+            List<DynamicArray> original = Parse(Samples.Sample("sample.835")).Concat(Parse(Samples.Sample("second-pipe-newline.835"))).ToList();
             List<DynamicArray> created = Parse(Path.Combine(_folder, "out.835"));
             Assert.Equal(original.Select(Summary), created.Select(Summary));
             Assert.Equal(3, service.TSCount);

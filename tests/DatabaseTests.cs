@@ -90,7 +90,7 @@ namespace Tests
             }
             var hndl = new Handler835();
             hndl.ClaimIsReady += (s, e) => Assert.True(export.WriteSQLRemittanceRecord(hndl.mitemPayment));
-            hndl.Parse(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", file));
+            hndl.Parse(Samples.Sample(file));
             export.Finish();
             return true;
         }

@@ -27,7 +27,7 @@ namespace Tests
             hndl.FinishParsing += (s, e) => _finished++;
             hndl.MaxClaimQuantityExceeded += (s, e) => _exceeded++;
             hndl.MaxClaimsQuantity = maxClaims;
-            hndl.Parse(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", file));
+            hndl.Parse(Samples.Sample(file));
             return hndl;
         }
 

@@ -6,6 +6,7 @@ using System.Linq;
 using HIPAAClaimPaymentMaster.Classes;
 using HIPAAUtilities.Print;
 using Xunit;
+using static Tests.Samples;
 
 namespace Tests
 {
@@ -28,16 +29,10 @@ namespace Tests
             _server = server;
             if (Directory.Exists(Out)) Directory.Delete(Out, true);
             new Dictionaries835();
-            _reg["ImageFormat"] = "PNG";
-            _reg["ImageFilesDir"] = Images;
-            _reg["ImageFolder"] = null;
-            _reg["ImageFilename"] = "ClaimID";
-            _reg["DisplayMode"] = null;
-            _reg["FormStyle"] = null;
+            UseImages(Images);
             _reg["CreateImageInfoFile"] = "True";
             _reg["ImageInfoDir"] = Index;
             _reg["ImageIndex"] = string.Join(Convert.ToChar(254).ToString(), "EDIFilename", "ImageFilename", "ClaimNo", "PayorName", "AmountPaid");
-            _reg["WriteImageInfoRecord"] = null;
             _reg["PrinterName"] = null;
             // The sample stays where it is.
             _reg["ProcessedFiles"] = null;
@@ -46,7 +41,7 @@ namespace Tests
         /// <summary>Runs the image job (or the print job) on the sample as the command line does; returns the log of the run.</summary>
         private static string Run(bool print = false)
         {
-            var cmd = new Commands835 { Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", "sample.835"), NeedToCreateImage = !print, NeedToPrintForm = print };
+            var cmd = new Commands835 { Path = Sample("sample.835"), NeedToCreateImage = !print, NeedToPrintForm = print };
             Assert.True(cmd.Initialize());
             cmd.Execute();
             return Log835.GetLog().ItemLogStringValue();

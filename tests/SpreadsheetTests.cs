@@ -49,7 +49,7 @@ namespace Tests
             LogUtil.NewLogItem();
         }
 
-        private static DynamicArray Fields(params string[] names)
+        internal static DynamicArray Fields(params string[] names)
         {
             var fields = new DynamicArray();
             for (int i = 1; i <= names.Length; i++) fields.Value(i, 1).StringValue = names[i - 1];
@@ -78,7 +78,7 @@ namespace Tests
         {
             Settings(format, sheets, true);
             string[] before = Directory.Exists(_dir) ? Directory.GetFiles(_dir) : new string[0];
-            var cmd = new Commands835 { Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", "sample.835"), NeedToExportToExcel = true };
+            var cmd = new Commands835 { Path = Samples.Sample("sample.835"), NeedToExportToExcel = true };
             Assert.True(cmd.Initialize());
             cmd.Execute();
             return Directory.GetFiles(_dir).Except(before).Single();

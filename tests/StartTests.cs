@@ -11,6 +11,7 @@ using HIPAAClaimPaymentMaster;
 using HIPAAClaimPaymentMaster.Classes;
 using HIPAAUtilities;
 using Xunit;
+using static Tests.Samples;
 
 namespace Tests
 {
@@ -42,13 +43,6 @@ namespace Tests
             return Process.Start(info);
         }
 
-        private static string Copy835(string folder)
-        {
-            string path = Path.Combine(Directory.CreateDirectory(folder).FullName, "sample.835");
-            File.Copy(Path.Combine(Bin, "Data", "835", "sample.835"), path);
-            return path;
-        }
-
         [Fact]
         public void TheWindowStartShowsTheLicenceRefusalAndEnds()
         {
@@ -68,7 +62,7 @@ namespace Tests
         {
             string log = Path.Combine(Bin, "HIPAAClaimPaymentMaster.log");
             long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
-            string file = Copy835(Path.Combine(Dir, "in"));
+            string file = Copy("sample.835", Path.Combine(Dir, "in"));
             using (Process program = Start("\"" + file + "\" Y Y"))
             {
                 Assert.True(program.WaitForExit(60000));
@@ -129,13 +123,10 @@ namespace Tests
         public void AFileProcessedFromTheMainFormIsImagedAndTheDatabaseLicenceRefusesTheExport()
         {
             Registry835 reg = Registry835.GetRegistryWrapper();
-            foreach (string name in new[] { "DisplayMode", "FormStyle", "ImageFolder", "CreateImageInfoFile", "WriteImageInfoRecord", "ProcessedFiles" })
-                reg[name] = null;
-            reg["ImageFormat"] = "PNG";
-            reg["ImageFilesDir"] = Path.Combine(Dir, "images");
-            reg["ImageFilename"] = "ClaimID";
+            UseImages(Path.Combine(Dir, "images"));
+            reg["ProcessedFiles"] = null;
             reg["Screen"] = reg["Print"] = reg["Image"] = null;
-            string file = Copy835(Path.Combine(Dir, "in"));
+            string file = Copy("sample.835", Path.Combine(Dir, "in"));
             using (var main = new Frm835Main())
             {
                 var process = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "&Process");

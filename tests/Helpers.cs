@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using HIPAAClaimPaymentMaster.Classes;
 
 namespace Tests
 {
@@ -54,6 +56,31 @@ namespace Tests
                 open();
             }
             if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+    }
+
+    /// <summary>The sample 835 files of Data/835 and the image settings that the jobs on them use.</summary>
+    internal static class Samples
+    {
+        internal static string Sample(string file) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", file);
+
+        /// <summary>Copies the sample into the folder, which is made if need be, under name if given; returns the copy.</summary>
+        internal static string Copy(string file, string folder, string name = null)
+        {
+            string path = Path.Combine(Directory.CreateDirectory(folder).FullName, name ?? file);
+            File.Copy(Sample(file), path);
+            return path;
+        }
+
+        /// <summary>PNG images in folder named after their first claim, one per payment, with no index.</summary>
+        internal static void UseImages(string folder)
+        {
+            Registry835 reg = Registry835.GetRegistryWrapper();
+            foreach (string name in new[] { "DisplayMode", "FormStyle", "ImageFolder", "CreateImageInfoFile", "WriteImageInfoRecord" })
+                reg[name] = null;
+            reg["ImageFormat"] = "PNG";
+            reg["ImageFilesDir"] = folder;
+            reg["ImageFilename"] = "ClaimID";
         }
     }
 }

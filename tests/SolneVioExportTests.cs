@@ -32,19 +32,9 @@ namespace Tests
         /// <summary>
         /// Customers 10 and 20 with their orders, keyed as in an import file.
         /// </summary>
-        private static DataSet Rows()
-        {
-            var ds = new DataSet();
-            var customers = ds.Tables.Add("Customers");
-            foreach (var c in new[] { "CustomerID", "Name", "Status", "CreditLimit", "Created" }) customers.Columns.Add(c);
-            customers.Rows.Add("10", "Ann", "Active", "1500.00", "2024-01-02 10:00:00");
-            customers.Rows.Add("20", "Bob", "", "", "");
-            var orders = ds.Tables.Add("Orders");
-            foreach (var c in new[] { "OrderID", "CustomerID", "Amount", "Quantity", "OrderDate" }) orders.Columns.Add(c);
-            orders.Rows.Add("7", "20", "99.95", "2", "2024-01-05");
-            orders.Rows.Add("8", "10", "5.00", "", "");
-            return ds;
-        }
+        private static DataSet Rows() => SolneVioTests.Rows(
+            new[] { new[] { "10", "Ann", "Active", "1500.00", "2024-01-02 10:00:00" }, new[] { "20", "Bob", "", "", "" } },
+            new[] { new[] { "7", "20", "99.95", "2", "2024-01-05" }, new[] { "8", "10", "5.00", "", "" } });
 
         private IEnumerable<string> Query(string text) =>
             sql.Rows(text).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray.Select(v => Convert.ToString(v, CultureInfo.InvariantCulture))));

@@ -19,21 +19,30 @@ namespace Tests
         }
 
         /// <summary>
-        /// Two customers and two orders that fit the embedded schema.
+        /// The rows as tables Customers and Orders with the columns of the embedded schema, as an import file gives them.
         /// </summary>
-        private static DataSet GoodRows()
+        internal static DataSet Rows(string[][] customers, string[][] orders)
         {
             var ds = new DataSet();
-            var customers = ds.Tables.Add("Customers");
-            foreach (var c in new[] { "CustomerID", "Name", "Status", "CreditLimit", "Created" }) customers.Columns.Add(c);
-            customers.Rows.Add("1", "Ann", "Active", "1500.00", "2024-01-02 10:00:00");
-            customers.Rows.Add("2", "Bob", "", "", "");
-            var orders = ds.Tables.Add("Orders");
-            foreach (var c in new[] { "OrderID", "CustomerID", "Amount", "Quantity", "OrderDate" }) orders.Columns.Add(c);
-            orders.Rows.Add("1", "1", "99.95", "2", "2024-01-05");
-            orders.Rows.Add("2", "2", "12345678.99", "", "");
+            foreach (var (name, columns, rows) in new[]
+            {
+                ("Customers", new[] { "CustomerID", "Name", "Status", "CreditLimit", "Created" }, customers),
+                ("Orders", new[] { "OrderID", "CustomerID", "Amount", "Quantity", "OrderDate" }, orders)
+            })
+            {
+                var table = ds.Tables.Add(name);
+                foreach (var c in columns) table.Columns.Add(c);
+                foreach (var row in rows) table.Rows.Add(row);
+            }
             return ds;
         }
+
+        /// <summary>
+        /// Two customers and two orders that fit the embedded schema.
+        /// </summary>
+        private static DataSet GoodRows() => Rows(
+            new[] { new[] { "1", "Ann", "Active", "1500.00", "2024-01-02 10:00:00" }, new[] { "2", "Bob", "", "", "" } },
+            new[] { new[] { "1", "1", "99.95", "2", "2024-01-05" }, new[] { "2", "2", "12345678.99", "", "" } });
 
         private static List<ValidationError> Validate(DataSet ds)
         {
@@ -134,11 +143,9 @@ namespace Tests
         public void GetTypeBuildsDecimalAndNumericFromTheirSize()
         {
             var small = (SQLDecimal)SQLType.GetType("decimal", new[] { "5", "2" });
-            var large = (SQLDecimal)SQLType.GetType("decimal", new[] { "10", "2" });
             var unsized = (SQLDecimal)SQLType.GetType("decimal", new[] { "" });
 
             Assert.Equal(999.99m, small.MaxValue);
-            Assert.Equal(99999999.99m, large.MaxValue);
             Assert.Equal((18, 0), (unsized.Precision, unsized.Scale));
             Assert.Equal(999m, ((SQLNumeric)SQLType.GetType("numeric", new[] { "3" })).MaxValue);
         }

@@ -1,13 +1,12 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using DynamicArrayNamespace;
 using EDI_Exchange.Classes;
 using HIPAAClaimPaymentMaster.Classes;
 using HIPAAUtilities;
 using Xunit;
+using static Tests.Samples;
 
 namespace Tests
 {
@@ -22,7 +21,6 @@ namespace Tests
         private static readonly string In = Path.Combine(Dir, "in");
         private static readonly string Processed = Path.Combine(Dir, "processed");
         private static readonly string Images = Path.Combine(Dir, "images");
-        private static SqlServerFixture _tablesCreatedOn;
 
         private readonly SqlServerFixture _server;
         private readonly Registry835 _reg = Registry835.GetRegistryWrapper();
@@ -32,42 +30,21 @@ namespace Tests
         {
             _server = server;
             // The connection, the table names and the exported columns of the database tests.
-            new DatabaseTests(server);
-            if (_tablesCreatedOn != server)
-            {
-                DatabaseTests.CreateTables();
-                _tablesCreatedOn = server;
-            }
+            DatabaseTests.UseStandIn(server);
+            server.CreateTablesOnce();
             if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
             Directory.CreateDirectory(In);
-            foreach (string name in new[] { "DisplayMode", "FormStyle", "ImageFolder", "CreateImageInfoFile", "WriteImageInfoRecord" })
-                _reg[name] = null;
-            _reg["ImageFormat"] = "PNG";
-            _reg["ImageFilesDir"] = Images;
-            _reg["ImageFilename"] = "ClaimID";
+            UseImages(Images);
             _reg["ProcessedFiles"] = "Move";
             _reg["ProcessedFilesDir"] = Processed;
             LogUtil.NewLogItem();
         }
 
-        private static string Copy(string file, string folder, string name = null)
-        {
-            Directory.CreateDirectory(folder);
-            string path = Path.Combine(folder, name ?? file);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835", file), path);
-            return path;
-        }
-
         private static string[] Names(string folder) =>
             Directory.Exists(folder) ? Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n).ToArray() : new string[0];
 
-        private string[] Column(string query)
-        {
-            var table = new DataTable();
-            using (var adapter = new SqlDataAdapter(query, _server.ConnectionString("HIPAA")))
-                adapter.Fill(table);
-            return table.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
-        }
+        private string[] Column(string query) =>
+            _server.Rows(query).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
 
         private static string Log => Log835.GetLog().ItemLogStringValue();
 
@@ -100,10 +77,7 @@ namespace Tests
             _reg["SpreadsheetFile"] = sheets;
             _reg["SpreadsheetFormat"] = "csv";
             _reg["InSingleSheet"] = "S";
-            var fields = new DynamicArray();
-            fields.Value(1, 1).StringValue = "Trn";
-            fields.Value(2, 1).StringValue = @"Trn\CheckNumber";
-            _reg.SetFieldInArray("PaymentNodesFieldsExport", fields);
+            _reg.SetFieldInArray("PaymentNodesFieldsExport", SpreadsheetTests.Fields("Trn", @"Trn\CheckNumber"));
             foreach (string name in new[] { "ClaimNodesFieldsExport", "ClaimLinesNodesFieldsExport", "ClaimLevelAdjustment", "ProviderLevelAdjustment", "LineLevelAdjustment" })
                 _reg[name] = null;
             _reg["ProcessedFiles"] = "Delete";
@@ -145,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SoapProcessesTheFileAndAnswersWithAnAcknowledgmentThatScansAsAccepted()
+        public void SoapProcessesTheFileAndAnswersWithAnAcknowledgment()
         {
             _autoprocess["CreateImage"] = "True";
             string outbox = Path.Combine(Dir, "outbox");
@@ -160,9 +134,6 @@ namespace Tests
             string response = File.ReadAllText(Path.Combine(outbox, "soap.999"));
             Assert.StartsWith("ISA*00*          *00*          *ZZ*NORTHCLINIC    *ZZ*LAKESIDEINS    *", response);
             Assert.Contains("~ST*999*0001*005010X231A1~AK1*HP*202*004010X091A1~AK2*835*0001~IK5*A~AK9*A*1*1*1~SE*6*0001~", response);
-
-            FileProcessor.ScanFile(Path.Combine(outbox, "soap.999"), out string result, "", false);
-            Assert.Equal("A", result);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using DynamicArrayNamespace;
@@ -20,7 +19,6 @@ namespace Tests
         private const string ISA = "ISA*00*          *00*          *ZZ*PAYERSENDER    *ZZ*PROVRECEIVER   *240401*0900*^*00501*000000777*0*P*:~";
         private const string GS = "GS*HP*PAYERSENDER*PROVRECEIVER*20240401*0900*777*X*005010X221A1~";
         private const string AllPayments = "SELECT CheckNumber FROM EDI_ClaimPayment";
-        private static SqlServerFixture _filled;
         private readonly SqlServerFixture _server;
         private readonly Registry835 _reg = Registry835.GetRegistryWrapper();
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "create835-" + Guid.NewGuid().ToString("N"));
@@ -35,11 +33,11 @@ namespace Tests
             Directory.CreateDirectory(_folder);
             LogUtil.NewLogItem();
             LogUtil.ErrorsHappened = false;
-            if (_filled == server) return;
-            DatabaseTests.CreateTables();
-            Assert.True(DatabaseTests.Export("sample.835"));
-            Assert.True(DatabaseTests.Export("second-pipe-newline.835"));
-            _filled = server;
+            server.CreateTablesOnce(() =>
+            {
+                Assert.True(DatabaseTests.Export("sample.835"));
+                Assert.True(DatabaseTests.Export("second-pipe-newline.835"));
+            });
         }
 
         /// <summary>A path with the backslash before the name, as Create835Service takes the folder from it (MONO_IOMAP=all).</summary>
@@ -86,8 +84,7 @@ namespace Tests
 
             Assert.Equal(new[] { "out.835" }, files);
             Assert.Equal("out.835", service.ShortFileName);
-            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "835");
-            List<DynamicArray> original = Parse(Path.Combine(data, "sample.835")).Concat(Parse(Path.Combine(data, "second-pipe-newline.835"))).ToList();
+            List<DynamicArray> original = Parse(Samples.Sample("sample.835")).Concat(Parse(Samples.Sample("second-pipe-newline.835"))).ToList();
             List<DynamicArray> created = Parse(Path.Combine(_folder, "out.835"));
             Assert.Equal(original.Select(Summary), created.Select(Summary));
             Assert.Equal(3, service.TSCount);
@@ -134,12 +131,7 @@ namespace Tests
         [Fact]
         public void CommandLineWritesTheFileWithTheCompanyAsSenderAndStopsOnAnExistingFile()
         {
-            using (var connection = new SqlConnection(_server.ConnectionString()))
-            using (var insert = new SqlCommand("INSERT INTO COMPANY_SETUP (Name, FileID, SenderIDQualifier, SenderID) VALUES ('Riverside', 'RMG', 'ZZ', 'RIVERSIDE')", connection))
-            {
-                connection.Open();
-                insert.ExecuteNonQuery();
-            }
+            _server.Execute("INSERT INTO COMPANY_SETUP (Name, FileID, SenderIDQualifier, SenderID) VALUES ('Riverside', 'RMG', 'ZZ', 'RIVERSIDE')");
             _reg["CompanyID"] = "1";
             _reg["ISA"] = ISA;
             string file = PathOf("cmd.835");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,6 +10,7 @@ using HIPAAClaimPaymentMaster.DataImport;
 using HIPAAUtilities;
 using OfficeOpenXml;
 using Xunit;
+using static Tests.Forms;
 
 namespace Tests
 {
@@ -27,8 +27,6 @@ namespace Tests
             "EDI_PaidClaimLineAdj", "EDI_PaidClaimLines", "EDI_ClaimLevelAdjustments", "EDI_PaidClaims", "EDI_ProviderLevelAdjustments", "EDI_ClaimPayment"
         };
 
-        private static SqlServerFixture _tablesCreatedOn;
-        private static readonly MethodInfo OnClick = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
 
         /// <summary>Two payments, each with a provider adjustment and a claim; payment 2 has an amount that is no number.
         /// The payee ID qualifier, claim status and procedure code qualifier are left blank for their defaults.</summary>
@@ -57,70 +55,19 @@ namespace Tests
         {
             _server = server;
             Registry835 reg = Registry835.GetRegistryWrapper();
-            reg["DatabaseType"] = "SQL Server";
-            reg["Server"] = server.Server;
-            reg["Database"] = "HIPAA";
-            reg["Username"] = SqlServerFixture.User;
-            reg["Password"] = SqlServerFixture.Password;
+            server.Connect(reg);
             // The setup forms start from the saved fields: none.
             foreach (string name in new[] { "PaymentNodesFieldsImport", "ClaimNodesFieldsImport", "ClaimLinesNodesFieldsImport", "ClaimLevelAdjustmentFieldsImport",
                 "ProviderLevelAdjustmentFieldsImport", "LineLevelAdjustmentFieldsImport", "DefaultkeyValue", "PaymentNodesFieldsExport", "ClaimNodesFieldsExport",
                 "ClaimLinesNodesFieldsExport", "ClaimLevelAdjustment", "ProviderLevelAdjustment", "LineLevelAdjustment" })
                 reg[name] = null;
-            if (_tablesCreatedOn != server)
-            {
-                DatabaseTests.CreateTables();
-                _tablesCreatedOn = server;
-            }
+            server.CreateTablesOnce();
             foreach (string table in Tables)
-                Rows("DELETE FROM " + table);
+                _server.Execute("DELETE FROM " + table);
             if (Directory.Exists(_dir)) Directory.Delete(_dir, true);
             Directory.CreateDirectory(_dir);
             new Dictionaries835();
             LogUtil.NewLogItem();
-        }
-
-        private DataTable Rows(string query)
-        {
-            var table = new DataTable();
-            using (var connection = new SqlConnection(_server.ConnectionString("HIPAA")))
-            using (var adapter = new SqlDataAdapter(query, connection))
-                adapter.Fill(table);
-            return table;
-        }
-
-        internal static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
-
-        internal static void Click(Control control) => OnClick.Invoke(control, new object[] { EventArgs.Empty });
-
-        /// <summary>
-        /// Runs open, which shows a modal window, and lets answer work that window once it is up. A
-        /// failure of answer closes the window and is thrown when open returns.
-        /// </summary>
-        internal static void Modal(Action open, Action<Form> answer)
-        {
-            Exception failure = null;
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form window = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                    if (window == null) return;
-                    timer.Stop();
-                    try
-                    {
-                        answer(window);
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = ex;
-                        window.Close();
-                    }
-                };
-                timer.Start();
-                open();
-            }
-            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
         /// <summary>Checks the nodes ("Group\Field" or "Field") the way a click does: a field checks its group.</summary>
@@ -145,7 +92,7 @@ namespace Tests
             {
                 ComboBox codes = Find<ComboBox>(window, "cmDefaultValue");
                 codes.SelectedIndex = codes.Items.Cast<object>().ToList().FindIndex(i => i.ToString().StartsWith(code + " "));
-                Click(Find<Button>(window, "btnSave"));
+                Click(window, "btnSave");
             });
         }
 
@@ -162,9 +109,9 @@ namespace Tests
                 Check(form, "tvwPayment", @"FinancialData\PaymentAmount", @"TransactionSetData\CheckNumber", @"Payee\PayeeIDQual", @"Payee\PayeeID");
                 Check(form, "tvwClaims", @"ClaimData\ClaimStatus", @"ClaimData\ClaimAmount", @"ClaimData\ClaimPaid");
                 Check(form, "tvwClaimLines", @"SVC\ProcedureCodeQual", @"SVC\ProcedureCode", @"SVC\ChargedAmount", @"SVC\PaidAmount");
-                Click(Find<Button>(form, "btnSelectClaimAdj"));
-                Click(Find<Button>(form, "BtnSelectProviderAdj"));
-                Click(Find<Button>(form, "BtnSelectLineAdj"));
+                Click(form, "btnSelectClaimAdj");
+                Click(form, "BtnSelectProviderAdj");
+                Click(form, "BtnSelectLineAdj");
                 Click(form.cmdSaveFields);
                 SetDefault(form, "tvwPayment", @"Payee\PayeeIDQual", "XX");
                 SetDefault(form, "tvwClaims", @"ClaimData\ClaimStatus", "1");
@@ -174,8 +121,7 @@ namespace Tests
                 if (format != "csv") Find<RadioButton>(form, format == "single" ? "chkSingleSheet" : "chkMultiSheet").Checked = true;
                 Modal(() => Click(form.CmdEmptyFile), dialog =>
                 {
-                    List<Control> controls = dialog.Controls.Cast<Control>().ToList();
-                    for (int i = 0; i < controls.Count; i++) controls.AddRange(controls[i].Controls.Cast<Control>());
+                    List<Control> controls = AllControls(dialog);
                     controls.OfType<ComboBox>().Single(c => c.Text.StartsWith("ExcelPayments.")).Text = path;
                     controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
                 });
@@ -222,24 +168,24 @@ namespace Tests
             Assert.Equal((1, 1), (import.TotalNoOfSuccessClaims, import.TotalNoOfFailClaims));
             Assert.Contains("PaymentAmount is not a Decimal value", Log835.GetLog().ItemLogStringValue());
 
-            DataRow payment = Rows("SELECT * FROM EDI_ClaimPayment").Rows.Cast<DataRow>().Single();
+            DataRow payment = _server.Rows("SELECT * FROM EDI_ClaimPayment").Rows.Cast<DataRow>().Single();
             Assert.Equal("CHK1001 640.50 1234567893 XX 20240318", $"{payment["CheckNumber"]} {payment["PaymentAmount"]:0.00} {payment["PayeeID"]} {payment["PayeeIDQual"]} {payment["FileDate"]}");
             object paymentId = payment["ID"];
 
-            DataRow plb = Rows("SELECT * FROM EDI_ProviderLevelAdjustments").Rows.Cast<DataRow>().Single();
+            DataRow plb = _server.Rows("SELECT * FROM EDI_ProviderLevelAdjustments").Rows.Cast<DataRow>().Single();
             Assert.Equal($"{paymentId} INT1 -5.00", $"{plb["PaymentID"]} {plb["AdjustmentIdentifier"]} {plb["AdjustmentAmount"]:0.00}");
 
-            DataRow claim = Rows("SELECT * FROM EDI_PaidClaims").Rows.Cast<DataRow>().Single();
+            DataRow claim = _server.Rows("SELECT * FROM EDI_PaidClaims").Rows.Cast<DataRow>().Single();
             Assert.Equal($"{paymentId} PCN1 1 640.50", $"{claim["PaymentID"]} {claim["ClaimID"]} {claim["ClaimStatus"]} {claim["ClaimPaid"]:0.00}");
 
-            DataRow claimAdj = Rows("SELECT * FROM EDI_ClaimLevelAdjustments").Rows.Cast<DataRow>().Single();
+            DataRow claimAdj = _server.Rows("SELECT * FROM EDI_ClaimLevelAdjustments").Rows.Cast<DataRow>().Single();
             Assert.Equal($"{claim["ID"]} CO 253 10.00", $"{claimAdj["ClaimID"]} {claimAdj["AdjustmentGroup"]} {claimAdj["AdjustmentReason"]} {claimAdj["AdjustmentAmount"]:0.00}");
 
-            DataTable lines = Rows("SELECT * FROM EDI_PaidClaimLines ORDER BY ID");
+            DataTable lines = _server.Rows("SELECT * FROM EDI_PaidClaimLines ORDER BY ID");
             Assert.Equal(new[] { $"{claim["ID"]} HC 99213 400.00", $"{claim["ID"]} HC 93000 240.50" },
                 lines.Rows.Cast<DataRow>().Select(l => $"{l["ClaimID"]} {l["ProcedureCodeQual"]} {l["ProcedureCode"]} {l["PaidAmount"]:0.00}"));
 
-            DataTable lineAdj = Rows("SELECT * FROM EDI_PaidClaimLineAdj ORDER BY ID");
+            DataTable lineAdj = _server.Rows("SELECT * FROM EDI_PaidClaimLineAdj ORDER BY ID");
             Assert.Equal(new[] { $"{lines.Rows[0]["ID"]} CO 45 100.00", $"{lines.Rows[1]["ID"]} PR 1 159.50" },
                 lineAdj.Rows.Cast<DataRow>().Select(a => $"{a["LineID"]} {a["AdjustmentGroup"]} {a["AdjustmentReason"]} {a["AdjustmentAmount"]:0.00}"));
         }
@@ -281,7 +227,7 @@ namespace Tests
             Assert.False(import.ImportData(file, false, true, false, true, out string error));
             Assert.Equal("Selected file has invalid fields.", error);
             Assert.Contains("Payment Column not exists in SetUp:CheckNo", Log835.GetLog().ItemLogStringValue());
-            Assert.Equal(0, Rows("SELECT ID FROM EDI_ClaimPayment").Rows.Count);
+            Assert.Equal(0, _server.Rows("SELECT ID FROM EDI_ClaimPayment").Rows.Count);
         }
 
         [Fact]
@@ -295,7 +241,7 @@ namespace Tests
                 Check(form, "tvwProviderAdjustments", "PaymentID", "AdjustmentAmount");
                 Find<RadioButton>(form, "optOds").Checked = true;
                 Find<RadioButton>(form, "optMultipleSheet").Checked = true;
-                Click(Find<Button>(form, "cmdSaveFields"));
+                Click(form, "cmdSaveFields");
             }
             Assert.Equal(new[] { "File Level Data", @"File Level Data\FileDate", "FinancialData", @"FinancialData\PaymentAmount" },
                 reg.GetFieldInArray("PaymentNodesFieldsExport").StringValue.Split('\u00FE'));

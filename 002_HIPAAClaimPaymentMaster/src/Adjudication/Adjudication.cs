@@ -236,7 +236,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             return true;
         }
 
-        private Payee ReadPayeeFromQuery(DataRow row)
+        internal Payee ReadPayeeFromQuery(DataRow row)
         {
             return new Payee
             {

@@ -36,6 +36,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         public static bool IsNew { get; set; }
 
         private IContainer components = null;
+        private readonly SqlPayee _sqlPayee = new SqlPayee();
 
         private DataGridView dgvPayees;
         private DataGridViewTextBoxColumn colNPI;
@@ -60,7 +61,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         /// <summary>Lists the payees by NPI and name and selects the one with this NPI.</summary>
         private void LoadPayees(string npi)
         {
-            DataTable payees = new SqlPayee().ListPayee();
+            DataTable payees = _sqlPayee.ListPayee();
             dgvPayees.DataSource = payees;
             foreach (DataGridViewRow row in dgvPayees.Rows)
             {
@@ -74,12 +75,8 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             {
                 return;
             }
-            Payee payee = new SqlPayee().ReadPayeeSQL(dgvPayees.SelectedRows[0].Cells[colNPI.Index].Value.ToString());
-            if (payee != null)
-            {
-                ShowPayee(payee);
-                IsNew = false;
-            }
+            ShowPayee(_sqlPayee.ReadPayeeFromQuery(((DataRowView)dgvPayees.SelectedRows[0].DataBoundItem).Row));
+            IsNew = false;
         }
 
         private Control FieldControl(PropertyInfo property) =>
@@ -128,15 +125,14 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                 HIPAAMessageBox.ShowWarning("You have to give the payee's NPI", Application.ProductName);
                 return;
             }
-            var sqlPayee = new SqlPayee();
-            if (IsNew && sqlPayee.CheckPayeeSQL(payee.NPI))
+            if (IsNew && _sqlPayee.CheckPayeeSQL(payee.NPI))
             {
                 HIPAAMessageBox.ShowWarning("Payee " + payee.NPI + " already exists.", Application.ProductName);
                 return;
             }
-            if (!sqlPayee.InititalizePayeeTable(payee.NPI) || !sqlPayee.SaveRecordPayee(payee))
+            if (!_sqlPayee.InititalizePayeeTable(payee.NPI) || !_sqlPayee.SaveRecordPayee(payee))
             {
-                HIPAAMessageBox.ShowError("Payee " + payee.NPI + " is not saved. " + sqlPayee.LastError, Text);
+                HIPAAMessageBox.ShowError("Payee " + payee.NPI + " is not saved. " + _sqlPayee.LastError, Text);
                 return;
             }
             LoadPayees(payee.NPI);
@@ -145,7 +141,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         private void CmdDelete_Click(object sender, EventArgs e)
         {
             string npi = grpPayee.Controls["txtNPI"].Text.Trim();
-            if (!new SqlPayee().DeletePayee(npi))
+            if (!_sqlPayee.DeletePayee(npi))
             {
                 HIPAAMessageBox.ShowWarning("Payee " + npi + " is not deleted.", Application.ProductName);
                 return;
@@ -161,9 +157,10 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                components?.Dispose();
+                _sqlPayee.CloseSQLConnection();
             }
             base.Dispose(disposing);
         }

@@ -213,7 +213,9 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                 HIPAAMessageBox.ShowWarning("Select a provider and enter the check or EFT number", Application.ProductName);
                 return;
             }
-            Payee payee = new SqlPayee().ReadPayeeSQL(provider.ID);
+            var sqlPayee = new SqlPayee();
+            Payee payee = sqlPayee.ReadPayeeSQL(provider.ID);
+            sqlPayee.CloseSQLConnection();
             if (payee == null)
             {
                 HIPAAMessageBox.ShowWarning("Payee " + provider.ID + " is not found. Enter the provider in Payees first.", Application.ProductName);

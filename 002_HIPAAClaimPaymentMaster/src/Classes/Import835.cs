@@ -2086,6 +2086,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                                             DataTable dtCalimLines = ds.Tables["PaidClaimLine"];
                                             long paidClameLineTableId = 0;
                                             long paidClameLineTableIdInSuccess = 0;
+                                            // The database ID of each line of this claim by its file LineId.
+                                            var paidClaimLineTableIds = new Dictionary<long, long>();
                                             if (dtCalimLines != null && dtCalimLines.Rows.Count > 0 && dtCalimLines.Columns.Count > 0)
                                             {
                                                 if (!dtCalimLines.Columns.Contains(ERROR_MESSAGE))
@@ -2160,68 +2162,72 @@ namespace HIPAAClaimPaymentMaster.Classes
                                                             dr2[STATUS_COLUMN] = ROW_PROCESS_FAILED;
                                                         }
                                                     }
-                                                    DataTable dtClaimLinesAdjustment = ds.Tables["PaidClaimLineAdjustment"];
-                                                    if (dtClaimLinesAdjustment != null && dtClaimLinesAdjustment.Rows.Count > 0 && dtClaimLinesAdjustment.Columns.Count > 0)
+                                                    paidClaimLineTableIds[paidClameLineTableId] = paidClameLineTableIdInSuccess;
+                                                }
+                                            }
+
+
+                                            DataTable dtClaimLinesAdjustment = ds.Tables["PaidClaimLineAdjustment"];
+                                            if (dtClaimLinesAdjustment != null && dtClaimLinesAdjustment.Rows.Count > 0 && dtClaimLinesAdjustment.Columns.Count > 0)
+                                            {
+                                                if (!dtClaimLinesAdjustment.Columns.Contains(ERROR_MESSAGE))
+                                                {
+                                                    dtClaimLinesAdjustment.Columns.Add(ERROR_MESSAGE);
+                                                }
+                                                if (!dtClaimLinesAdjustment.Columns.Contains(STATUS_COLUMN))
+                                                {
+                                                    dtClaimLinesAdjustment.Columns.Add(STATUS_COLUMN);
+                                                }
+                                                if (!dtClaimLinesAdjustment.Columns.Contains(LineId))
+                                                {
+                                                    dtClaimLinesAdjustment.Columns.Add(LineId);
+                                                }
+                                                List<string> lstClaimLinesAdjustment = dtClaimLinesAdjustment.Columns.Cast<DataColumn>().Where(m => m.ColumnName != STATUS_COLUMN && m.ColumnName != ERROR_MESSAGE).Select(p => p.ColumnName).ToList(); ;
+                                                List<object> claimLinesAdjustmentValues = new List<object>();
+                                                // The adjustments of each line of the claim, selected
+                                                // by its file LineId, line by line. They are inserted
+                                                // after all lines of the claim have been handled.
+                                                DataRow[] drClaimLinesAdjustment = paidClaimLineTableIds.Keys.SelectMany(id => dtClaimLinesAdjustment.Select("LineId = " + id + "")).ToArray();
+                                                foreach (DataRow dr2 in drClaimLinesAdjustment)
+                                                {
+                                                    foreach (string s in lstClaimLinesAdjustment)
                                                     {
-                                                        if (!dtClaimLinesAdjustment.Columns.Contains(ERROR_MESSAGE))
+                                                        if (!s.Equals(STATUS_COLUMN, StringComparison.OrdinalIgnoreCase) && !s.Equals(LineId, StringComparison.OrdinalIgnoreCase) && !s.Equals(ERROR_MESSAGE, StringComparison.OrdinalIgnoreCase))
                                                         {
-                                                            dtClaimLinesAdjustment.Columns.Add(ERROR_MESSAGE);
-                                                        }
-                                                        if (!dtClaimLinesAdjustment.Columns.Contains(STATUS_COLUMN))
-                                                        {
-                                                            dtClaimLinesAdjustment.Columns.Add(STATUS_COLUMN);
-                                                        }
-                                                        if (!dtClaimLinesAdjustment.Columns.Contains(LineId))
-                                                        {
-                                                            dtClaimLinesAdjustment.Columns.Add(LineId);
-                                                        }
-                                                        List<string> lstClaimLinesAdjustment = dtClaimLinesAdjustment.Columns.Cast<DataColumn>().Where(m => m.ColumnName != STATUS_COLUMN && m.ColumnName != ERROR_MESSAGE).Select(p => p.ColumnName).ToList(); ;
-                                                        List<object> claimLinesAdjustmentValues = new List<object>();
-                                                        // The adjustments of this line, selected by its
-                                                        // file LineId.
-                                                        DataRow[] drClaimLinesAdjustment = dtClaimLinesAdjustment.Select("LineId = " + paidClameLineTableId + "");
-                                                        foreach (DataRow drLineAdj in drClaimLinesAdjustment)
-                                                        {
-                                                            foreach (string s in lstClaimLinesAdjustment)
+                                                            if (string.IsNullOrEmpty(Convert.ToString(dr2[s])))
                                                             {
-                                                                if (!s.Equals(STATUS_COLUMN, StringComparison.OrdinalIgnoreCase) && !s.Equals(LineId, StringComparison.OrdinalIgnoreCase) && !s.Equals(ERROR_MESSAGE, StringComparison.OrdinalIgnoreCase))
-                                                                {
-                                                                    if (string.IsNullOrEmpty(Convert.ToString(drLineAdj[s])))
-                                                                    {
-                                                                        claimLinesAdjustmentValues.Add(null);
-                                                                    }
-                                                                    else
-                                                                    {
-                                                                        claimLinesAdjustmentValues.Add(Common.RemoveSpecialCharacter(Convert.ToString(drLineAdj[s])));
-                                                                    }
-                                                                }
-                                                                // The LineId column stays in the insert list but is
-                                                                // filled with the new database line ID rather than
-                                                                // the spreadsheet value. Because of this, the column
-                                                                // must exist, which is why it is added when absent.
-                                                                if (s.Equals(LineId, StringComparison.OrdinalIgnoreCase))
-                                                                {
-                                                                    paidClameLineTableId = paidClameLineTableIdInSuccess;
-                                                                    claimLinesAdjustmentValues.Add(paidClameLineTableIdInSuccess.ToString());
-                                                                }
+                                                                claimLinesAdjustmentValues.Add(null);
                                                             }
-                                                            if (claimLinesAdjustmentValues.Count > 0)
+                                                            else
                                                             {
-                                                                if (ExecuteInsert(TABLE_PAID_CLAIM_LINE_ADJUSTMENT, lstClaimLinesAdjustment, claimLinesAdjustmentValues) > 0)
-                                                                {
-                                                                    claimLinesAdjustmentValues.Clear();
-                                                                    long currentClaimLinesAdjustmentNo = 0;
-                                                                    if (long.TryParse(_db.GetLastID(true, TABLE_PAID_CLAIM_LINE_ADJUSTMENT, ""), out currentClaimLinesAdjustmentNo))
-                                                                    {
-                                                                        drLineAdj[STATUS_COLUMN] = ROW_PROCESS_SUCCESS;
-                                                                    }
-                                                                }
-                                                                else
-                                                                {
-                                                                    claimLinesAdjustmentValues.Clear();
-                                                                    drLineAdj[STATUS_COLUMN] = ROW_PROCESS_FAILED;
-                                                                }
+                                                                claimLinesAdjustmentValues.Add(Common.RemoveSpecialCharacter(Convert.ToString(dr2[s])));
                                                             }
+                                                        }
+                                                        // The LineId column stays in the insert list but is
+                                                        // filled with the new database line ID rather than
+                                                        // the spreadsheet value. Because of this, the column
+                                                        // must exist, which is why it is added when absent.
+                                                        if (s.Equals(LineId, StringComparison.OrdinalIgnoreCase))
+                                                        {
+                                                            paidClameLineTableId = paidClameLineTableIdInSuccess;
+                                                            claimLinesAdjustmentValues.Add(paidClaimLineTableIds[Convert.ToInt64(dr2[LineId].ToString())].ToString());
+                                                        }
+                                                    }
+                                                    if (claimLinesAdjustmentValues.Count > 0)
+                                                    {
+                                                        if (ExecuteInsert(TABLE_PAID_CLAIM_LINE_ADJUSTMENT, lstClaimLinesAdjustment, claimLinesAdjustmentValues) > 0)
+                                                        {
+                                                            claimLinesAdjustmentValues.Clear();
+                                                            long currentClaimLinesAdjustmentNo = 0;
+                                                            if (long.TryParse(_db.GetLastID(true, TABLE_PAID_CLAIM_LINE_ADJUSTMENT, ""), out currentClaimLinesAdjustmentNo))
+                                                            {
+                                                                dr2[STATUS_COLUMN] = ROW_PROCESS_SUCCESS;
+                                                            }
+                                                        }
+                                                        else
+                                                        {
+                                                            claimLinesAdjustmentValues.Clear();
+                                                            dr2[STATUS_COLUMN] = ROW_PROCESS_FAILED;
                                                         }
                                                     }
                                                 }

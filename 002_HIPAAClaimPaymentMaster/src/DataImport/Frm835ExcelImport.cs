@@ -722,7 +722,7 @@ namespace HIPAAClaimPaymentMaster.DataImport
             var claimLinesTable = this.dataSet.Tables["PaidClaimLine"];
             var claimLineAdjTable = this.dataSet.Tables["PaidClaimLineAdjustment"];
 
-            var defaultKeyValue = new DefaultKeyValue();
+            var defaultKeyValue = new DefailtKeyValue();
 
             var setValueFromRegistry = Common.ConvertElelemtToDict(this._reg.RegistryValue(DEFAULT_KEY_VALUE));
 

@@ -323,7 +323,6 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         private void CmdSave_Click(object sender, EventArgs e)
         {
             _claim.Iconv(DateTime.Today.ToString("yyyy-MM-dd"), "D", 5, 1);
-            _medClaim.Calculate(SubtractPrevPayments);
 
             var export = new SqlExport835();
             if (!export.OpenDataConnection(false))

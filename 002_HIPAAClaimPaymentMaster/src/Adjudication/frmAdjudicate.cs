@@ -76,7 +76,8 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         public void Open_Claim(string claimId)
         {
             _claimId = claimId.Trim();
-            if (LoadClaim())
+            CompanySetup.ReadCompany(Registry835.GetRegistryWrapper(), Log835.GetLog(), out _company);
+            if (_company != null && LoadClaim())
             {
                 ShowDialog();
             }
@@ -90,12 +91,6 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         /// </summary>
         private bool LoadClaim()
         {
-            CompanySetup.ReadCompany(Registry835.GetRegistryWrapper(), Log835.GetLog(), out _company);
-            if (_company == null)
-            {
-                return false;
-            }
-
             var database837 = new DatabaseWrapper();
             try
             {

@@ -761,9 +761,9 @@ namespace HIPAAClaimPaymentMaster.Classes
                 }
                 FileName = fileName;
                 createdFileNames = WriteTextInFile(FileName, ResultString);
-                // FileName minus the folder and the separators at either end, so "C:\out\a.835"
+                // FileName minus the folder and the backslashes at either end, so "C:\out\a.835"
                 // becomes "a.835".
-                ShortFileName = (OutboxDir == "" ? FileName : FileName.Replace(OutboxDir, "")).Trim(new char[] { '\\', '/' });
+                ShortFileName = FileName.Substring(idx + 1);
 
             }
             catch (Exception e)

@@ -197,7 +197,7 @@ namespace Tests
             if (Path.GetExtension(path) == ".csv")
             {
                 string[][] headers = File.ReadAllLines(path).Select(l => l.Split(',')).ToArray();
-                File.AppendAllLines(path, Data.Select(d => string.Join(",", DataRow(headers.Single(h => h[0] == d.Marker), d.Marker, d.Values))));
+                File.AppendAllText(path, string.Join("\r\n", Data.Select(d => string.Join(",", DataRow(headers.Single(h => h[0] == d.Marker), d.Marker, d.Values)))) + "\r\n");
                 return;
             }
             using (var package = new ExcelPackage(new FileInfo(path)))

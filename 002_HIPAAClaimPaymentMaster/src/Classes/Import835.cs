@@ -530,9 +530,6 @@ namespace HIPAAClaimPaymentMaster.Classes
             // decimals may therefore split into separate cells.
             format.Culture.NumberFormat.NumberDecimalSeparator = ",";
             format.Encoding = new System.Text.UTF8Encoding();
-            // Lines end as the setup's template writes them (Environment.NewLine); EPPlus expects
-            // "\r\n" otherwise, which reads a template written under Mono as one line.
-            format.EOL = Environment.NewLine;
 
             var m_Source = new FileInfo(filePath);
             using (var excelPackage = new ExcelPackage())

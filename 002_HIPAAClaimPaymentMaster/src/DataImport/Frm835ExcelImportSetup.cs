@@ -1269,7 +1269,9 @@ namespace HIPAAClaimPaymentMaster.DataImport
                 // to it.
                 using (var sw = new System.IO.StreamWriter(saveFileDialog.FileName))
                 {
-                    sw.WriteLine(headers);
+                    // Lines end with "\r\n" on every platform, as the import reads them.
+                    sw.NewLine = "\r\n";
+                    sw.WriteLine(headers.Replace(Environment.NewLine, sw.NewLine));
                 }
                 HIPAAMessageBox.ShowSuccess("CSV file created successfully!", "Success");
 

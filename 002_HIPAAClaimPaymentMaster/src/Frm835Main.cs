@@ -147,10 +147,7 @@ namespace HIPAAClaimPaymentMaster
         private void MnuOutput_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
-            if (item.Tag != null)
-            {
-                reg[(string)item.Tag] = item.Checked.ToString();
-            }
+            reg[(string)item.Tag] = item.Checked.ToString();
         }
 
         #endregion

@@ -129,7 +129,7 @@ namespace Tests
             DataTable lineAdj = _server.Rows("SELECT * FROM EDI_PaidClaimLineAdj WHERE LineID = " + Column(lines, "ID")[1] + " ORDER BY ID");
             Assert.Equal(new[] { "CO 45 65.00", "CO 253 5.00", "PR 1 30.00" },
                 lineAdj.Rows.Cast<DataRow>().Select(r => $"{r["AdjustmentGroup"]} {r["AdjustmentReason"]} {r["AdjustmentAmount"]}"));
-            Assert.Equal(9, _server.Rows("SELECT ID FROM EDI_PaidClaimLineAdj").Rows.Count);
+            Assert.Equal(8, _server.Rows("SELECT ID FROM EDI_PaidClaimLineAdj").Rows.Count);
 
             DataTable plb = _server.Rows("SELECT * FROM EDI_ProviderLevelAdjustments ORDER BY ID");
             Assert.Equal(new[] { paymentIds[0] + " 1234567893 L6 INT0001 -5.00", paymentIds[0] + " 1234567893 WO OVP0001 15.00" },

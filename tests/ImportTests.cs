@@ -28,24 +28,27 @@ namespace Tests
         };
 
 
-        /// <summary>Two payments, each with a provider adjustment and a claim; payment 2 has an amount that is no number.
+        /// <summary>Two payments, each with a provider adjustment. Payment 1 has claim 3; payment 2 has claim 2 and claim 4,
+        /// whose amount is no number. A line adjustment for a line 3, which the file does not have, has no number either.
         /// The payee ID qualifier, claim status and procedure code qualifier are left blank for their defaults.</summary>
         private static readonly (string Marker, string Values)[] Data =
         {
             ("#EDI_ClaimPayment#", "PaymentID=1|FileDate=20240318|PaymentAmount=640.50|CheckNumber=CHK1001|PayeeID=1234567893"),
-            ("#EDI_ClaimPayment#", "PaymentID=2|FileDate=20240318|PaymentAmount=12x|CheckNumber=CHK1002|PayeeID=1234567893"),
+            ("#EDI_ClaimPayment#", "PaymentID=2|FileDate=20240318|PaymentAmount=12|CheckNumber=CHK1002|PayeeID=1234567893"),
             ("#EDI_ProviderLevelAdjustments#", "PaymentID=1|ProviderID=1234567893|FiscalPeriodDate=20241231|AdjustmentReason=L6|AdjustmentIdentifier=INT1|AdjustmentAmount=-5"),
             ("#EDI_ProviderLevelAdjustments#", "PaymentID=2|ProviderID=1234567893|FiscalPeriodDate=20241231|AdjustmentReason=L6|AdjustmentIdentifier=INT2|AdjustmentAmount=-7"),
-            ("#EDI_PaidClaims#", "PaymentID=1|ID=1|ClaimID=PCN1|ClaimAmount=900|ClaimPaid=640.50"),
+            ("#EDI_PaidClaims#", "PaymentID=1|ID=3|ClaimID=PCN1|ClaimAmount=900|ClaimPaid=640.50"),
             ("#EDI_PaidClaims#", "PaymentID=2|ID=2|ClaimID=PCN2|ClaimAmount=100|ClaimPaid=12"),
-            ("#EDI_ClaimLevelAdjustments#", "ClaimID=1|AdjustmentGroup=CO|AdjustmentReason=253|AdjustmentAmount=10"),
+            ("#EDI_PaidClaims#", "PaymentID=2|ID=4|ClaimID=PCN3|ClaimAmount=5x0|ClaimPaid=0"),
+            ("#EDI_ClaimLevelAdjustments#", "ClaimID=3|AdjustmentGroup=CO|AdjustmentReason=253|AdjustmentAmount=10"),
             ("#EDI_ClaimLevelAdjustments#", "ClaimID=2|AdjustmentGroup=CO|AdjustmentReason=253|AdjustmentAmount=3"),
-            ("#EDI_PaidClaimLines#", "ClaimID=1|LineId=1|ProcedureCode=99213|ChargedAmount=500|PaidAmount=400"),
-            ("#EDI_PaidClaimLines#", "ClaimID=1|LineId=2|ProcedureCode=93000|ChargedAmount=400|PaidAmount=240.50"),
-            ("#EDI_PaidClaimLines#", "ClaimID=2|LineId=3|ProcedureCode=99214|ChargedAmount=100|PaidAmount=12"),
+            ("#EDI_PaidClaimLines#", "ClaimID=3|LineId=1|ProcedureCode=99213|ChargedAmount=500|PaidAmount=400"),
+            ("#EDI_PaidClaimLines#", "ClaimID=3|LineId=2|ProcedureCode=93000|ChargedAmount=400|PaidAmount=240.50"),
+            ("#EDI_PaidClaimLines#", "ClaimID=2|LineId=4|ProcedureCode=99214|ChargedAmount=100|PaidAmount=12"),
             ("#EDI_PaidClaimLineAdj#", "LineID=1|AdjustmentGroup=CO|AdjustmentReason=45|AdjustmentAmount=100"),
             ("#EDI_PaidClaimLineAdj#", "LineID=2|AdjustmentGroup=PR|AdjustmentReason=1|AdjustmentAmount=159.50"),
-            ("#EDI_PaidClaimLineAdj#", "LineID=3|AdjustmentGroup=CO|AdjustmentReason=45|AdjustmentAmount=88"),
+            ("#EDI_PaidClaimLineAdj#", "LineID=4|AdjustmentGroup=CO|AdjustmentReason=45|AdjustmentAmount=80"),
+            ("#EDI_PaidClaimLineAdj#", "LineID=3|AdjustmentGroup=CO|AdjustmentReason=45|AdjustmentAmount=8x8"),
         };
 
         private readonly SqlServerFixture _server;
@@ -163,10 +166,10 @@ namespace Tests
             }
         }
 
+        /// <summary>Payment 1 is imported with all its rows, payment 2 failed and left no row.</summary>
         private void AssertGoodPaymentImported(Import835 import)
         {
             Assert.Equal((1, 1), (import.TotalNoOfSuccessClaims, import.TotalNoOfFailClaims));
-            Assert.Contains("PaymentAmount is not a Decimal value", Log835.GetLog().ItemLogStringValue());
 
             DataRow payment = _server.Rows("SELECT * FROM EDI_ClaimPayment").Rows.Cast<DataRow>().Single();
             Assert.Equal("CHK1001 640.50 1234567893 XX 20240318", $"{payment["CheckNumber"]} {payment["PaymentAmount"]:0.00} {payment["PayeeID"]} {payment["PayeeIDQual"]} {payment["FileDate"]}");
@@ -190,6 +193,10 @@ namespace Tests
                 lineAdj.Rows.Cast<DataRow>().Select(a => $"{a["LineID"]} {a["AdjustmentGroup"]} {a["AdjustmentReason"]} {a["AdjustmentAmount"]:0.00}"));
         }
 
+        /// <summary>
+        /// Validated first: the bad claim row fails payment 2 before anything of it is written; payment 1, whose
+        /// claim ID is the bad adjustment's line ID, is checked by its own lines.
+        /// </summary>
         [Fact]
         public void SingleSheetTemplateFilledInIsImportedWithDefaultsAndTheBadPaymentLeftOut()
         {
@@ -198,16 +205,22 @@ namespace Tests
             var import = new Import835();
             Assert.True(import.ImportData(file, true, true, false, true, out string error), error);
             AssertGoodPaymentImported(import);
+            Assert.Contains("Invalid Excel column datatype and Database column datatype", Log835.GetLog().ItemLogStringValue());
         }
 
+        /// <summary>
+        /// Not validated: the database refuses claim 4's amount after payment 2's claim 2 with its adjustments and
+        /// line are written, and the import deletes all of them again.
+        /// </summary>
         [Fact]
-        public void CsvTemplateFilledInIsImportedTheSameWay()
+        public void CsvTemplateFilledInIsImportedUnvalidatedAndTheRefusedPaymentRemoved()
         {
             string file = CreateTemplate("csv", "Payments.csv");
             Fill(file);
             var import = new Import835();
-            Assert.True(import.ImportData(file, false, true, false, true, out string error), error);
+            Assert.True(import.ImportData(file, false, false, false, true, out string error), error);
             AssertGoodPaymentImported(import);
+            Assert.DoesNotContain("Invalid Excel column datatype", Log835.GetLog().ItemLogStringValue());
         }
 
         [Fact]

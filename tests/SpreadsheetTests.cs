@@ -37,7 +37,7 @@ namespace Tests
             "Claim - 2,2,1234567893,INT0001,-5.00", "Claim - 2,2,1234567893,OVP0001,15.00",
             "Line Level Adjustment", "Id,LineID,AdjustmentGroup,AdjustmentAmount",
             "1,1," + CO + ",30.00", "2,1," + PR + ",20.00", "3,2," + CO + ",65.00", "4,2," + CO + ",5.00", "5,2," + PR + ",30.00",
-            "6,3," + PR + ",20.00", "7,4," + CO + ",50.00", "8,5," + CO + ",60.00", "9,5,Other Adjustments,30.00"
+            "6,4," + CO + ",50.00", "7,5," + CO + ",60.00", "8,5,Other Adjustments,30.00"
         };
 
         private readonly string _dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Spreadsheets");
@@ -108,10 +108,10 @@ namespace Tests
                 "Claim Level Adjustment", "Id,ClaimID,AdjustmentGroup,AdjustmentAmount,", "1,Claim - 1," + CO + ",10.00,",
                 "Provider Level Adjustment", "Id,PaymentID,ProviderID,AdjustmentIdentifier,AdjustmentAmount,",
                 "Claim - 2,2,1234567893,INT0001,-5.00,", "Claim - 2,2,1234567893,OVP0001,15.00,",
-                // LineID counts claims here, unlike the ODS export.
+                // Line 3 has no CAS: line 4's adjustment still follows, with its own LineID.
                 "Line Level Adjustment", "Id,LineID,AdjustmentGroup,AdjustmentAmount,",
-                "1,1," + CO + ",30.00,", "2,1," + PR + ",20.00,", "3,1," + CO + ",65.00,", "4,1," + CO + ",5.00,", "5,1," + PR + ",30.00,",
-                "6,2," + PR + ",20.00,", "7,2," + CO + ",50.00,", "8,3," + CO + ",60.00,", "9,3,Other Adjustments,30.00,"
+                "1,1," + CO + ",30.00,", "2,1," + PR + ",20.00,", "3,2," + CO + ",65.00,", "4,2," + CO + ",5.00,", "5,2," + PR + ",30.00,",
+                "6,4," + CO + ",50.00,", "7,5," + CO + ",60.00,", "8,5,Other Adjustments,30.00,"
             }, File.ReadAllLines(file).Where(l => l != ""));
             Assert.Contains("The file '" + _dir + @"\sample.csv' has been created", Log835.GetLog().ItemLogStringValue());
 

@@ -4,6 +4,7 @@
 // only the T-SQL that the project's code sends: TOP n, SET IDENTITY_INSERT, SCOPE_IDENTITY()/@@IDENTITY,
 // INFORMATION_SCHEMA.COLUMNS, IDENTITY(1,1) in CREATE TABLE, GETDATE(), the dbo schema, statements run
 // together without ';', and the SET FMTONLY / NO_BROWSETABLE options that SqlClient adds for FillSchema.
+// A numeric column refuses a value that is not a number with error 8114.
 // Start: mono SqlServerStandIn.exe <port> <data file> [<user> <password>]
 using System;
 using System.Collections.Generic;
@@ -485,6 +486,15 @@ namespace SqlServerStandIn
                     if (type == 0xA5 || type == 0xAD) return data;
                     return (type == 0xE7 || type == 0xEF ? Encoding.Unicode : Encoding.GetEncoding(28591)).GetString(data);
                 }
+                case 0x63: case 0x23:
+                {
+                    // NTEXT and TEXT (a statement or parameter list past 4000 characters): the maximum
+                    // length and the collation, then the value's four-byte length and its bytes.
+                    r.ReadBytes(9);
+                    int length = r.ReadInt32();
+                    if (length == -1) return null;
+                    return (type == 0x63 ? Encoding.Unicode : Encoding.GetEncoding(28591)).GetString(r.ReadBytes(length));
+                }
                 default:
                     throw new TdsError(40001, $"Parameter type 0x{type:X2} is not supported by the stand-in.");
             }
@@ -549,6 +559,10 @@ namespace SqlServerStandIn
             // An IDENTITY(1,1) column becomes SQLite's auto-numbered key, which also takes explicit values.
             sql = Regex.Replace(sql, @"(\[[^\]]+\]|\w+)\s+\w+\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)(\s+NOT\s+NULL)?(\s+PRIMARY\s+KEY(\s+CLUSTERED)?)?",
                 "$1 INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL", I);
+            // A numeric column refuses what SQLite can't store as a number, as SQL Server refuses to convert it.
+            sql = Regex.Replace(sql, @"CREATE\s+TABLE\b[^;]*", m => Regex.Replace(m.Value,
+                @"(\[[^\]]+\]|\w+)\s+(int|bigint|smallint|tinyint|bit|decimal|numeric|money|float|real)\b(\s*\(\s*\d+\s*(,\s*\d+\s*)?\))?",
+                "$0 CONSTRAINT numeric CHECK (typeof($1) IN ('integer', 'real', 'null'))", I), I);
             return sql;
         }
 
@@ -633,7 +647,9 @@ namespace SqlServerStandIn
                     onStatement?.Invoke(stmt, n);
                     if (fmtOnly) continue;
                     while ((rc = raw.sqlite3_step(stmt)) == raw.SQLITE_ROW) onRow(stmt, n);
-                    if (rc != raw.SQLITE_DONE) throw new TdsError(50000 + rc, raw.sqlite3_errmsg(db).utf8_to_string());
+                    if (rc == raw.SQLITE_DONE) continue;
+                    string message = raw.sqlite3_errmsg(db).utf8_to_string();
+                    throw message == "CHECK constraint failed: numeric" ? new TdsError(8114, "Error converting data type nvarchar to numeric.") : new TdsError(50000 + rc, message);
                 }
             }
         }

@@ -528,15 +528,13 @@ namespace HIPAAClaimPaymentMaster.Classes
         #region WriteRows
         private void WriteLineLevelAdjustmentRowValue()
         {
-            // LineId counts items, not claim lines: it goes up once per call, so every adjustment
-            // of every line in one item is written with the same LineID.
-            LineId++;
             for (int lines = 1; lines <= _items.Field(70).count; lines++)
             {
-                // The first line with an empty field 73 ends the whole item, not just that line,
-                // so any later lines of the same item produce no line-level adjustment rows.
+                // LineId counts claim lines, so it matches ClaimLineId in the Claim Line section; a
+                // line with an empty field 73 has no adjustment rows but still uses up its LineId.
+                LineId++;
                 if (_items.Value(73, lines).StringValue == string.Empty)
-                    return;
+                    continue;
                 for (int adjustments = 1; adjustments <= _items.Value(73, lines).count; adjustments++)
                 {
                     // LineLevelId is a running counter over all items and is only reset before the

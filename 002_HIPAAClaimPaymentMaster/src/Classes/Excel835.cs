@@ -259,9 +259,8 @@ namespace HIPAAClaimPaymentMaster.Classes
             for (int lin = 1; lin <= _items.Field(70).count; lin++)
             {
                 LineId++;
-                // A line with no adjustment group ends the whole method, not just this line, so
-                // later lines of the claim are not written and LineId is not advanced for them.
-                if (_items.Value(73, lin).StringValue == "") return;
+                // A line with no adjustment group has no adjustment rows, but it still uses up its LineId.
+                if (_items.Value(73, lin).StringValue == "") continue;
                 // Fields 73 to 76 are read with the same line and subvalue index, so group,
                 // reason, amount and quantity for one adjustment sit at the same position.
                 for (int svc = 1; svc <= _items.Value(73, lin).count; svc++)

@@ -2252,12 +2252,12 @@ namespace HIPAAClaimPaymentMaster.Classes
                     // This deletes whatever was already written for the payment, using its
                     // database ID. If the payment insert itself failed, currentPaymetTableId is
                     // still 0.
-                    string sqlDeleteQuery = "DELETE FROM " + TABLE_PAYMENT + " WHERE ID = " + currentPaymetTableId.ToString() +
-                        "DELETE FROM " + TABLE_PROVIDER_ADJUSTMENT + " WHERE PaymentID = " + currentPaymetTableId.ToString() +
-                        "DELETE FROM " + TABLE_CLAIM_NODE + " WHERE PaymentID = " + currentPaymetTableId.ToString() +
-                        "DELETE FROM " + TABLE_CLAIM_LEVEL_ADJUSTMENT + " WHERE ClaimId IN(SELECT ID FROM " + TABLE_CLAIM_NODE + " WHERE PaymentID = " + currentPaymetTableId.ToString() + ") " +
+                    string sqlDeleteQuery = "DELETE FROM " + TABLE_PAID_CLAIM_LINE_ADJUSTMENT + " WHERE LineID IN(SELECT ID FROM " + TABLE_CLAIM_LINE_NODES + " WHERE ClaimId IN (SELECT ID FROM " + TABLE_CLAIM_NODE + " WHERE PaymentID = " + currentPaymetTableId.ToString() + ")) " +
                         "DELETE FROM " + TABLE_CLAIM_LINE_NODES + " WHERE ClaimId IN(SELECT ID FROM " + TABLE_CLAIM_NODE + " WHERE PaymentID = " + currentPaymetTableId.ToString() + ") " +
-                        "DELETE FROM " + TABLE_PAID_CLAIM_LINE_ADJUSTMENT + " WHERE LineID IN(SELECT ID FROM " + TABLE_CLAIM_LINE_NODES + " WHERE ClaimId IN (SELECT ClaimID FROM " + TABLE_CLAIM_NODE + " WHERE PaymentID = " + currentPaymetTableId.ToString() + "))";
+                        "DELETE FROM " + TABLE_CLAIM_LEVEL_ADJUSTMENT + " WHERE ClaimId IN(SELECT ID FROM " + TABLE_CLAIM_NODE + " WHERE PaymentID = " + currentPaymetTableId.ToString() + ") " +
+                        "DELETE FROM " + TABLE_CLAIM_NODE + " WHERE PaymentID = " + currentPaymetTableId.ToString() +
+                        "DELETE FROM " + TABLE_PROVIDER_ADJUSTMENT + " WHERE PaymentID = " + currentPaymetTableId.ToString() +
+                        "DELETE FROM " + TABLE_PAYMENT + " WHERE ID = " + currentPaymetTableId.ToString();
                     // The rollback is a separate command rather than a transaction, so rows
                     // inserted before the failure exist briefly until this runs.
                     _db.ExecuteCommand(sqlDeleteQuery, true);
@@ -2422,7 +2422,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                             {
                                 foreach (DataRow drPA in drProviderAdjustment)
                                 {
-                                    string errorMsgProviderAdjustment = Convert.ToString(drPA[ERROR_MESSAGE]);
+                                    string errorMsgProviderAdjustment = Convert.ToString(drPA[STATUS_COLUMN]);
                                     if (!string.IsNullOrEmpty(errorMsgProviderAdjustment) && errorMsgProviderAdjustment.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                     {
                                         Log835.GetLog().LogEvent("\t ***************************************************************************************");
@@ -2454,7 +2454,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                             {
                                 foreach (DataRow drPaidClaim in drClaims)
                                 {
-                                    string errorMsgTransactionSet271 = Convert.ToString(drPaidClaim[ERROR_MESSAGE]);
+                                    string errorMsgTransactionSet271 = Convert.ToString(drPaidClaim[STATUS_COLUMN]);
                                     if (!string.IsNullOrEmpty(errorMsgTransactionSet271) && errorMsgTransactionSet271.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                     {
                                         Log835.GetLog().LogEvent("\t ***************************************************************************************");
@@ -2487,7 +2487,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         {
                                             foreach (DataRow dr1 in drPather1ClaimLevel)
                                             {
-                                                string ClaimLevelAdjustmentErrorMsg = Convert.ToString(dr1[ERROR_MESSAGE]);
+                                                string ClaimLevelAdjustmentErrorMsg = Convert.ToString(dr1[STATUS_COLUMN]);
                                                 if (!string.IsNullOrEmpty(ClaimLevelAdjustmentErrorMsg) && ClaimLevelAdjustmentErrorMsg.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                                 {
                                                     Log835.GetLog().LogEvent("\t ***************************************************************************************");
@@ -2518,7 +2518,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         {
                                             foreach (DataRow dr1 in drPather1ClaimLevelPaidClaims)
                                             {
-                                                string ClaimLevelPaidClaimsErrorMsg = Convert.ToString(dr1[ERROR_MESSAGE]);
+                                                string ClaimLevelPaidClaimsErrorMsg = Convert.ToString(dr1[STATUS_COLUMN]);
                                                 if (!string.IsNullOrEmpty(ClaimLevelPaidClaimsErrorMsg) && ClaimLevelPaidClaimsErrorMsg.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                                 {
                                                     Log835.GetLog().LogEvent("\t ***************************************************************************************");
@@ -2542,12 +2542,12 @@ namespace HIPAAClaimPaymentMaster.Classes
                                                     {
                                                         dtPaidClaimsLinesAdjustment.Columns.Add(STATUS_COLUMN);
                                                     }
-                                                    DataRow[] drClaimLevelAdjustment = dtPaidClaimsLinesAdjustment.Select("LineId = " + currentPaidClaimId + "");
+                                                    DataRow[] drClaimLevelAdjustment = dtPaidClaimsLinesAdjustment.Select("LineId = " + currentClaimLinePaidClaims + "");
                                                     if (drClaimLevelAdjustment != null)
                                                     {
                                                         foreach (DataRow dr1ClaimLevel in drClaimLevelAdjustment)
                                                         {
-                                                            string ClaimLevelAdjustmentErrorMsgWsds = Convert.ToString(dr1ClaimLevel[ERROR_MESSAGE]);
+                                                            string ClaimLevelAdjustmentErrorMsgWsds = Convert.ToString(dr1ClaimLevel[STATUS_COLUMN]);
                                                             if (!string.IsNullOrEmpty(ClaimLevelAdjustmentErrorMsgWsds) && ClaimLevelAdjustmentErrorMsgWsds.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                                             {
                                                                 Log835.GetLog().LogEvent("\t ***************************************************************************************");

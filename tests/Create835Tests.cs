@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DynamicArrayNamespace;
+using HIPAAClaimPaymentMaster;
 using HIPAAClaimPaymentMaster.Classes;
 using HIPAAUtilities;
 using HIPAAUtilities.CreateFiles;
@@ -108,12 +109,23 @@ namespace Tests
             Assert.Equal(new[] { "NC-501", "NC-502" }, ClaimIDs(Path.Combine(_folder, "out_2.835")));
         }
 
-        [Fact]
-        public void GroupedCreationWritesOneFilePerPayerAndPayee()
+        /// <summary>The default company that the envelope of a file created from the command line or the main window sends from.</summary>
+        private void DefaultCompany()
         {
-            var service = new Create835Service();
-            Assert.True(service.CreateEdiWithClaimsGrouped("SELECT * FROM EDI_PaidClaims", EDIVersion.Version501, DateTime.Now, ISA, GS, null));
-            Assert.True(service.WriteToFiles(_folder));
+            _server.Execute("INSERT INTO COMPANY_SETUP (Name, FileID, SenderIDQualifier, SenderID) VALUES ('Riverside', 'RMG', 'ZZ', 'RIVERSIDE')");
+            _reg["CompanyID"] = _server.Rows("SELECT MIN(ID) FROM COMPANY_SETUP").Rows[0][0].ToString();
+            _reg["ISA"] = ISA;
+        }
+
+        [Fact]
+        public void GroupedCreationFromTheMainFormWritesOneFilePerPayerAndPayee()
+        {
+            DefaultCompany();
+            using (var main = new Frm835Main())
+            {
+                main.CreateEdiFilesGrouped("SELECT * FROM EDI_PaidClaims", _folder);
+                Assert.Contains("File is created: ", main.Controls.Find("txtLog", false).Single().Text);
+            }
             Assert.False(LogUtil.ErrorsHappened, Log835.GetLog().ItemLogStringValue());
 
             // Payment CHK556677 has no payer ID in its BPR, so it is a group of its own.
@@ -124,16 +136,15 @@ namespace Tests
                 "835-PayerId(1512345678)-PayeeId(1234567893): PCN1001 PCN1002",
                 "835-PayerId(1987654321)-PayeeId(1669988776): NC-501 NC-502"
             }, files.Select(f => string.Join("-", Path.GetFileName(f).Split('-').Take(3)) + ": " + string.Join(" ", ClaimIDs(f))));
-            // Each group is its own interchange, with control numbers of its own.
+            // Each group is its own interchange from the company, with control numbers of its own.
+            Assert.All(files, f => Assert.StartsWith("ISA*00*          *00*          *ZZ*RIVERSIDE      *ZZ*PROVRECEIVER   *", File.ReadAllText(f)));
             Assert.Equal(3, files.Select(f => File.ReadAllText(f).Split('~')[0].Split('*')[13]).Distinct().Count());
         }
 
         [Fact]
         public void CommandLineWritesTheFileWithTheCompanyAsSenderAndStopsOnAnExistingFile()
         {
-            _server.Execute("INSERT INTO COMPANY_SETUP (Name, FileID, SenderIDQualifier, SenderID) VALUES ('Riverside', 'RMG', 'ZZ', 'RIVERSIDE')");
-            _reg["CompanyID"] = "1";
-            _reg["ISA"] = ISA;
+            DefaultCompany();
             string file = PathOf("cmd.835");
 
             new Create835Service().CreateEdiFromCommandLine(AllPayments, file, "", false);

@@ -108,7 +108,8 @@ namespace Tests
             // Each item, then the window it opened (DialogForm: Mono's file and folder dialogs).
             string walk = string.Join(",", opened);
             Assert.StartsWith("&Open File...,DialogForm,Open &Folder...,DialogForm,&Edit EDI File...,DialogForm,SpreadSheet from &Query," +
-                "SpreadSheet File Setup...,Frm835ExportSetup,835 File from Database &Query...,Import from &Excel or CSV File...,Frm835ExcelImport," +
+                "SpreadSheet File Setup...,Frm835ExportSetup,835 File from Database &Query...,835 Files per &Payer and Payee from Database Query...," +
+                "Import from &Excel or CSV File...,Frm835ExcelImport," +
                 "Import &Setup...,Frm835ExcelImportSetup,&Claims for Adjudication...,frmClaimsList,&Pay Adjudicated Claims...,frmPayAdjudicatedClaims," +
                 "Pa&yees...,FrmPayee,&Options...,FrmOptions,SpreadSheet File Setup...,Frm835ExportSetup," +
                 "Create &Tables...,Frm835CreateTables,Adjustment Reason,FrmProcedureCodes,", walk);

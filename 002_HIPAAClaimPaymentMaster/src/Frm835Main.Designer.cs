@@ -35,6 +35,7 @@ namespace HIPAAClaimPaymentMaster
             this.mnuSpreadsheetSetup = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuCreate = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuCreateFromDb = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuCreateGroupedFromDb = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImport = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImportExcel = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImportSetup = new System.Windows.Forms.ToolStripMenuItem();
@@ -191,7 +192,8 @@ namespace HIPAAClaimPaymentMaster
             // mnuCreate
             // 
             this.mnuCreate.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuCreateFromDb});
+            this.mnuCreateFromDb,
+            this.mnuCreateGroupedFromDb});
             this.mnuCreate.Name = "mnuCreate";
             this.mnuCreate.Text = "&Create 835";
             // 
@@ -200,6 +202,12 @@ namespace HIPAAClaimPaymentMaster
             this.mnuCreateFromDb.Name = "mnuCreateFromDb";
             this.mnuCreateFromDb.Text = "835 File from Database &Query...";
             this.mnuCreateFromDb.Click += new System.EventHandler(this.MnuCreateFromDb_Click);
+            // 
+            // mnuCreateGroupedFromDb
+            // 
+            this.mnuCreateGroupedFromDb.Name = "mnuCreateGroupedFromDb";
+            this.mnuCreateGroupedFromDb.Text = "835 Files per &Payer and Payee from Database Query...";
+            this.mnuCreateGroupedFromDb.Click += new System.EventHandler(this.MnuCreateGroupedFromDb_Click);
             // 
             // mnuImport
             // 
@@ -399,6 +407,7 @@ namespace HIPAAClaimPaymentMaster
         private System.Windows.Forms.ToolStripMenuItem mnuSpreadsheetSetup;
         private System.Windows.Forms.ToolStripMenuItem mnuCreate;
         private System.Windows.Forms.ToolStripMenuItem mnuCreateFromDb;
+        private System.Windows.Forms.ToolStripMenuItem mnuCreateGroupedFromDb;
         private System.Windows.Forms.ToolStripMenuItem mnuImport;
         private System.Windows.Forms.ToolStripMenuItem mnuImportExcel;
         private System.Windows.Forms.ToolStripMenuItem mnuImportSetup;

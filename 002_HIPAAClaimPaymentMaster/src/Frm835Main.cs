@@ -200,10 +200,8 @@ namespace HIPAAClaimPaymentMaster
         /// </summary>
         private void MnuCreateFromDb_Click(object sender, EventArgs e)
         {
-            // Creating files needs its own licence, as on the command line.
-            if (!Program.License.CreateFilesIsLicensed)
+            if (!CreateFilesIsLicensed())
             {
-                Log835.GetLog().ErrorMessage("License for Create files is not valid!");
                 return;
             }
             using (SaveFileDialog dlg = new SaveFileDialog { Title = "Save 835 File", Filter = "835 files (*.835)|*.835|All files (*.*)|*.*", OverwritePrompt = false })
@@ -218,6 +216,43 @@ namespace HIPAAClaimPaymentMaster
         internal void CreateEdiFile(string query, string fileName)
         {
             RunJob(() => new Create835Service().CreateEdiFromCommandLine(query, fileName, "", false));
+        }
+
+        /// <summary>
+        /// Creating files needs its own licence, as on the command line.
+        /// </summary>
+        private bool CreateFilesIsLicensed()
+        {
+            if (!Program.License.CreateFilesIsLicensed)
+            {
+                Log835.GetLog().ErrorMessage("License for Create files is not valid!");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// One 835 file for each payer and payee of the payments that the query finds, with the
+        /// envelope of the default company, written into the chosen folder.
+        /// </summary>
+        private void MnuCreateGroupedFromDb_Click(object sender, EventArgs e)
+        {
+            if (!CreateFilesIsLicensed())
+            {
+                return;
+            }
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog { Description = "Folder for the 835 files", SelectedPath = reg.RegistryValue("OutboxDir") })
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    CreateEdiFilesGrouped(txtQuery.Text, dlg.SelectedPath);
+                }
+            }
+        }
+
+        internal void CreateEdiFilesGrouped(string query, string folderName)
+        {
+            RunJob(() => new Create835Service().CreateEdiGroupedInFolder(query, folderName));
         }
 
         private void MnuEditEdi_Click(object sender, EventArgs e)

@@ -173,37 +173,11 @@ namespace HIPAAClaimPaymentMaster.Classes
                     return;
                 }
                 tradingPartnerID = tradingPartnerID.Trim();
-                if (!EDI_Exchange.Classes.TradingPartner.GetTPUtilityFromID(tradingPartnerID, ref mitemTradingPartner, true))
-                    return;
-
-                var reg = Registry835.GetRegistryWrapper();
-
                 CompanySetup myCompanySetup;
-                CompanySetup.ReadCompany(reg, _log, out myCompanySetup);
-
-                // New logic to create unique control and group control numbers //5010
-                GSSettings gssets = new GSSettings("HP", "005010X221A1", "004010X091A1");
-                // GS06 comes from a fresh tick ID with its leading zeros removed, so "000123"
-                // becomes "123".
-                gssets.GS06 = HIPAAUtilities.CreateUtil.CreateTickId()?.TrimStart(new char[] { '0' });
                 EDIEnvelope env;
-                if (!EDIEnvelopeCreator.CreateEnvelope(_log, new SavedEnvelopeInReg(reg),
-                        mitemTradingPartner, myCompanySetup, DateTime.Now, gssets, out env))
-                {
-                    return;
-                }
-
                 EDIVersion envVersion;
-                // Only "00401" in this ISA field selects the 4010 format. Any other value builds
-                // 5010.
-                if (env.ISASegment.Field(13).StringValue == "00401")
-                {
-                    envVersion = EDIVersion.Version400;
-                }
-                else
-                {
-                    envVersion = EDIVersion.Version501;
-                }
+                if (!CreateEnvelope(tradingPartnerID, out myCompanySetup, out env, out envVersion))
+                    return;
 
                 string isaSegment = env.ISA;
                 string gsSegment = env.GS;
@@ -250,6 +224,78 @@ namespace HIPAAClaimPaymentMaster.Classes
             {
                 // The log indent is reset before the error is logged so that the message is not
                 // indented.
+                LogUtil.Offset = 0;
+                _log.ErrorMessage(ex.Message);
+            }
+            finally
+            {
+                LogUtil.Offset = 0;
+            }
+        }
+
+        /// <summary>
+        /// The envelope of a file created from the command line or the main window: the trading
+        /// partner of the ID (none when it is empty), the default company as sender, the ISA and GS
+        /// of the settings, and the version that ISA12 gives.
+        /// </summary>
+        private bool CreateEnvelope(string tradingPartnerID, out CompanySetup myCompanySetup, out EDIEnvelope env, out EDIVersion envVersion)
+        {
+            myCompanySetup = null;
+            env = null;
+            envVersion = EDIVersion.VersionNull;
+            if (!EDI_Exchange.Classes.TradingPartner.GetTPUtilityFromID(tradingPartnerID, ref mitemTradingPartner, true))
+                return false;
+
+            var reg = Registry835.GetRegistryWrapper();
+
+            CompanySetup.ReadCompany(reg, _log, out myCompanySetup);
+
+            // New logic to create unique control and group control numbers //5010
+            GSSettings gssets = new GSSettings("HP", "005010X221A1", "004010X091A1");
+            // GS06 comes from a fresh tick ID with its leading zeros removed, so "000123"
+            // becomes "123".
+            gssets.GS06 = HIPAAUtilities.CreateUtil.CreateTickId()?.TrimStart(new char[] { '0' });
+            if (!EDIEnvelopeCreator.CreateEnvelope(_log, new SavedEnvelopeInReg(reg),
+                    mitemTradingPartner, myCompanySetup, DateTime.Now, gssets, out env))
+            {
+                return false;
+            }
+
+            // Only "00401" in this ISA field selects the 4010 format. Any other value builds
+            // 5010.
+            if (env.ISASegment.Field(13).StringValue == "00401")
+            {
+                envVersion = EDIVersion.Version400;
+            }
+            else
+            {
+                envVersion = EDIVersion.Version501;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Creates one 835 file for each payer and payee of the payments that the query finds, with
+        /// the envelope of the default company and no trading partner, in the folder.
+        /// </summary>
+        public void CreateEdiGroupedInFolder(string txtQuery, string folderName)
+        {
+            try
+            {
+                CompanySetup myCompanySetup;
+                EDIEnvelope env;
+                EDIVersion envVersion;
+                if (!CreateEnvelope("", out myCompanySetup, out env, out envVersion))
+                    return;
+                if (!CreateEdiWithClaimsGrouped(txtQuery, envVersion, env.DateToUse, env.ISA, env.GS, null))
+                {
+                    _log.LogEvent("EDI transaction is NOT created.");
+                    return;
+                }
+                WriteToFiles(folderName);
+            }
+            catch (Exception ex)
+            {
                 LogUtil.Offset = 0;
                 _log.ErrorMessage(ex.Message);
             }

@@ -49,6 +49,7 @@ namespace EmbeddedResourcesHandler
                .Where(n => n.EndsWith(filename))
                .FirstOrDefault();
             
+            if (resourceName == null) { fileExtension = null; return null; }
             using (var stream = assembly.GetManifestResourceStream(resourceName))
             {
                 fileExtension = Path.GetExtension(resourceName);

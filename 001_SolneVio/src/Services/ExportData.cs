@@ -187,15 +187,17 @@ namespace SolneVio.Services
                 return sqlBuilder.QuoteIdentifier(name);
         }
         /// <summary>
-        /// Only columns in the dbo schema are returned. A table that has no dbo match gives an
-        /// empty list.
+        /// On SQL Server only columns in the dbo schema are returned; over ODBC the current
+        /// database is used. A table that has no match gives an empty list.
         /// </summary>
         private async Task<List<string>> GetTableColumnNamesAsync(string tableName)
         {
             var columnNames = new List<string>();
             using (var cmd = CurrentConnection.CreateCommand())
             {
-                cmd.CommandText = "SELECT COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = @tableName AND TABLE_SCHEMA = 'dbo'";
+                cmd.CommandText = CurrentConnection is OdbcConnection
+                    ? "SELECT COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = ? AND TABLE_SCHEMA = DATABASE()"
+                    : "SELECT COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = @tableName AND TABLE_SCHEMA = 'dbo'";
                 var param = cmd.CreateParameter();
                 param.ParameterName = "@tableName";
                 param.Value = tableName;
@@ -350,14 +352,17 @@ namespace SolneVio.Services
                 string quotedTableName = QuoteIdentifier(fullyQualifiedName);
 
                 //Allow insert to indentity columns
-                using (var commandOn = CurrentConnection.CreateCommand())
-                {
-                    // Lets explicit values go into identity columns, so the renumbered keys are
-                    // kept. Only one table per session can have this setting on at a time, so it
-                    // is switched off again after the batches.
-                    commandOn.CommandText = $"SET IDENTITY_INSERT {quotedTableName} ON";
-                    await commandOn.ExecuteNonQueryAsync();
-                }
+                // MySQL over ODBC takes explicit values in AUTO_INCREMENT columns and has no
+                // IDENTITY_INSERT, so the setting is sent to SQL Server only.
+                if (!(CurrentConnection is OdbcConnection))
+                    using (var commandOn = CurrentConnection.CreateCommand())
+                    {
+                        // Lets explicit values go into identity columns, so the renumbered keys are
+                        // kept. Only one table per session can have this setting on at a time, so it
+                        // is switched off again after the batches.
+                        commandOn.CommandText = $"SET IDENTITY_INSERT {quotedTableName} ON";
+                        await commandOn.ExecuteNonQueryAsync();
+                    }
 
                 int totalInserted = 0;
 
@@ -438,13 +443,14 @@ namespace SolneVio.Services
                     }
                 }
 
-                using (var commandOff = CurrentConnection.CreateCommand())
-                {
-                    // Runs only when every batch succeeded. If an exception happens, the setting
-                    // stays on for this session.
-                    commandOff.CommandText = $"SET IDENTITY_INSERT {quotedTableName} OFF";
-                    await commandOff.ExecuteNonQueryAsync();
-                }
+                if (!(CurrentConnection is OdbcConnection))
+                    using (var commandOff = CurrentConnection.CreateCommand())
+                    {
+                        // Runs only when every batch succeeded. If an exception happens, the setting
+                        // stays on for this session.
+                        commandOff.CommandText = $"SET IDENTITY_INSERT {quotedTableName} OFF";
+                        await commandOff.ExecuteNonQueryAsync();
+                    }
 
                 // Triggers or other row-count effects can make this false even when no error was
                 // thrown.

@@ -18,11 +18,11 @@ namespace SolneVio.Types.SQLDateTime
         }
 
         /// <summary>
-        /// "zz" writes the offset as signed hours, for example +02, with no minutes.
+        /// "zzz" writes the offset as signed hours and minutes, for example +02:00.
         /// </summary>
         public override string FormateInput(DateTime date)
         {
-            return date.ToString("yyyy-MM-dd HH:mm:ss.fffffff zz");
+            return date.ToString("yyyy-MM-dd HH:mm:ss.fffffff zzz");
         }
 
         public static SQLDateTimeOffset Instance

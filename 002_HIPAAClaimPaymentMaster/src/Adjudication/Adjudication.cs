@@ -517,7 +517,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             catch (Exception)
             {
                 // A value that cannot be converted becomes null instead of stopping the save.
-                newRow[currentField] = null;
+                newRow[currentField] = DBNull.Value;
             }
         }
     }

@@ -258,7 +258,6 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             Claim.Insert("", 51, 2);
             Claim.Insert("", 52, 2);
             Claim.Insert("", 137, 2);
-            Claim.Insert("", 49, 2);
             Claim.Insert("", 53, 2);
 
             // adjudication date part of 2320, but ok here

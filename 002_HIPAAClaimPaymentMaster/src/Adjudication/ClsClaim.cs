@@ -405,7 +405,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     {
                         mLineBenefit[X] = mLineCharge[X];
                         if (subtractPrevPayments)
-                            mLineBenefit[X] -= mLinePriorPayment[X] - mLineNonCovered[X];
+                            mLineBenefit[X] -= mLinePriorPayment[X] + mLineNonCovered[X];
                     }
 
                     ClaimItem.Value(364, X).StringValue = mLineBenefit[X].ToString();

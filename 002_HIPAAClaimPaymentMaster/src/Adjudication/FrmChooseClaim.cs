@@ -27,7 +27,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         {
             // Double-clicking a column header gives row index -1, which has no table row.
             if (e.RowIndex < 0) return;
-            var row = _claimsTable.Rows[e.RowIndex];
+            var row = ((DataRowView)dgvClaims.Rows[e.RowIndex].DataBoundItem).Row;
             ClaimID = row["ID"].ToString();
             // A DBNull ID becomes an empty string, so that row leaves the dialog open.
             if (string.IsNullOrEmpty(ClaimID)) return;

@@ -211,6 +211,26 @@ namespace Tests
         }
 
         [Fact]
+        [Fact]
+        public void DeductingOneUnitTakesTheLinesUnitPrice()
+        {
+            // Claim 2's line charges 200.00 for 2 units, so 1 unit deducts 100.00.
+            Adjudicate("2", form =>
+            {
+                SelectLines(form, 1);
+                Modal(() => Click(form, "cmdLineAdjustment"), adjustment =>
+                {
+                    Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "CO - Contractual Obligations";
+                    Find<ComboBox>(adjustment, "cmbReason").Text = "45 - Charge exceeds fee schedule";
+                    Find<TextBox>(adjustment, "txtQty").Text = "1";
+                    Click(adjustment, "cmdAdd");
+                    Click(adjustment, "cmdTransfer");
+                });
+            });
+            Assert.Equal(new[] { "1 99214 100.00 CO 45 100.00" }, Lines("2"));
+        }
+
+        [Fact]
         public void PayingAProviderStoresThePaymentMarksItsClaimsPaidAndWritesTheCCDFile()
         {
             Adjudicate("2", form => { });

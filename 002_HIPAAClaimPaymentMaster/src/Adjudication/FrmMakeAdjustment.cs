@@ -439,9 +439,9 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 				{
 					foreach (string[] arrTmp in SuppRefArray)
 					{
-						// The type goes to the first subvalue and the code to the second, with ind
-						// as the text position.
-						mitemClaim.TextValue(325, mintLine, 1, ind).StringValue = arrTmp[0];
+						// The type code without its description goes to the first subvalue and the
+						// code to the second, with ind as the text position.
+						mitemClaim.TextValue(325, mintLine, 1, ind).StringValue = arrTmp[0].Split(' ')[0];
 						mitemClaim.TextValue(325, mintLine, 2, ind).StringValue = arrTmp[1];
 						ind += 1;
 					}
@@ -675,6 +675,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 			catch (Exception ex)
 			{
 				Log835.GetLog().ErrorMessage("Error while filling line grid.\n" + ex.Message);
+				cmdTransfer.Enabled = false;
 			}
 		}
 
@@ -783,30 +784,23 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 				int i = mitemClaim.SubValue(325, mintLine, 1).count;
 				if (i > 0)
 				{
+					// The type of entry I is text I of the first subvalue and its code is text I of
+					// the second, as Save writes them.
 					for (var I = 1; I <= i; I++)
 					{
-						// At most five entries are read per value, stopping at the first empty
-						// one.
-						for (var J = 1; J <= 5; J++)
+						var arrTmp = new string[]
 						{
-							if (string.IsNullOrEmpty(mitemClaim.TextValue(325, mintLine, I, J).StringValue))
-							{
-								break;
-							}
-							var arrTmp = new string[]
-							{
-								"",
-								""
-							};
+							"",
+							""
+						};
 
-							sCode = mitemClaim.SubTextValue(325, mintLine, I, J, 1).StringValue;
-							arrTmp[0] = sCode + " " + RefLookUpInDict(Dictionaries835.QuantityQualifier, sCode);
-							arrTmp[1] = mitemClaim.SubTextValue(325, mintLine, I, J, 2).StringValue;
+						sCode = mitemClaim.TextValue(325, mintLine, 1, I).StringValue;
+						arrTmp[0] = sCode + " " + RefLookUpInDict(Dictionaries835.QuantityQualifier, sCode);
+						arrTmp[1] = mitemClaim.TextValue(325, mintLine, 2, I).StringValue;
 
-							SuppRefArray.Add(arrTmp);
+						SuppRefArray.Add(arrTmp);
 
-							_ = dgvPolicy.Rows.Add(arrTmp);
-						}
+						_ = dgvPolicy.Rows.Add(arrTmp);
 					}
 				}
 			}
@@ -907,7 +901,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 				if (txtAmount.Text != "")
 				{
 					// A non-numeric amount makes the conversion throw; the catch below shows the
-					// error and rethrows it.
+					// error and the row is not added.
 					arrTmp[2] = Convert.ToSingle(txtAmount.Text).ToString("N2");
 				}
 				else if (txtPercentage.Text != "")
@@ -918,7 +912,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 				}
 				else if (txtQty.Text != "")
 				{
-					arrTmp[2] = (Convert.ToDouble(mitemClaim.Value(299, mintLine).StringValue) / Convert.ToDouble(mitemClaim.Value(301, mintLine).StringValue) * Convert.ToDouble(txtQty.Text)).ToString("N2");
+					arrTmp[2] = (Convert.ToDouble(mitemClaim.Value(299, mintLine).StringValue) / Convert.ToDouble(mitemClaim.Value(301, mintLine).StringValue) / 100 * Convert.ToDouble(txtQty.Text)).ToString("N2");
 				}
 
 				// The quantity text is stored whatever method was used; because only one method is
@@ -959,7 +953,6 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 			catch (Exception ex)
 			{
 				HIPAAUtilities.LogUtil.MessageBoxWithException(ex);
-				throw;
 			}
 		}
 

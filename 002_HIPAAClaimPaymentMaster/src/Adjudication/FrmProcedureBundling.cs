@@ -180,7 +180,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     int iCAS;
                     // Reuses an existing 97 entry so that saving again overwrites it instead of
                     // adding another.
-                    if (!_claimItem.Value(361, lineNmbr).Locate("97", out iCAS, "AL")) iCAS = _claimItem.SubValue(360, lineNmbr, 1).count + 1;
+                    if (!_claimItem.Value(361, lineNmbr).Locate("97", out iCAS, "AL")) iCAS = _claimItem.Value(360, lineNmbr).count + 1;
 
                     _claimItem.SubValue(360, lineNmbr, iCAS).StringValue = "CO";
                     _claimItem.SubValue(361, lineNmbr, iCAS).StringValue = "97";

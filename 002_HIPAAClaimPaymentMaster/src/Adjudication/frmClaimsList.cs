@@ -232,9 +232,13 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                 }
                 else if ( claimDetailHasServiceDateFromColumn )
                 {
-                    DataRow claimDetailDr = claimDetail.Select( "ClaimID = " + dr[ "ID" ]?.ToString() )[ 0 ];
-                    node.Nodes.Add( ( "Date: " + claimDetailDr[ "ServiceDateFrom" ]?.ToString() + " - " +
-                        ( claimDetailHasServiceDateToColumn ? claimDetailDr[ "ServiceDateTo" ] : "" ) ).TrimEnd( new char[] { '-', ' ' } ) );
+                    DataRow[] claimDetailRows = claimDetail.Select( "ClaimID = " + dr[ "ID" ]?.ToString() );
+                    if ( claimDetailRows.Length > 0 )
+                    {
+                        DataRow claimDetailDr = claimDetailRows[ 0 ];
+                        node.Nodes.Add( ( "Date: " + claimDetailDr[ "ServiceDateFrom" ]?.ToString() + " - " +
+                            ( claimDetailHasServiceDateToColumn ? claimDetailDr[ "ServiceDateTo" ] : "" ) ).TrimEnd( new char[] { '-', ' ' } ) );
+                    }
                 }
 
                 if ( claimHeaderHasAmountColumn )
@@ -275,20 +279,31 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                 print837.SetTypeOfPrinting( "Screen", false );
 
                 DatabaseWrapper database837 = new DatabaseWrapper();
-                database837.OpenProductionSQLConnection( false, "HIPAA Claim Master", false );
-                var sqlToArray837 = new SqlToArray( database837 );
-                var claimId = e.Node.Parent.Text.Substring( 0, e.Node.Parent.Text.IndexOf( '-' ) ).Trim();
-                var dtm = sqlToArray837.ItemFromSQL( claimId, false, true );
-                database837.CloseConnection();
+                Database835 database835 = null;
+                try
+                {
+                    database837.OpenProductionSQLConnection( false, "HIPAA Claim Master", false );
+                    var sqlToArray837 = new SqlToArray( database837 );
+                    var claimId = e.Node.Parent.Text.Substring( 0, e.Node.Parent.Text.IndexOf( '-' ) ).Trim();
+                    var dtm = sqlToArray837.ItemFromSQL( claimId, false, true );
 
-                Database835 database835 = new Database835();
-                database835.OpenDataConnection( false );
-                var sqlToArray835 = new SqlToArray835( database835 );
-                sqlToArray835.GetAdjudicationFromID( claimId, dtm, false );
-                database835.CloseConnection();
+                    database835 = new Database835();
+                    database835.OpenDataConnection( false );
+                    var sqlToArray835 = new SqlToArray835( database835 );
+                    sqlToArray835.GetAdjudicationFromID( claimId, dtm, false );
 
-                var dictionaries = new Dictionaries( "CodesetsCM.xml", false );
-                print837.Print( dtm, new string[ 17 ], new string[ 9 ], new string[ 7 ] );
+                    var dictionaries = new Dictionaries( "CodesetsCM.xml", false );
+                    print837.Print( dtm, new string[ 17 ], new string[ 9 ], new string[ 7 ] );
+                }
+                catch ( Exception ex )
+                {
+                    HIPAAMessageBox.ShowError( ex.Message, ex.GetType().ToString() );
+                }
+                finally
+                {
+                    database837.CloseConnection();
+                    database835?.CloseConnection();
+                }
             }
         }
 

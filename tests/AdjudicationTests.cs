@@ -211,6 +211,36 @@ namespace Tests
         }
 
         [Fact]
+        public void UnbundlingTheFirstLineLeavesTheNextLineItsOwnAdjustment()
+        {
+            Adjudicate("1", form =>
+            {
+                SelectLines(form, 2);
+                Modal(() => Click(form, "cmdLineAdjustment"), adjustment =>
+                {
+                    Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "CO - Contractual Obligations";
+                    Find<ComboBox>(adjustment, "cmbReason").Text = "45 - Charge exceeds fee schedule";
+                    Find<TextBox>(adjustment, "txtAmount").Text = "10";
+                    Click(adjustment, "cmdAdd");
+                    Click(adjustment, "cmdTransfer");
+                });
+                SelectLines(form, 1);
+                Modal(() => Click(form, "cmdUnbundle"), unbundling =>
+                {
+                    foreach (var (code, amount) in new[] { ("99213", "60"), ("97110", "40") })
+                    {
+                        Find<ComboBox>(unbundling, "cmbSV202_1").Text = "HC - HFCA Common";
+                        Find<TextBox>(unbundling, "txtSV202_2").Text = code;
+                        Find<TextBox>(unbundling, "txtAmt").Text = amount;
+                        Click(unbundling, "btnAdd");
+                    }
+                    Click(unbundling, "btnSave");
+                });
+            });
+
+            Assert.Equal(new[] { "1 99213 60.00 OA 94 40.00", "1 97110 40.00 1 OA 94 -40.00", "2 93000 40.00 CO 45 10.00" }, Lines("1"));
+        }
+
         [Fact]
         public void DeductingOneUnitTakesTheLinesUnitPrice()
         {

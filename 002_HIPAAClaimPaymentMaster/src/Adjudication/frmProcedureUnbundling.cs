@@ -168,7 +168,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                 {
                     _claim.Insert(string.Empty, x, line);
                 }
-                if (item.Index == 1)
+                if (item.Index == 0)
                 {
                     _claim.Insert(nonEmg, 311, line);
                     _claim.Insert(emg, 312, line);
@@ -185,6 +185,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                 // Every new line keeps the original composite procedure in 298.
                 _claim.Insert(_oldSV, 298, line);
                 _claim.Insert(string.Empty, 356, line);
+                _claim.Insert(string.Empty, 364, line);
                 _claim.Insert(string.Empty, 366, line);
                 if (line != _line)
                 {
@@ -198,6 +199,10 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     // 366 points each added line back to the line it was split from. The first
                     // entry leaves 366 empty.
                     _claim.Value(366, line).StringValue = _line.ToString();
+                    for (int x = 360; x <= 363; x++)
+                    {
+                        _claim.Insert(string.Empty, x, line);
+                    }
                     int subValOff = 1;
                     _claim.SubValue(360, line, subValOff).StringValue = "OA";
                     _claim.SubValue(361, line, subValOff).StringValue = "94";
@@ -230,7 +235,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         {
             if (e.KeyCode == Keys.Delete)
             {
-                foreach (int line in lstProcedures.SelectedIndices)
+                foreach (int line in lstProcedures.SelectedIndices.Cast<int>().OrderByDescending(i => i).ToList())
                 {
                     lstProcedures.Items[line].Remove();
                 }

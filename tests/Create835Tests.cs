@@ -109,6 +109,18 @@ namespace Tests
             Assert.Equal(new[] { "NC-501", "NC-502" }, ClaimIDs(Path.Combine(_folder, "out_2.835")));
         }
 
+        [Fact]
+        public void PaymentsThatReachTheMaxClaimCountExactlyShareAFile()
+        {
+            _reg["MaxClaimCountPerFile"] = "3";
+            var service = new Create835Service();
+            Assert.True(service.CreateEdi(AllPayments, EDIVersion.Version501, DateTime.Now, ISA, GS, null));
+            Assert.True(service.WriteToFile(PathOf("out.835"), out List<string> files));
+
+            // 2 + 1 claims reach the limit of 3 and stay together; the payment of 2 more claims starts the second file.
+            Assert.Equal(new[] { "PCN1001,PCN1002,PCN2001", "NC-501,NC-502" }, files.Select(f => string.Join(",", ClaimIDs(Path.Combine(_folder, f)))));
+        }
+
         /// <summary>The default company that the envelope of a file created from the command line or the main window sends from.</summary>
         private void DefaultCompany()
         {

@@ -411,11 +411,12 @@ namespace HIPAAClaimPaymentMaster.Classes
                 {
                     List<string> claims = sqlToArray835.PaymentItemFromTables(queryResult.Value(1, i).StringValue);
                     // A payment is never split across files. If adding all of its claims would
-                    // reach the limit, the current file is finished first. For example, with a
-                    // limit of 10, 7 claims already batched and a payment of 3 claims, 7 + 3 >=
-                    // 10, so the 7 claims close the file and the 3 start a new one.
+                    // go over the limit, the current file is finished first. For example, with a
+                    // limit of 10, 7 claims already batched and a payment of 4 claims, 7 + 4 >
+                    // 10, so the 7 claims close the file and the 4 start a new one.
                     if (this._maxClaimCountPerFile.HasValue && this._maxClaimCountPerFile.Value > 0
-                        && (batchedClaimCount + claims.Count >= this._maxClaimCountPerFile.Value))
+                        && batchedClaimCount > 0
+                        && (batchedClaimCount + claims.Count > this._maxClaimCountPerFile.Value))
                     {
                         _log.LogEvent(string.Format("Payment {0} would take the claim count to {1}", i, batchedClaimCount + claims.Count));
                         // save the current batch for returning to the user

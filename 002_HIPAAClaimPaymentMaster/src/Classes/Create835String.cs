@@ -254,6 +254,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     FinishTransaction();
                 _lastTRN = trn;
                 _lastPaymentAmt = paymentAmount;
+                _lastPaymentID = "";
             }
             _itemPayment = currentRecord;
 
@@ -337,8 +338,6 @@ namespace HIPAAClaimPaymentMaster.Classes
             // SE must come after Header_835, because SE01 has to include the ST and header
             // segments counted during insertion.
             _ediString.Append(SE_835());
-
-            _segmentCounter = 0;
             
             _log.LogEvent(
                 string.Format("Checking on compliance Transaction with check number '{0}':", _lastTRN));
@@ -354,6 +353,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 // The rejected set gives back its ST control number, so the next set reuses it and
                 // GE01 counts only the sets kept.
                 _ST_Counter--;
+                _segmentCounter = 0;
                 this.paymentsInTS = 0;
                 this.claimsInTS = 0;
                 return;
@@ -362,6 +362,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             this.paymentsInTS = 0;
             this.claimsInTS = 0;
             _totalSegmentsCount = _totalSegmentsCount + _segmentCounter;
+            _segmentCounter = 0;
             Transaction ts = new Transaction();
             ts.Version = FileVersion.ToString();
             ts.StringValue = _ediString;
@@ -996,7 +997,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 {
                     result = result + TrimSegment(segment, 6);
                     segment = "PER" + ES +
-                        "CX" + ES + ES;
+                        "CX" + ES;
                 }
             }
             result = result + TrimSegment(segment, 6);

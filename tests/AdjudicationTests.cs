@@ -300,6 +300,8 @@ namespace Tests
             Assert.Equal(new[] { "02100002", "1", "55667788", "0000018500" }, new[] { entry.Substring(3, 8), entry.Substring(11, 1), entry.Substring(12, 8), entry.Substring(29, 10) });
             Assert.Equal("000000018500", batchControl.Substring(20, 12));
             Assert.StartsWith("705TRN*1*EFT7001*1123456789\\", records.Single(r => r.StartsWith("7")));
+            // File control (9): one batch in one block of ten records (six and four filler lines).
+            Assert.Equal("000001000001", records.First(r => r.StartsWith("9")).Substring(1, 12));
         }
 
         [Fact]

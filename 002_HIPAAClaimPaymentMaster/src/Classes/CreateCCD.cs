@@ -63,8 +63,8 @@ namespace HIPAAClaimPaymentMaster.Classes
         public string CreateCCDString()
         {
             // GenerateCheckDigit reads from index 8 on, so this check stops Substring from
-            // throwing. With exactly 8 characters, the check digit is an empty string.
-            if (_payee.RoutingNumber.Length < 8)
+            // throwing. It also ensures the check digit is never an empty string.
+            if (_payee.RoutingNumber.Length < 9)
             {
                 Log835.GetLog().ErrorMessage("Payee " + _payee.NPI + "'s Routing Number is invalid.\nCCD+ file will not be created.");
                 return null;
@@ -119,7 +119,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             {
                 "9",                                    // 1- Record Type Code
                 ZeroFillLeft(_batchCount.ToString(), 6),      // 2- Batch Count
-                ZeroFillLeft(6.ToString(), 6),      // Nº of blocks
+                ZeroFillLeft(1.ToString(), 6),      // Nº of blocks
                 ZeroFillLeft(_addendaCount.ToString(), 8),    // Nº of entries + Addendas // Number of addenda will serve as proxy for number of entires
                 FillOrTruncTo(GenerateEntryHash(new List<string>{ EntryDetail[2] }), 10),    // Entry Hash //Hash for all transactions
                 ZeroFillLeft("000",12),                 // Total debit entry dollar amount //Debit amounts will always be stated as $0.00

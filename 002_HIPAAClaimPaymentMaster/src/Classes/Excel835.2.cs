@@ -95,7 +95,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(n2Border);
 
                             // Dictionary.Add throws on a repeated field name; the exception is
-                            // swallowed by the outer catch and the rest of the sheet is left
+                            // passed on to the caller and the rest of the sheet is left
                             // unwritten.
                             _dictPaymentNodes.Add(arrCurrHeaderLbl[1], npm);
                             if (arrPaymentNodeFields.ContainsKey(arrCurrHeaderLbl[1]))
@@ -186,6 +186,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
         #endregion

@@ -120,8 +120,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                             colClaimNodesBorders.Weight = Excel.XlBorderWeight.xlThin;
                             Marshal.ReleaseComObject(colClaimNodesBorders);
                             // Maps the field name to its column for later row writes; Add throws
-                            // on a duplicate name, and the empty catch then drops the rest of the
-                            // header and every claim row.
+                            // on a duplicate name, and the exception is passed on to the
+                            // caller.
                             _dictClaimNodes.Add(fieldnames[1], colClaimNodesEnd);
                             if (claimFieldWidth.ContainsKey(fieldnames[1]))
                                 range.Cells[_currentRow + 1, colClaimNodesEnd].ColumnWidth = claimFieldWidth[fieldnames[1]];
@@ -198,6 +198,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }

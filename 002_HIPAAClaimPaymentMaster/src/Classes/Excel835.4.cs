@@ -43,7 +43,7 @@ namespace HIPAAClaimPaymentMaster.Classes
 
             
                 // Maps each field name to its column so rows can be written by name. Add throws on
-                // a duplicate field name, and the catch below then drops the rest of the block.
+                // a duplicate field name, and the catch below passes it on to the caller.
                 _dictClaimLineNodes = new Dictionary<string, int>();
                 _dictClaimLineNodes.Add("Id", 1);
                 _dictClaimLineNodes.Add("ClaimID", 2);
@@ -242,12 +242,13 @@ namespace HIPAAClaimPaymentMaster.Classes
 
 
                 // Leaves two blank rows after the data so the next block starts lower. Any
-                // exception above ends the method silently, with the sheet left part-written.
+                // exception above is passed on to the caller, with the sheet left part-written.
                 _currentRow = _currentRow + 2;
                 
             }
             catch (Exception)
             {
+                throw;
 
             }
         }       

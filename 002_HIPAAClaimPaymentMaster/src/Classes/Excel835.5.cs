@@ -34,7 +34,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 _dictClaimLevelAdjustment.Add("Id", 1);
                 // The early return happens after the lookup is reset, so later row writers still
                 // find "Id" at column 1 even when no header is written.
-                if (LineLevelAdjustment == null || LineLevelAdjustment.Count() == 0)
+                if (ClaimLevelAdjustment == null || ClaimLevelAdjustment.Count() == 0)
                 {
                     return;
                 }
@@ -97,8 +97,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                             borders.Weight = XlBorderWeight.xlThin;
                             Marshal.ReleaseComObject(borders);
                             // Each source name can map to only one column; Dictionary.Add throws
-                            // on a repeated name, and the empty catch then drops the rest of the
-                            // section.
+                            // on a repeated name, and the catch below passes it on to the
+                            // caller.
                             _dictClaimLevelAdjustment.Add(startRowValues[0], columnIndex);
                             if (fieldWidth.ContainsKey(startRowValues[0]))
                             {
@@ -129,6 +129,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }

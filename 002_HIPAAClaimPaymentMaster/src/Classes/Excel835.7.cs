@@ -10,8 +10,8 @@ namespace HIPAAClaimPaymentMaster.Classes
         #region Line Level Adjustment
         /// <summary>
         /// Builds the line-level adjustment sheet: a merged title row, then one header cell per
-        /// configured field, then one data row per item in lstitem. Any exception is swallowed, so
-        /// a failure leaves the sheet partly written.
+        /// configured field, then one data row per item in lstitem. Any exception is passed on to
+        /// the caller, with the sheet left partly written.
         /// </summary>
         private void LineLevelAdjustmentHeader(List<DynamicArrayNamespace.DynamicArray> lstitem)
         {
@@ -29,10 +29,9 @@ namespace HIPAAClaimPaymentMaster.Classes
                     }
                 _dictLineLevelAdjustment = new Dictionary<string, int>();
                 _dictLineLevelAdjustment.Add("Id", 1);
-                // The guard tests ClaimLevelAdjustment, not LineLevelAdjustment, so the line-level
-                // sheet is skipped whenever the claim-level field list is empty. The dictionary
-                // then holds only "Id".
-                if (ClaimLevelAdjustment == null || ClaimLevelAdjustment.Count() == 0)
+                // The line-level sheet is skipped whenever the line-level field list is missing or
+                // empty. The dictionary then holds only "Id".
+                if (LineLevelAdjustment == null || LineLevelAdjustment.Count() == 0)
                 {
                     return;
                 }
@@ -94,7 +93,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(_headn_border);
                                     // Registers the column index so WriteInLineLevelAdjustmentCell
                                     // can place values by field name. A repeated field name throws
-                                    // here, and the catch below ends the header early.
+                                    // here, and the catch below passes it on to the caller.
                                     _dictLineLevelAdjustment.Add(str[0],column_counter);
                                     if (ColWidths.ContainsKey(str[0]))
                                         _xls.Cells[_currentRow, column_counter].ColumnWidth = ColWidths[str[0]];
@@ -131,6 +130,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion

@@ -40,24 +40,27 @@ namespace HIPAAClaimPaymentMaster.Classes
             // split across pages.
             for (int index = lineNum; index <= Payment.Field(70).count; index++)
             {
-                // Base height of 5 is for the procedure row. The optional revenue-code row is not
-                // counted.
+                // Base height of 5 is for the procedure row. The optional revenue-code row adds 5
+                // more.
                 int segmentHeight = 5;
+                if (Payment.SubValue(70, index, 4).StringValue != "")
+                {
+                    segmentHeight += 5;
+                }
                 if (Payment.Value(73, index).StringValue != "")
                 {
                     // This 5 is for the adjustment column-header row.
                     segmentHeight += 5;
-                    // This loop starts at 1 and stops below count, so it measures one fewer reason
-                    // than the paint loop draws. It wraps each reason at 60 characters, while the
-                    // paint loop splits at 67.
-                    for (int i = 1; i < Payment.Value(73, index).count; i++)
+                    // This loop measures every reason the paint loop draws, at the same 67-character
+                    // split width.
+                    for (int i = 1; i <= Payment.Value(73, index).count; i++)
                     {
                         string tmpStr = Payment.SubValue(74, index, i).StringValue;
                         tmpStr = tmpStr + " - " + DictionariesMethods.RefLookUpInDict(Dictionaries835.AdjustmentReason, tmpStr);
-                        // Every full 60 characters add a 5-unit row, and a remainder adds one
-                        // more. A 130-character reason gives 2*5+5 = 15.
-                        segmentHeight += tmpStr.Length / 60 * 5;
-                        if (tmpStr.Length % 60 != 0)
+                        // Every full 67 characters add a 5-unit row, and a remainder adds one
+                        // more. A 140-character reason gives 2*5+5 = 15.
+                        segmentHeight += tmpStr.Length / 67 * 5;
+                        if (tmpStr.Length % 67 != 0)
                         {
                             segmentHeight += 5;
                         }
@@ -71,12 +74,12 @@ namespace HIPAAClaimPaymentMaster.Classes
                 int refIDCount = Payment.Value(77, index).count + Payment.Value(79, index).count;
                 if (refIDCount > 0)
                 {
-                    // Paired IDs take 5 each. An odd leftover adds only 2 here, though the paint
-                    // step below draws a full 5-unit row for it.
+                    // Paired IDs take 5 each. An odd leftover adds a full 5-unit row, as the paint
+                    // step below draws.
                     segmentHeight += refIDCount / 2 * 5;
                     if (refIDCount % 2 > 0)
                     {
-                        segmentHeight += 2;
+                        segmentHeight += 5;
                     }
                 }
                 if (Payment.Value(81, index).StringValue != "")
@@ -292,7 +295,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     strDate = Payment.Oconv("D4/", new[] { 72, index, 3 });
                     if (DateTime.TryParse(strDate, out DateTime date3))
                     {
-                        oPrinter.DrawString(strDate, DataFont, BlackBrush, 196, SegmentHeight);
+                        oPrinter.DrawString(strDate, DataFont, BlackBrush, 178, SegmentHeight);
                     }
                     SegmentHeight += 5;
                 }

@@ -523,9 +523,9 @@ namespace HIPAAClaimPaymentMaster.Classes
                 {
                     _ProviderLevelAdjustmentheaderValues.CopyTo(headerValues);
                     _odsWriter.SaveRow(headerValues, true, CellFormat.Header, isMultipleSheet, false, false, false, false, true, false);
-                    // The row buffer is sized to the header list count, and that list holds one
-                    // entry per group plus Id, not one per column.
-                    _rowProviderLevelAdjustmentNodesValues = new RowValue[_ProviderLevelAdjustmentheaderValues.Count];
+                    // The row buffer is sized to the column map count, which holds one entry per
+                    // column: Id, each group and each field.
+                    _rowProviderLevelAdjustmentNodesValues = new RowValue[_dictProviderLevelAdjustment.Count];
 
                     _ProviderLevelAdjustmentheaderValues.Clear();
                     _ProviderLevelAdjustmentheaderValues = null;
@@ -607,7 +607,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 {
                     _ClaimLevelAdjustmentheaderValues.CopyTo(headerValues);
                     _odsWriter.SaveRow(headerValues, true, CellFormat.Header, isMultipleSheet, false, false, false, true, false, false);
-                    _rowClaimLevelAdjustmentNodesValues = new RowValue[_ClaimLevelAdjustmentheaderValues.Count];
+                    _rowClaimLevelAdjustmentNodesValues = new RowValue[_dictClaimLevelAdjustment.Count];
 
                     _ClaimLevelAdjustmentheaderValues.Clear();
                     _ClaimLevelAdjustmentheaderValues = null;
@@ -623,7 +623,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 {
                     _LineLevelAdjustmentheaderValues.CopyTo(headerValues);
                     _odsWriter.SaveRow(headerValues, true, CellFormat.Header, isMultipleSheet, false, false, false, false, false, true);
-                    _rowLineLevelAdjustmentNodesValues = new RowValue[_LineLevelAdjustmentheaderValues.Count];
+                    _rowLineLevelAdjustmentNodesValues = new RowValue[_dictLineLevelAdjustment.Count];
 
                     _LineLevelAdjustmentheaderValues.Clear();
                     _LineLevelAdjustmentheaderValues = null;

@@ -62,9 +62,8 @@ namespace HIPAAClaimPaymentMaster.Classes
             // Rows that still fit are counted in steps of 10. One is kept back for the header row,
             // so at y 240 there are (270 - 240) / 10 - 1 = 2 rows.
             var Page_Y_Remaining_Rows = (int)((PageHeightLimit - CurrentY) / 10f) - 1;
-            // CurrentSubItem is the shared static counter that the dictionary field methods also
-            // advance, so a value left over from them changes this count.
-            var Table_Y_Remaining_Rows = dt.Rows.Count - CurrentSubItem + 1;
+            // The header row is counted along with every data row.
+            var Table_Y_Remaining_Rows = dt.Rows.Count + 1;
             var Print_Y_Predicted_Rows = ((Page_Y_Remaining_Rows < Table_Y_Remaining_Rows) ? Page_Y_Remaining_Rows : Table_Y_Remaining_Rows);
 
             // The check comes after the predicted-row calculation but before anything is drawn, so
@@ -209,8 +208,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     t.Add(i.Key, i.Value);
 
             // Starting at CurrentSubItem lets a later call continue a list that stopped at the end
-            // of a page. The counter rises by 1 for each pair while i rises by 2, so the restart
-            // index must be set by the caller.
+            // of a page. The counter holds the index of the next field to draw.
             for (int i = CurrentSubItem; i < t.Count; i += 2)
             {
                 var width = 100f;
@@ -218,7 +216,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 // inside the 210 border line.
                 if (CurrentX == 110f)
                     width = 99.775f;
-                CurrentSubItem++;
+                CurrentSubItem = i + 1;
 
                 oPrinter.DrawPlainField(t.ElementAt(i).Key, t.ElementAt(i).Value, ref CurrentX, ref CurrentY, width);
                 // A line is full once x passes 200; after two fields of 100, x is 210.
@@ -240,6 +238,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                         width = 99.775f;
 
                     oPrinter.DrawPlainField(t.ElementAt(i + 1).Key, t.ElementAt(i + 1).Value, ref CurrentX, ref CurrentY, width);
+                    CurrentSubItem = i + 2;
                 }
                 if (CurrentX > FullUseablePageWidth)
                 {
@@ -270,7 +269,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 var width = 66f;
                 if (CurrentX == 140 + 2)
                     width = 67.775f;
-                CurrentSubItem++;
+                CurrentSubItem = i + 1;
 
                 oPrinter.DrawPlainField(t.ElementAt(i).Key, t.ElementAt(i).Value, ref CurrentX, ref CurrentY, width);
                 if (CurrentX > FullUseablePageWidth)
@@ -292,6 +291,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                         width = 67.775f;
 
                     oPrinter.DrawPlainField(t.ElementAt(i + 1).Key, t.ElementAt(i + 1).Value, ref CurrentX, ref CurrentY, width);
+                    CurrentSubItem = i + 2;
                 }
                 if (CurrentX > FullUseablePageWidth)
                 {
@@ -311,6 +311,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     if (CurrentX == 140f + 2)
                         width = 67.775f;
                     oPrinter.DrawPlainField(t.ElementAt(i + 2).Key, t.ElementAt(i + 2).Value, ref CurrentX, ref CurrentY, width);
+                    CurrentSubItem = i + 3;
                 }
 
                 if (CurrentX > FullUseablePageWidth)

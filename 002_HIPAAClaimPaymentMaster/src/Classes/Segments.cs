@@ -51,15 +51,15 @@ namespace HIPAAClaimPaymentMaster.Classes
             int needed;
             if (Payment.Field(56).StringValue == "") return true;
 
-            // The base height is 17 units. Each looked-up remark adds 5 units for every full 100
-            // characters, using integer division, so a remark of 250 characters adds 10.
+            // The base height is 17 units. Each looked-up remark adds 5 units, plus 5 more for every
+            // full 100 characters, using integer division, so a remark of 250 characters adds 15.
             needed = 17;
             for (i = 3; i <= 7; i++)
             {
                 if (Payment.Value(56, i).StringValue != "")
                 {
                     string remark = DictionariesMethods.RefLookUpInDict(Dictionaries835.RemarkCodes, Payment.Value(56, i).StringValue);
-                    needed += (remark.Length / 100) * 5;
+                    needed += (remark.Length / 100 + 1) * 5;
                 }
             }
             // The whole section is drawn in one pass or moved to the next page; it is never split.
@@ -597,7 +597,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 case 12:
                     return "Old Capital Amount";
                 case 13:
-                    return "PPS-Capital IME amount";
+                    return "PPS-Capital IME Amount";
                 case 14:
                     return "PPS-Operating Hospital Specific DRG Amount";
                 case 15:

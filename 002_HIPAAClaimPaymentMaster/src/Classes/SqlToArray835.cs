@@ -1794,7 +1794,7 @@ namespace HIPAAClaimPaymentMaster.Classes
 
 					}
 
-					Claim.Insert(strBnldLnNum, 366, position);
+					Claim.Value(366, position).StringValue = strBnldLnNum;
 				}
 
 				// + Line Item Service ID

@@ -85,10 +85,9 @@ namespace HIPAAClaimPaymentMaster.Classes
 				{
 					continue;
 				}
-				// The fit check runs only for odd positions. Positions follow i and not the
-				// painted count, so after skipped empty values a new row can begin without a
-				// check.
-				if (i % 2 == 1 && CheckForNewPage(5))
+				// The fit check runs at the start of each row. Rows follow the painted count and
+				// not i, so skipped empty values do not shift where a row begins.
+				if (paintNum % 2 == 0 && CheckForNewPage(5))
 				{
 					Frame(_lastSegmentHeight);
 					return false;

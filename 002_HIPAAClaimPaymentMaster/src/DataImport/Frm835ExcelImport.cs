@@ -1021,9 +1021,10 @@ namespace HIPAAClaimPaymentMaster.DataImport
                                     var paidClaimRows = paidClaimTable.Select("PaymentID = " + paymentId);
                                     foreach (var paidRow in paidClaimRows)
                                     {
+                                        isPaidClaimInserted = false;
                                         foreach (DataColumn dataColumn in paidClaimTable.Columns)
                                         {
-                                            if (this.treeViewSelectedField.ClaimsFields.Contains(dataColumn.ColumnName))
+                                            if (this.treeViewSelectedField.ClaimsFields.Contains(dataColumn.ColumnName) || dataColumn.ColumnName.Equals("Id", StringComparison.OrdinalIgnoreCase))
                                             {
                                                 if (!dataColumn.ColumnName.Equals(STATUS_COLUMN, StringComparison.OrdinalIgnoreCase) && !dataColumn.ColumnName.Equals(ERROR_MESSAGE, StringComparison.OrdinalIgnoreCase) && !dataColumn.ColumnName.Equals("PaymentId", StringComparison.OrdinalIgnoreCase) && !dataColumn.ColumnName.Equals("Id", StringComparison.OrdinalIgnoreCase))
                                                 {
@@ -1168,6 +1169,7 @@ namespace HIPAAClaimPaymentMaster.DataImport
                                             var claimLineTable = this.dataSet.Tables["PaidClaimLine"];
                                             long tempClaimLineID = 0;
                                             var tempClaimLinesId = 0L;
+                                            var claimLineDbIds = new Dictionary<long, long>();
                                             if (claimLineTable != null && claimLineTable.Rows.Count > 0 && claimLineTable.Columns.Count > 0)
                                             {
                                                 if (!claimLineTable.Columns.Contains(ERROR_MESSAGE))
@@ -1218,6 +1220,7 @@ namespace HIPAAClaimPaymentMaster.DataImport
                                                             {
                                                                 paidClaimLineRow[STATUS_COLUMN] = ROW_PROCESS_SUCCESS;
                                                                 tempClaimLinesId = dbClaimLinesId;
+                                                                claimLineDbIds[tempClaimLineID] = dbClaimLinesId;
                                                             }
                                                         }
                                                         else
@@ -1243,7 +1246,7 @@ namespace HIPAAClaimPaymentMaster.DataImport
                                                     paidClaimLineAdjTable.Columns.Add(STATUS_COLUMN);
                                                 }
 
-                                                var claimLinesAdjRows = paidClaimLineAdjTable.Select("LineId = " + tempClaimLineID);
+                                                var claimLinesAdjRows = paidClaimLineAdjTable.Select().Where(r => { long adjLineId; return long.TryParse(Convert.ToString(r["LineId"]), out adjLineId) && claimLineDbIds.ContainsKey(adjLineId); });
                                                 foreach (var paidClaimLinesAdjRow in claimLinesAdjRows)
                                                 {
                                                     foreach (DataColumn dataColumn in paidClaimLineAdjTable.Columns)
@@ -1259,7 +1262,7 @@ namespace HIPAAClaimPaymentMaster.DataImport
                                                             if (dataColumn.ColumnName.Equals("LineId", StringComparison.OrdinalIgnoreCase))
                                                             {
                                                                 tempClaimLineID = tempClaimLinesId;
-                                                                sqlColumn = sqlColumn + "'" + tempClaimLinesId.ToString() + "',";
+                                                                sqlColumn = sqlColumn + "'" + claimLineDbIds[Convert.ToInt64(paidClaimLinesAdjRow[dataColumn])].ToString() + "',";
                                                                 columnList.Add(dataColumn.ColumnName);
                                                             }
                                                         }
@@ -1303,13 +1306,14 @@ namespace HIPAAClaimPaymentMaster.DataImport
                 {
                     var errorMesseage = string.IsNullOrEmpty(ex.Message) ? string.Empty : ex.Message;
                     this.UpdateAllTableStatus(Convert.ToInt64(paymentId), errorMesseage);
-                    string deleteRecordQuery = "DELETE FROM EDI_ClaimPayment WHERE " + PAYMENT_ID_COLUMN + " = " + dbPaymentId.ToString() +
-                     "DELETE FROM EDI_ProviderLevelAdjustments WHERE PaymentID = " + dbPaymentId.ToString() +
-                     "DELETE FROM EDI_PaidClaims WHERE PaymentID = " + dbPaymentId.ToString() +
-                     "DELETE FROM EDI_ClaimLevelAdjustments WHERE ClaimId IN(SELECT ID FROM EDI_PaidClaims" +
-                     " WHERE PaymentID = " + dbPaymentId.ToString() + ") DELETE FROM EDI_PaidClaimLines WHERE ClaimId IN(SELECT ID FROM EDI_PaidClaims WHERE PaymentID = " + dbPaymentId.ToString() + ")" +
-                     " DELETE FROM EDI_PaidClaimLineAdj WHERE LineID IN(SELECT ID FROM EDI_PaidClaimLines" +
-                     " WHERE ClaimId IN (SELECT ClaimID FROM EDI_PaidClaims WHERE PaymentID = " + dbPaymentId.ToString() + "))";
+                    string deleteRecordQuery = "DELETE FROM EDI_PaidClaimLineAdj WHERE LineID IN(SELECT ID FROM EDI_PaidClaimLines" +
+                     " WHERE ClaimId IN (SELECT ID FROM EDI_PaidClaims WHERE PaymentID = " + dbPaymentId.ToString() + "))" +
+                     " DELETE FROM EDI_PaidClaimLines WHERE ClaimId IN(SELECT ID FROM EDI_PaidClaims WHERE PaymentID = " + dbPaymentId.ToString() + ")" +
+                     " DELETE FROM EDI_ClaimLevelAdjustments WHERE ClaimId IN(SELECT ID FROM EDI_PaidClaims" +
+                     " WHERE PaymentID = " + dbPaymentId.ToString() + ")" +
+                     " DELETE FROM EDI_PaidClaims WHERE PaymentID = " + dbPaymentId.ToString() +
+                     " DELETE FROM EDI_ProviderLevelAdjustments WHERE PaymentID = " + dbPaymentId.ToString() +
+                     " DELETE FROM EDI_ClaimPayment WHERE " + PAYMENT_ID_COLUMN + " = " + dbPaymentId.ToString();
                     ((DatabaseUtil)db).ExecuteCommand(deleteRecordQuery, true);
                     continue;
                 }

@@ -247,13 +247,18 @@ namespace Tests
         public void ExportSetupSavesFieldsFormatAndSheetsAndShowsThemAgain()
         {
             Registry835 reg = Registry835.GetRegistryWrapper();
+            reg["ProviderLevelAdjustment"] = null;
             using (var form = new Frm835ExportSetup())
             {
                 form.Show();
                 Check(form, "tvwPayment", @"File Level Data\FileDate", @"FinancialData\PaymentAmount");
-                Check(form, "tvwProviderAdjustments", "PaymentID", "AdjustmentAmount");
+                Check(form, "tvwProviderAdjustments", "AdjustmentAmount");
                 Find<RadioButton>(form, "optOds").Checked = true;
                 Find<RadioButton>(form, "optMultipleSheet").Checked = true;
+                // Provider adjustments without their key to the payment are not saved.
+                Click(form, "cmdSaveFields");
+                Assert.Null(reg["ProviderLevelAdjustment"]);
+                Check(form, "tvwProviderAdjustments", "PaymentID");
                 Click(form, "cmdSaveFields");
             }
             Assert.Equal(new[] { "File Level Data", @"File Level Data\FileDate", "FinancialData", @"FinancialData\PaymentAmount" },

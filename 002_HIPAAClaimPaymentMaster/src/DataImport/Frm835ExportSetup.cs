@@ -857,8 +857,13 @@ namespace HIPAAClaimPaymentMaster.DataImport
 
         private bool ValidateFields()
         {
-            // Only the payment, claims and claim-lines trees take part in this check.
-            if ((ValidateRequiredFields(tvwPayment)) && (ValidateRequiredFields(tvwClaims)) && (ValidateRequiredFields(tvwClaimLines)))
+            // The payment, claims and claim-lines trees always take part in this check. An
+            // adjustment tree takes part only when some of its fields are checked, since
+            // exporting no adjustments of a kind is allowed.
+            if ((ValidateRequiredFields(tvwPayment)) && (ValidateRequiredFields(tvwClaims)) && (ValidateRequiredFields(tvwClaimLines))
+                && (SQLSetupUtil.CheckedNodesInArrays(tvwClaimAdjustments).StringValue == "" || ValidateRequiredFields(tvwClaimAdjustments))
+                && (SQLSetupUtil.CheckedNodesInArrays(tvwProviderAdjustments).StringValue == "" || ValidateRequiredFields(tvwProviderAdjustments))
+                && (SQLSetupUtil.CheckedNodesInArrays(tvwLineAdjustments).StringValue == "" || ValidateRequiredFields(tvwLineAdjustments)))
                 return true;
             else
                 return false;

@@ -33,7 +33,7 @@ namespace HIPAAClaimPaymentMaster
             return false;
         }
         /// <summary>
-        /// GetHashCode is not overridden, so equal keys can land in different buckets of a
+        /// GetHashCode is overridden to match, so equal keys land in the same bucket of a
         /// Dictionary or HashSet.
         /// </summary>
         public override bool Equals(object obj)
@@ -41,6 +41,12 @@ namespace HIPAAClaimPaymentMaster
             return (obj is GroupIdentifier
             && (this.PayerId == (obj as GroupIdentifier).PayerId)
             && (this.PayeeId == (obj as GroupIdentifier).PayeeId));
+        }
+        public override int GetHashCode()
+        {
+            int h1 = this.PayerId == null ? 0 : this.PayerId.GetHashCode();
+            int h2 = this.PayeeId == null ? 0 : this.PayeeId.GetHashCode();
+            return unchecked(h1 * 31 + h2);
         }
         /// <summary>
         /// Example: PayerId "A1" and PayeeId "B2" give "A1-B2"; a hyphen inside either id can make

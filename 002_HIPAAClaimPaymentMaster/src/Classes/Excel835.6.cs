@@ -106,8 +106,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                             Borders border = addressATips3.Borders;
                             border.Weight = XlBorderWeight.xlThin;
                             Marshal.ReleaseComObject(border);
-                            // Add throws on a repeated code, and the empty catch then silently
-                            // ends the whole section.
+                            // Add throws on a repeated code, and the catch below passes it on to
+                            // the caller.
                             _dictProviderLevelAdjustment.Add(splitValue[0], adjReasonColumn);
 
                             if (dict.ContainsKey(splitValue[0]))
@@ -144,7 +144,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             }
             catch (Exception)
             {
-
+                throw;
             }
 
         }

@@ -1948,6 +1948,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                     DataRow[] drPaidClaim = dtPaidClaim.Select("PaymentID = " + paymentId + "");//PaymentId
                                     foreach (DataRow dr1 in drPaidClaim)
                                     {
+                                        isPaidClaimInserted = false;
                                         if (dtPaidClaim.Columns.Contains("Id"))
                                         {
                                             paidClaimId = dr1["Id"].ToString();
@@ -2009,10 +2010,6 @@ namespace HIPAAClaimPaymentMaster.Classes
                                                 dr1[STATUS_COLUMN] = ROW_PROCESS_FAILED;
                                             }
                                         }
-                                        // The flag is set once and never reset within this
-                                        // payment. After the first claim succeeds, a later claim
-                                        // whose insert failed still processes its children with
-                                        // the previous claim's ID.
                                         if (isPaidClaimInserted)
                                         {
                                             DataTable dtClaimLevel = ds.Tables["ClaimLevelAdjustment"];

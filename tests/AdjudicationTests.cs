@@ -211,6 +211,56 @@ namespace Tests
         }
 
         [Fact]
+        public void UnbundlingTheFirstLineLeavesTheNextLineItsOwnAdjustment()
+        {
+            Adjudicate("1", form =>
+            {
+                SelectLines(form, 2);
+                Modal(() => Click(form, "cmdLineAdjustment"), adjustment =>
+                {
+                    Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "CO - Contractual Obligations";
+                    Find<ComboBox>(adjustment, "cmbReason").Text = "45 - Charge exceeds fee schedule";
+                    Find<TextBox>(adjustment, "txtAmount").Text = "10";
+                    Click(adjustment, "cmdAdd");
+                    Click(adjustment, "cmdTransfer");
+                });
+                SelectLines(form, 1);
+                Modal(() => Click(form, "cmdUnbundle"), unbundling =>
+                {
+                    foreach (var (code, amount) in new[] { ("99213", "60"), ("97110", "40") })
+                    {
+                        Find<ComboBox>(unbundling, "cmbSV202_1").Text = "HC - HFCA Common";
+                        Find<TextBox>(unbundling, "txtSV202_2").Text = code;
+                        Find<TextBox>(unbundling, "txtAmt").Text = amount;
+                        Click(unbundling, "btnAdd");
+                    }
+                    Click(unbundling, "btnSave");
+                });
+            });
+
+            Assert.Equal(new[] { "1 99213 60.00 OA 94 40.00", "1 97110 40.00 1 OA 94 -40.00", "2 93000 40.00 CO 45 10.00" }, Lines("1"));
+        }
+
+        [Fact]
+        public void DeductingOneUnitTakesTheLinesUnitPrice()
+        {
+            // Claim 2's line charges 200.00 for 2 units, so 1 unit deducts 100.00.
+            Adjudicate("2", form =>
+            {
+                SelectLines(form, 1);
+                Modal(() => Click(form, "cmdLineAdjustment"), adjustment =>
+                {
+                    Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "CO - Contractual Obligations";
+                    Find<ComboBox>(adjustment, "cmbReason").Text = "45 - Charge exceeds fee schedule";
+                    Find<TextBox>(adjustment, "txtQty").Text = "1";
+                    Click(adjustment, "cmdAdd");
+                    Click(adjustment, "cmdTransfer");
+                });
+            });
+            Assert.Equal(new[] { "1 99214 100.00 CO 45 100.00" }, Lines("2"));
+        }
+
+        [Fact]
         public void PayingAProviderStoresThePaymentMarksItsClaimsPaidAndWritesTheCCDFile()
         {
             Adjudicate("2", form => { });
@@ -250,6 +300,8 @@ namespace Tests
             Assert.Equal(new[] { "02100002", "1", "55667788", "0000018500" }, new[] { entry.Substring(3, 8), entry.Substring(11, 1), entry.Substring(12, 8), entry.Substring(29, 10) });
             Assert.Equal("000000018500", batchControl.Substring(20, 12));
             Assert.StartsWith("705TRN*1*EFT7001*1123456789\\", records.Single(r => r.StartsWith("7")));
+            // File control (9): one batch in one block of ten records (six and four filler lines).
+            Assert.Equal("000001000001", records.First(r => r.StartsWith("9")).Substring(1, 12));
         }
 
         [Fact]

@@ -24,7 +24,7 @@ namespace HIPAAClaimPaymentMaster.Classes
         private readonly CompanySetup _company;
         private DateTime _effectiveDate;
         private readonly string _tpName;
-        private TradingPartnerUtility _tp; //Added for Filename discussion
+        private TradingPartnerUtility _tp;
 
         private readonly string _amount;
 
@@ -48,7 +48,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             _addendaCount = 0;
             _company = Company;
             _tpName = TradingPartner.Name;
-            _tp = TradingPartner; //Added for Filename discussion
+            _tp = TradingPartner;
             decimal temp;
             decimal.TryParse(OpenAmount, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out temp);
             // Turns units into cents, so "125.40" becomes "12540". Text that is not a number
@@ -57,7 +57,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             string date = Claim.Oconv("D4/", 10);
             // If the date does not match MM/dd/yyyy, TryParseExact leaves _effectiveDate at
             // DateTime.MinValue, and that value is what the batch header prints.
-            DateTime.TryParseExact(date, "MM/dd/yyyy", null, System.Globalization.DateTimeStyles.None, out _effectiveDate); //Issue #1327, Revised #1651
+            DateTime.TryParseExact(date, "MM/dd/yyyy", null, System.Globalization.DateTimeStyles.None, out _effectiveDate);
         }
 
         public string CreateCCDString()
@@ -338,7 +338,7 @@ namespace HIPAAClaimPaymentMaster.Classes
         {
             // Resolves FilePath through the out parameter. A false result leaves no file written
             // and Filename unset.
-            if (!FileNames.DefaultOutbox.GetOutboxDir(Registry835.GetRegistryWrapper().RegistryValue("OutboxDir"), "CCD", _tp.EdiIdentification.EDINo, _tp, out FilePath)) //Filenaming Discussion
+            if (!FileNames.DefaultOutbox.GetOutboxDir(Registry835.GetRegistryWrapper().RegistryValue("OutboxDir"), "CCD", _tp.EdiIdentification.EDINo, _tp, out FilePath))
                 return false;
 
             Filename = FileNames.FileNaming.NameFile(_company, _tp, "CCD");

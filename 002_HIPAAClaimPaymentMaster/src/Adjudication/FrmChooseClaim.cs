@@ -11,14 +11,12 @@ namespace HIPAAClaimPaymentMaster.Adjudication
         /// Rely on this only when the dialog returns OK.
         /// </summary>
         public string ClaimID { get; private set; }
-        private readonly DataTable _claimsTable;
 
         private IContainer components;
         private DataGridView dgvClaims;
 
         public FrmChooseClaim(DataTable claimsTable)
         {
-            _claimsTable = claimsTable;
             InitializeComponent();
             dgvClaims.DataSource = claimsTable;
         }

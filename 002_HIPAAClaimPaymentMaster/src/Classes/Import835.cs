@@ -2451,8 +2451,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                             {
                                 foreach (DataRow drPaidClaim in drClaims)
                                 {
-                                    string errorMsgTransactionSet271 = Convert.ToString(drPaidClaim[STATUS_COLUMN]);
-                                    if (!string.IsNullOrEmpty(errorMsgTransactionSet271) && errorMsgTransactionSet271.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
+                                    string PaidClaimStatus = Convert.ToString(drPaidClaim[STATUS_COLUMN]);
+                                    if (!string.IsNullOrEmpty(PaidClaimStatus) && PaidClaimStatus.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                     {
                                         Log835.GetLog().LogEvent("\t ***************************************************************************************");
                                         Log835.GetLog().LogEvent("\t \t Invalid Excel column datatype and Database column datatype");
@@ -2479,13 +2479,13 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         {
                                             paidClaimLevelAdjustment.Columns.Add(STATUS_COLUMN);
                                         }
-                                        DataRow[] drPather1ClaimLevel = paidClaimLevelAdjustment.Select("ClaimId = " + currentPaidClaimId + "");
-                                        if (drPather1ClaimLevel != null)
+                                        DataRow[] claimLevelAdjustmentRows = paidClaimLevelAdjustment.Select("ClaimId = " + currentPaidClaimId + "");
+                                        if (claimLevelAdjustmentRows != null)
                                         {
-                                            foreach (DataRow dr1 in drPather1ClaimLevel)
+                                            foreach (DataRow dr1 in claimLevelAdjustmentRows)
                                             {
-                                                string ClaimLevelAdjustmentErrorMsg = Convert.ToString(dr1[STATUS_COLUMN]);
-                                                if (!string.IsNullOrEmpty(ClaimLevelAdjustmentErrorMsg) && ClaimLevelAdjustmentErrorMsg.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
+                                                string ClaimLevelAdjustmentStatus = Convert.ToString(dr1[STATUS_COLUMN]);
+                                                if (!string.IsNullOrEmpty(ClaimLevelAdjustmentStatus) && ClaimLevelAdjustmentStatus.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                                 {
                                                     Log835.GetLog().LogEvent("\t ***************************************************************************************");
                                                     Log835.GetLog().LogEvent("\t \t Invalid Excel column datatype and Database column datatype");
@@ -2510,13 +2510,13 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         {
                                             dtClaimLine.Columns.Add(STATUS_COLUMN);
                                         }
-                                        DataRow[] drPather1ClaimLevelPaidClaims = dtClaimLine.Select("ClaimId = " + currentPaidClaimId + "");
-                                        if (drPather1ClaimLevelPaidClaims != null)
+                                        DataRow[] claimLineRows = dtClaimLine.Select("ClaimId = " + currentPaidClaimId + "");
+                                        if (claimLineRows != null)
                                         {
-                                            foreach (DataRow dr1 in drPather1ClaimLevelPaidClaims)
+                                            foreach (DataRow dr1 in claimLineRows)
                                             {
-                                                string ClaimLevelPaidClaimsErrorMsg = Convert.ToString(dr1[STATUS_COLUMN]);
-                                                if (!string.IsNullOrEmpty(ClaimLevelPaidClaimsErrorMsg) && ClaimLevelPaidClaimsErrorMsg.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
+                                                string ClaimLineStatus = Convert.ToString(dr1[STATUS_COLUMN]);
+                                                if (!string.IsNullOrEmpty(ClaimLineStatus) && ClaimLineStatus.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                                 {
                                                     Log835.GetLog().LogEvent("\t ***************************************************************************************");
                                                     Log835.GetLog().LogEvent("\t \t Invalid Excel column datatype and Database column datatype");
@@ -2544,8 +2544,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                                                     {
                                                         foreach (DataRow dr1ClaimLevel in drClaimLevelAdjustment)
                                                         {
-                                                            string ClaimLevelAdjustmentErrorMsgWsds = Convert.ToString(dr1ClaimLevel[STATUS_COLUMN]);
-                                                            if (!string.IsNullOrEmpty(ClaimLevelAdjustmentErrorMsgWsds) && ClaimLevelAdjustmentErrorMsgWsds.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
+                                                            string LineLevelAdjustmentStatus = Convert.ToString(dr1ClaimLevel[STATUS_COLUMN]);
+                                                            if (!string.IsNullOrEmpty(LineLevelAdjustmentStatus) && LineLevelAdjustmentStatus.Equals(ROW_PROCESS_FAILED, StringComparison.OrdinalIgnoreCase))
                                                             {
                                                                 Log835.GetLog().LogEvent("\t ***************************************************************************************");
                                                                 Log835.GetLog().LogEvent("\t \t Invalid Excel column datatype and Database column datatype");
@@ -2582,25 +2582,25 @@ namespace HIPAAClaimPaymentMaster.Classes
         {
             try
             {
-                DataTable dtPaidClaimMan = dataSet.Tables["Payment"];
+                DataTable dtPayments = dataSet.Tables["Payment"];
                 //update status in data
-                if (!dtPaidClaimMan.Columns.Contains(STATUS_COLUMN))
+                if (!dtPayments.Columns.Contains(STATUS_COLUMN))
                 {
-                    dtPaidClaimMan.Columns.Add(STATUS_COLUMN);
+                    dtPayments.Columns.Add(STATUS_COLUMN);
                 }
-                if (!dtPaidClaimMan.Columns.Contains(ERROR_MESSAGE))
+                if (!dtPayments.Columns.Contains(ERROR_MESSAGE))
                 {
-                    dtPaidClaimMan.Columns.Add(ERROR_MESSAGE);
+                    dtPayments.Columns.Add(ERROR_MESSAGE);
                 }
-                DataRow[] drPaidClaimMan = dtPaidClaimMan.Select("PaymentId = " + paymentId + "");//PaymentId
-                if (drPaidClaimMan != null)
+                DataRow[] drPayments = dtPayments.Select("PaymentId = " + paymentId + "");//PaymentId
+                if (drPayments != null)
                 {
-                    foreach (DataRow drClaimMan in drPaidClaimMan)
+                    foreach (DataRow drPaymentRow in drPayments)
                     {
-                        drClaimMan[STATUS_COLUMN] = ROW_PROCESS_FAILED;
+                        drPaymentRow[STATUS_COLUMN] = ROW_PROCESS_FAILED;
                         // On the validation path the message is empty, which clears any earlier
                         // text. On the exception path it carries the exception message.
-                        drClaimMan[ERROR_MESSAGE] = erroMessage;
+                        drPaymentRow[ERROR_MESSAGE] = erroMessage;
                         //provider adjustment
                         DataTable dtProviderAdjustment = dataSet.Tables["ProviderAdjustment"];
                         if (dtProviderAdjustment.Rows.Count > 0 && dtProviderAdjustment.Columns.Count > 0)
@@ -2669,46 +2669,46 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         }
                                     }
                                     //paid claim lines
-                                    DataTable dtWithTimeAdjustment = dataSet.Tables["PaidClaimLine"];
-                                    if (dtWithTimeAdjustment.Rows.Count > 0 && dtWithTimeAdjustment.Columns.Count > 0)
+                                    DataTable dtClaimLines = dataSet.Tables["PaidClaimLine"];
+                                    if (dtClaimLines.Rows.Count > 0 && dtClaimLines.Columns.Count > 0)
                                     {
                                         //update status in data
-                                        if (!dtWithTimeAdjustment.Columns.Contains(ERROR_MESSAGE))
+                                        if (!dtClaimLines.Columns.Contains(ERROR_MESSAGE))
                                         {
-                                            dtWithTimeAdjustment.Columns.Add(ERROR_MESSAGE);
+                                            dtClaimLines.Columns.Add(ERROR_MESSAGE);
                                         }
-                                        if (!dtWithTimeAdjustment.Columns.Contains(STATUS_COLUMN))
+                                        if (!dtClaimLines.Columns.Contains(STATUS_COLUMN))
                                         {
-                                            dtWithTimeAdjustment.Columns.Add(STATUS_COLUMN);
+                                            dtClaimLines.Columns.Add(STATUS_COLUMN);
                                         }
-                                        DataRow[] drWithTimeAdj = dtWithTimeAdjustment.Select("ClaimId = " + claimid + "");
-                                        if (drWithTimeAdj != null)
+                                        DataRow[] drClaimLines = dtClaimLines.Select("ClaimId = " + claimid + "");
+                                        if (drClaimLines != null)
                                         {
-                                            foreach (DataRow drWith in drWithTimeAdj)
+                                            foreach (DataRow drClaimLineRow in drClaimLines)
                                             {
-                                                drWith[STATUS_COLUMN] = ROW_PROCESS_FAILED;
+                                                drClaimLineRow[STATUS_COLUMN] = ROW_PROCESS_FAILED;
                                                 // The file LineId links lines to their adjustments,
                                                 // matching how the import selects them.
-                                                long line_id = Convert.ToInt64(drWith[LineId]);
+                                                long line_id = Convert.ToInt64(drClaimLineRow[LineId]);
                                                 //paid claim line adjustment
-                                                DataTable dt835WithtimeAdjustment = dataSet.Tables["PaidClaimLineAdjustment"];
-                                                if (dt835WithtimeAdjustment.Rows.Count > 0 && dt835WithtimeAdjustment.Columns.Count > 0)
+                                                DataTable dtLineAdjustment = dataSet.Tables["PaidClaimLineAdjustment"];
+                                                if (dtLineAdjustment.Rows.Count > 0 && dtLineAdjustment.Columns.Count > 0)
                                                 {
                                                     //update status in data
-                                                    if (!dt835WithtimeAdjustment.Columns.Contains(ERROR_MESSAGE))
+                                                    if (!dtLineAdjustment.Columns.Contains(ERROR_MESSAGE))
                                                     {
-                                                        dt835WithtimeAdjustment.Columns.Add(ERROR_MESSAGE);
+                                                        dtLineAdjustment.Columns.Add(ERROR_MESSAGE);
                                                     }
-                                                    if (!dt835WithtimeAdjustment.Columns.Contains(STATUS_COLUMN))
+                                                    if (!dtLineAdjustment.Columns.Contains(STATUS_COLUMN))
                                                     {
-                                                        dt835WithtimeAdjustment.Columns.Add(STATUS_COLUMN);
+                                                        dtLineAdjustment.Columns.Add(STATUS_COLUMN);
                                                     }
-                                                    DataRow[] dr835WithtimeAdjustment = dt835WithtimeAdjustment.Select("LineId = " + line_id + "");
-                                                    if (dr835WithtimeAdjustment != null)
+                                                    DataRow[] drLineAdjustments = dtLineAdjustment.Select("LineId = " + line_id + "");
+                                                    if (drLineAdjustments != null)
                                                     {
-                                                        foreach (DataRow drPath in dr835WithtimeAdjustment)
+                                                        foreach (DataRow drLineAdjustmentRow in drLineAdjustments)
                                                         {
-                                                            drPath[STATUS_COLUMN] = ROW_PROCESS_FAILED;
+                                                            drLineAdjustmentRow[STATUS_COLUMN] = ROW_PROCESS_FAILED;
                                                         }
                                                     }
                                                 }

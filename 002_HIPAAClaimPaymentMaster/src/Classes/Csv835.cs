@@ -423,7 +423,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             sb.Append(Environment.NewLine);
             sb.Append("Provider Level Adjustment");
             sb.Append(Environment.NewLine);
-            int iProto = 1;
+            int iProviderLevelAdjustmentRow = 1;
                 _dictProviderLevelAdjustment = new Dictionary<string, int>();
                 dictonaryWidth = Spreadsheet835.ColumnWidth();
 
@@ -437,17 +437,17 @@ namespace HIPAAClaimPaymentMaster.Classes
                     // Only entries without a backslash become provider adjustment columns.
                     if (itemHedder.Length > 1)
                     {
-                        iProto++;
+                        iProviderLevelAdjustmentRow++;
 
                     }
                     else if (itemHedder.Length == 1)
                     {
-                        _dictProviderLevelAdjustment.Add(itemHedder[0], iProto);
+                        _dictProviderLevelAdjustment.Add(itemHedder[0], iProviderLevelAdjustmentRow);
                         sb.Append(itemHedder[0]).Append(",");
 
                         lstProviderLevelAdjustment.Add(new CsvMappingClass { key = itemHedder[0], Value = string.Empty });
 
-                        iProto++;
+                        iProviderLevelAdjustmentRow++;
                     }
                 }
                 sb.Append(Environment.NewLine);
@@ -476,7 +476,7 @@ namespace HIPAAClaimPaymentMaster.Classes
             sb.Append(Environment.NewLine);
             sb.Append("Line Level Adjustment");
             sb.Append(Environment.NewLine);
-            int InProRevcol = 1;
+            int iLineLevelAdjustmentRow = 1;
                 _dictLineLevelAdjustment = new Dictionary<string, int>();
                 dictonaryWidth = Spreadsheet835.ColumnWidth();
                 sb.Append("Id,");
@@ -489,7 +489,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     // and entries with a backslash just advance the index.
                     if (itemHedder.Length > 1)
                     {
-                        InProRevcol++;
+                        iLineLevelAdjustmentRow++;
 
                     }
                     else if (itemHedder.Length == 1)
@@ -497,8 +497,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                         sb.Append(itemHedder[0]).Append(",");
                         lstLineLevelAdjustment.Add(new CsvMappingClass { key = itemHedder[0], Value = string.Empty });
 
-                        _dictLineLevelAdjustment.Add(itemHedder[0], InProRevcol);
-                        InProRevcol++;
+                        _dictLineLevelAdjustment.Add(itemHedder[0], iLineLevelAdjustmentRow);
+                        iLineLevelAdjustmentRow++;
                     }
                 }
                 sb.Append(Environment.NewLine);

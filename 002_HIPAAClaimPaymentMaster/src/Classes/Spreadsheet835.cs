@@ -648,9 +648,9 @@ namespace HIPAAClaimPaymentMaster.Classes
 
             // amounts
             var cntAmounts = _itemClaim.Field(61).count;
-            // O0 numbers only the amounts that fall to the default branch, so AMTQual1 is the
+            // otherAmountNumber numbers only the amounts that fall to the default branch, so AMTQual1 is the
             // first amount that is not AU, F5, D8 or T.
-            var O0 = 0;
+            var otherAmountNumber = 0;
 
             for (P = 1; P <= cntAmounts; P++)
             {
@@ -673,11 +673,11 @@ namespace HIPAAClaimPaymentMaster.Classes
                         WriteInClaimCell("Tax", val);
                         break;
                     default:
-                        O0++;
+                        otherAmountNumber++;
                         // Unlike the rendering-provider qualifiers above, these amount qualifiers
                         // are written through the lookup rather than raw.
-                        WriteInClaimCell("AMTQual" + O0.ToString(), DictionariesMethods.RefLookUpInDict(Dictionaries835.AmountQualifier, qual));
-                        WriteInClaimCell("AMT" + O0.ToString(), val);
+                        WriteInClaimCell("AMTQual" + otherAmountNumber.ToString(), DictionariesMethods.RefLookUpInDict(Dictionaries835.AmountQualifier, qual));
+                        WriteInClaimCell("AMT" + otherAmountNumber.ToString(), val);
                         break;
                 }
             }
@@ -850,14 +850,14 @@ namespace HIPAAClaimPaymentMaster.Classes
                     var date = "";
                     var loc = 0;
 
-                    var W0 = false;
+                    var hasServicePeriodStart = false;
 
                     // Fields 71 and 72 are parallel per line. Qualifier 150 gives the service
                     // period start and 151 gives its end. When a qualifier is missing, the cell is
                     // written empty rather than left unwritten.
                     if (_itemClaim.Value(71, i).Locate("150", out loc))
                     {
-                        W0 = true;
+                        hasServicePeriodStart = true;
                         date = _itemClaim.Oconv("D4/", 72, i, loc);
                         WriteInClaimLineCell("ServicePeriodStart", date);
                     }
@@ -885,7 +885,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     }
                     else
                     {
-                        if (_itemClaim.Value(71, i).Locate("150", out loc) && W0 == false)
+                        if (_itemClaim.Value(71, i).Locate("150", out loc) && hasServicePeriodStart == false)
                         {
                             date = _itemClaim.Oconv("D4/", 72, i, loc);
 

@@ -33,8 +33,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                     return;
                 }
 
-                var npm = 2;
-                var npmLast = 2;
+                var paymentColumn = 2;
+                var groupStartColumn = 2;
                 var prevHeader = "";
                 var prevCaption = "";
                 _xls = _xla.ActiveWorkbook.Sheets[1];
@@ -86,7 +86,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                         var arrCurrHeaderLbl = PaymentNodesFields.Value(j, 1).StringValue.Split(new[] { @"\" }, 2, StringSplitOptions.RemoveEmptyEntries);
                         if (arrCurrHeaderLbl.Length > 1)
                         {
-                            var nr = (Microsoft.Office.Interop.Excel.Range)workSheet[_currentRow + 1, npm];
+                            var nr = (Microsoft.Office.Interop.Excel.Range)workSheet[_currentRow + 1, paymentColumn];
                             // The caption in column 2 of the definition overrides the field name
                             // when it is not empty.
                             nr.Value2 = PaymentNodesFields.Value(j, 2).StringValue != "" ? PaymentNodesFields.Value(j, 2).StringValue : arrCurrHeaderLbl[1];
@@ -97,28 +97,28 @@ namespace HIPAAClaimPaymentMaster.Classes
                             // Dictionary.Add throws on a repeated field name; the exception is
                             // passed on to the caller and the rest of the sheet is left
                             // unwritten.
-                            _dictPaymentNodes.Add(arrCurrHeaderLbl[1], npm);
+                            _dictPaymentNodes.Add(arrCurrHeaderLbl[1], paymentColumn);
                             if (arrPaymentNodeFields.ContainsKey(arrCurrHeaderLbl[1]))
                             {
-                                workSheet[_currentRow + 1, npm].ColumnWidth = arrPaymentNodeFields[arrCurrHeaderLbl[1]];
+                                workSheet[_currentRow + 1, paymentColumn].ColumnWidth = arrPaymentNodeFields[arrCurrHeaderLbl[1]];
                             }
 
-                            npm = npm + 1;
+                            paymentColumn = paymentColumn + 1;
                         }
                         else if (arrCurrHeaderLbl.Length == 1)
                         {
                             if (prevHeader != "")
                             {
                                 // The previous group is merged only when the next group starts,
-                                // because its last column (npm - 1) is known only then. Example:
+                                // because its last column (paymentColumn - 1) is known only then. Example:
                                 // group at column 2 followed by three fields gives a merge of
                                 // columns 2 to 4.
-                                firstMergeCol = workSheet[_currentRow, npmLast].Address[ReferenceStyle: Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1];
-                                endMergeCol = workSheet[_currentRow, npm - 1].Address[ReferenceStyle: Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1];
+                                firstMergeCol = workSheet[_currentRow, groupStartColumn].Address[ReferenceStyle: Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1];
+                                endMergeCol = workSheet[_currentRow, paymentColumn - 1].Address[ReferenceStyle: Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1];
                                 var cMerge = (Microsoft.Office.Interop.Excel.Range)_xls.Range[firstMergeCol, endMergeCol];
                                 cMerge.Merge();
                                 cMerge.Value2 = prevCaption;
-                                ((Microsoft.Office.Interop.Excel.Range)_xls.Range[cMerge, workSheet[_currentRow + 1, npm - 1]]).BorderAround();
+                                ((Microsoft.Office.Interop.Excel.Range)_xls.Range[cMerge, workSheet[_currentRow + 1, paymentColumn - 1]]).BorderAround();
                             }
 
                             prevHeader = PaymentNodesFields.Value(j, 1).StringValue;
@@ -128,7 +128,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                 prevCaption = PaymentNodesFields.Value(j, 2).StringValue;
                             }
 
-                            npmLast = npm;
+                            groupStartColumn = paymentColumn;
                         }
                     }
 
@@ -136,12 +136,12 @@ namespace HIPAAClaimPaymentMaster.Classes
                     // merge.
                     if (prevHeader != "")
                     {
-                        firstMergeCol = workSheet[_currentRow, npmLast].Address[ReferenceStyle: Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1];
-                        endMergeCol = workSheet[_currentRow, npm - 1].Address[ReferenceStyle: Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1];
+                        firstMergeCol = workSheet[_currentRow, groupStartColumn].Address[ReferenceStyle: Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1];
+                        endMergeCol = workSheet[_currentRow, paymentColumn - 1].Address[ReferenceStyle: Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1];
                         cForMerge = (Microsoft.Office.Interop.Excel.Range)_xls.Range[firstMergeCol, endMergeCol];
                         cForMerge.Merge();
                         cForMerge.Value2 = prevCaption;
-                        ((Microsoft.Office.Interop.Excel.Range)_xls.Range[cForMerge, workSheet[_currentRow + 1, npm - 1]]).BorderAround();
+                        ((Microsoft.Office.Interop.Excel.Range)_xls.Range[cForMerge, workSheet[_currentRow + 1, paymentColumn - 1]]).BorderAround();
                     }
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(cForHead);
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(workSheet);
@@ -152,7 +152,6 @@ namespace HIPAAClaimPaymentMaster.Classes
                 // Skips the caption row and the field row so data starts below the header.
                 _currentRow += 2;
 
-                /** Issue-21131: Change the claim payment logic to generate data row by row **/
                 string prevClaimNo = string.Empty, claimNo = string.Empty;
 
                 prevClaimNo = "";

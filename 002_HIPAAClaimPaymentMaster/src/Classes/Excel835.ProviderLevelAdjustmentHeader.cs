@@ -87,9 +87,9 @@ namespace HIPAAClaimPaymentMaster.Classes
                     {
                         if (i == 1)
                         {
-                            Microsoft.Office.Interop.Excel.Range addressATips = excelRange[_currentRow, 1];
-                            addressATips.Value2 = "Id";
-                            Borders border = addressATips.Borders;
+                            Microsoft.Office.Interop.Excel.Range idHeaderCell = excelRange[_currentRow, 1];
+                            idHeaderCell.Value2 = "Id";
+                            Borders border = idHeaderCell.Borders;
                             border.Weight = XlBorderWeight.xlThin;
                             Marshal.ReleaseComObject(border);
                         }
@@ -99,11 +99,11 @@ namespace HIPAAClaimPaymentMaster.Classes
                         string[] splitValue = ProviderLevelAdjustment.Value(i, 1).StringValue.Split(new[] { "\\" }, 2, StringSplitOptions.RemoveEmptyEntries);
                         if (splitValue.Length == 1)
                         {
-                            Microsoft.Office.Interop.Excel.Range addressATips3 = excelRange[_currentRow, adjReasonColumn];
+                            Microsoft.Office.Interop.Excel.Range adjReasonHeaderCell = excelRange[_currentRow, adjReasonColumn];
                             // The description in column 2 is shown when present; otherwise the
                             // code itself is the header text.
-                            addressATips3.Value2 = ProviderLevelAdjustment.Value(i, 2).StringValue != "" ? ProviderLevelAdjustment.Value(i, 2).StringValue : splitValue[0];
-                            Borders border = addressATips3.Borders;
+                            adjReasonHeaderCell.Value2 = ProviderLevelAdjustment.Value(i, 2).StringValue != "" ? ProviderLevelAdjustment.Value(i, 2).StringValue : splitValue[0];
+                            Borders border = adjReasonHeaderCell.Borders;
                             border.Weight = XlBorderWeight.xlThin;
                             Marshal.ReleaseComObject(border);
                             // Add throws on a repeated code, and the catch below passes it on to

@@ -21,7 +21,7 @@ class Carrier : PaymentSegment
             return false;
         }
 
-        var mother = SegmentHeight;
+        var frameTop = SegmentHeight;
         SegmentHeight++;
         oPrinter.DrawString("Carrier Name:", LabelFont, PaintBrush, 10, SegmentHeight);
         oPrinter.DrawString("ID Type:", LabelFont, PaintBrush, 80, SegmentHeight);
@@ -30,7 +30,7 @@ class Carrier : PaymentSegment
         oPrinter.DrawString(Payment.Value(44, 3).StringValue, DataFont, BlackBrush, 32, SegmentHeight);
         oPrinter.DrawString(Payment.Value(44, 8).StringValue, DataFont, BlackBrush, 93, SegmentHeight);
         oPrinter.DrawString(Payment.Value(44, 9).StringValue, DataFont, BlackBrush, 175, SegmentHeight);
-        oPrinter.DrawRectangle(DrawPen, 8, mother, 192, SegmentHeight - mother + 5);
+        oPrinter.DrawRectangle(DrawPen, 8, frameTop, 192, SegmentHeight - frameTop + 5);
         // 2-unit gap below the 5-unit frame.
         SegmentHeight += 7;
 

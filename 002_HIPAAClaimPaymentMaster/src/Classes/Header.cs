@@ -89,7 +89,7 @@ class Header : PaymentSegment
         {
             return true;
         }
-        var notherFont = new Font("Arial", 16, FontStyle.Bold);
+        var titleFont = new Font("Arial", 16, FontStyle.Bold);
 
         // A cursor still at the top value 10 means a fresh page, so the title starts a little
         // higher and no fit check is needed.
@@ -107,13 +107,13 @@ class Header : PaymentSegment
             }
         }
 
-        oPrinter.DrawString("Explanation of Payment", notherFont, PaintBrush, 70, SegmentHeight);
+        oPrinter.DrawString("Explanation of Payment", titleFont, PaintBrush, 70, SegmentHeight);
         SegmentHeight += 9;
         oPrinter.DrawLine(new Pen(PaintBrush, 1), 8, SegmentHeight, 200, SegmentHeight);
         SegmentHeight += 3;
 
         // Top edge of the frame drawn around the payer and payee details at the end.
-        var motherHeight = SegmentHeight;
+        var frameTop = SegmentHeight;
         SegmentHeight++;
 
         //row 1 - labels
@@ -163,7 +163,7 @@ class Header : PaymentSegment
         SegmentHeight += 5;
 
         //first column bottom part
-        var motherHeightCol1 = SegmentHeight;
+        var columnTop = SegmentHeight;
         if(Payment.SubValue(17, 1, 2).StringValue != "" &&
            Payment.SubValue(17, 1, 1).StringValue == "CX")
         {
@@ -228,39 +228,39 @@ class Header : PaymentSegment
             }
         }
 
-        var motherHeightCol2 = motherHeightCol1;
+        var secondColumnY = columnTop;
         if (Payment.Value(20, 3).StringValue != "")
         {
-            oPrinter.DrawString("Payee ID:", LabelFont, PaintBrush, 115, motherHeightCol1);
-            oPrinter.DrawString(Payment.Value(20, 3).StringValue, DataFont, dataBrush, 142, motherHeightCol1);
-            motherHeightCol2 += 5;
+            oPrinter.DrawString("Payee ID:", LabelFont, PaintBrush, 115, columnTop);
+            oPrinter.DrawString(Payment.Value(20, 3).StringValue, DataFont, dataBrush, 142, columnTop);
+            secondColumnY += 5;
         }
 
         if(Payment.Field(27).StringValue != "")
         {
-            oPrinter.DrawString("Delivery Method:", LabelFont, PaintBrush, 115, motherHeightCol2);
-            oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(Dictionaries835.RDMCode, Payment.Value(27, 1).StringValue), DataFont, dataBrush, 142, motherHeightCol2);
-            motherHeightCol2 += 5;
+            oPrinter.DrawString("Delivery Method:", LabelFont, PaintBrush, 115, secondColumnY);
+            oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(Dictionaries835.RDMCode, Payment.Value(27, 1).StringValue), DataFont, dataBrush, 142, secondColumnY);
+            secondColumnY += 5;
             if(Payment.Value(27, 2).StringValue != "")
             {
-                oPrinter.DrawString(Payment.Value(27, 2).StringValue, DataFont, dataBrush, 120, motherHeightCol2);
-                motherHeightCol2 += 5;
+                oPrinter.DrawString(Payment.Value(27, 2).StringValue, DataFont, dataBrush, 120, secondColumnY);
+                secondColumnY += 5;
             }
             if(Payment.Value(27, 3).StringValue != "")
             {
-                oPrinter.DrawString(Payment.Value(27, 3).StringValue, DataFont, dataBrush, 120, motherHeightCol2);
-                motherHeightCol2 += 5;
+                oPrinter.DrawString(Payment.Value(27, 3).StringValue, DataFont, dataBrush, 120, secondColumnY);
+                secondColumnY += 5;
 
             }
         }
             
         // Continue below whichever column ended lower so the frame covers both.
-        if(SegmentHeight < motherHeightCol2)
+        if(SegmentHeight < secondColumnY)
         {
-            SegmentHeight = motherHeightCol2;
+            SegmentHeight = secondColumnY;
         }
 
-        oPrinter.DrawRectangle(DrawPen, 8, motherHeight, 192, SegmentHeight - motherHeight);
+        oPrinter.DrawRectangle(DrawPen, 8, frameTop, 192, SegmentHeight - frameTop);
         SegmentHeight += 2;
 
         return true;

@@ -21,7 +21,7 @@ class Insured : PaymentSegment
             return false;
         }
 
-        var mother = SegmentHeight;
+        var frameTop = SegmentHeight;
         SegmentHeight++;
 
         oPrinter.DrawString("Insured Name:", LabelFont, PaintBrush, 10, SegmentHeight);
@@ -47,7 +47,7 @@ class Insured : PaymentSegment
         }
         oPrinter.DrawString(Payment.Value(41, 9).StringValue, DataFont, BlackBrush, 162, SegmentHeight);
 
-        oPrinter.DrawRectangle(DrawPen, 8, mother, 192, SegmentHeight - mother + 5);
+        oPrinter.DrawRectangle(DrawPen, 8, frameTop, 192, SegmentHeight - frameTop + 5);
         // Leaves a 2-unit gap under the 5-unit frame before the next block.
         SegmentHeight += 7;
 

@@ -40,7 +40,7 @@ class Patient : PaymentSegment
         SegmentHeight += 5;
 
         // Top of the frame around the shaded name row.
-        var mother = SegmentHeight;
+        var frameTop = SegmentHeight;
         SegmentHeight++;
 
         using(var bBrush = new SolidBrush(Color.FromArgb(224, 224, 224))
@@ -76,7 +76,7 @@ class Patient : PaymentSegment
         oPrinter.DrawString(Payment.Value(40, 9).StringValue, f10b, BlackBrush, 162, SegmentHeight);
 
         // Frame is one text row tall, 5, measured from its top edge.
-        oPrinter.DrawRectangle(DrawPen, 8, mother, 192, SegmentHeight - mother + 5);
+        oPrinter.DrawRectangle(DrawPen, 8, frameTop, 192, SegmentHeight - frameTop + 5);
         SegmentHeight += 7;
 
         return true;

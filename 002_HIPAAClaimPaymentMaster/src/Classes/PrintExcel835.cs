@@ -138,7 +138,7 @@ namespace HIPAAClaimPaymentMaster.Classes
 
                 // Determine Excel File Name
 
-                string excelFileNameSuggested = this.bk;
+                string excelFileNameSuggested = this._inputShortFileName;
                 // The input file's extension is stripped, so "remit.835" becomes "remit" and the
                 // export keeps only the base name. A leading dot at index 0 is kept, so ".835"
                 // stays whole.

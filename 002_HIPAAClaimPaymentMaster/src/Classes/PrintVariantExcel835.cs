@@ -25,7 +25,7 @@ namespace HIPAAClaimPaymentMaster.Classes
         /// <summary>
         /// Short file name of input file.
         /// </summary>
-        protected string bk;
+        protected string _inputShortFileName;
 
         /// <summary>
         /// List of payments of the input file.
@@ -42,7 +42,7 @@ namespace HIPAAClaimPaymentMaster.Classes
         /// </summary>
         public string ShortFileName
         {
-            set { this.bk = value; }
+            set { this._inputShortFileName = value; }
         }
 
         /// <summary>

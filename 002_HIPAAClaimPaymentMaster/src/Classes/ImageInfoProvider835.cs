@@ -275,76 +275,76 @@ namespace HIPAAClaimPaymentMaster.Classes
             }
             try
             {
-                string pipedData = "";
+                string indexLine = "";
                 // Without "EDIFilename" the line starts with a tab, which leaves an empty first
                 // column.
                 if (mDictImageIndex.ContainsKey("EDIFilename"))
                 {
-                    pipedData = shortFileName;
+                    indexLine = shortFileName;
                 }
                 if (mDictImageIndex.ContainsKey("ImageFilename"))
                 {
-                    pipedData = pipedData + "\t" + imageFilePath;
+                    indexLine = indexLine + "\t" + imageFilePath;
                 }
                 if (mDictImageIndex.ContainsKey("ClaimNo"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(33, 1).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(33, 1).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("TradingPartnerID"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(1, 6).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(1, 6).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("PayDate"))
                 {
-                    pipedData = pipedData + "\t" + StringFunc.DateFormat(Payment.Value(4, 16).StringValue, "D8");
+                    indexLine = indexLine + "\t" + StringFunc.DateFormat(Payment.Value(4, 16).StringValue, "D8");
                 }
                 if (mDictImageIndex.ContainsKey("PayorID"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(10, 3).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(10, 3).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("PayorName"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(10, 1).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(10, 1).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("PayeeID"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(20, 3).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(20, 3).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("PayeeLast"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(20, 1).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(20, 1).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("SubscriberLast"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(41, 3).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(41, 3).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("SubscriberFirst"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(41, 4).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(41, 4).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("SubscriberID"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(41, 9).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(41, 9).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("PatientLast"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(40, 3).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(40, 3).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("PatientFirst"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(40, 4).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(40, 4).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("PatientID"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(40, 9).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(40, 9).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("AmountCharged"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(33, 3).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(33, 3).StringValue;
                 }
                 if (mDictImageIndex.ContainsKey("AmountPaid"))
                 {
-                    pipedData = pipedData + "\t" + Payment.Value(33, 4).StringValue;
+                    indexLine = indexLine + "\t" + Payment.Value(33, 4).StringValue;
                 }
                 // The service dates follow the same rules as in ImageInfoKeywords, including the case
                 // where a blank date with no fallback adds no column.
@@ -356,16 +356,16 @@ namespace HIPAAClaimPaymentMaster.Classes
                         string tempService = Payment.Oconv("D4/", 53, i);
                         if (tempService.Trim() != "")
                         {
-                            pipedData = pipedData + "\t" + tempService;
+                            indexLine = indexLine + "\t" + tempService;
                         }
                         else if (Payment.Value(71, 1).Locate("150", out i, "AL"))
                         {
-                            pipedData = pipedData + "\t" + Payment.Oconv("D4/", 72, 1, i);
+                            indexLine = indexLine + "\t" + Payment.Oconv("D4/", 72, 1, i);
                         }
                     }
                     else
                     {
-                        pipedData += "\t";
+                        indexLine += "\t";
                     }
                 }
                 if (mDictImageIndex.ContainsKey("ServiceDateTo"))
@@ -375,21 +375,21 @@ namespace HIPAAClaimPaymentMaster.Classes
                         string tempService = Payment.Oconv("D4/", 53, i);
                         if (tempService.Trim() != "")
                         {
-                            pipedData = pipedData + "\t" + tempService;
+                            indexLine = indexLine + "\t" + tempService;
                         }
                         else if (Payment.Value(71, 1).Locate("151", out i, "AL"))
                         {
-                            pipedData = pipedData + "\t" + Payment.Oconv("D4/", 72, 1, i);
+                            indexLine = indexLine + "\t" + Payment.Oconv("D4/", 72, 1, i);
                         }
                     }
                     else
                     {
-                        pipedData += "\t";
+                        indexLine += "\t";
                     }
                 }
                 try
                 {
-                    imageInfoStream.WriteLine(pipedData);
+                    imageInfoStream.WriteLine(indexLine);
                     imageInfoStream.Close();
                     imageInfoStream.Dispose();
                 }

@@ -1168,7 +1168,6 @@ namespace HIPAAClaimPaymentMaster.DataImport
 
                                             var claimLineTable = this.dataSet.Tables["PaidClaimLine"];
                                             long tempClaimLineID = 0;
-                                            var tempClaimLinesId = 0L;
                                             var claimLineDbIds = new Dictionary<long, long>();
                                             if (claimLineTable != null && claimLineTable.Rows.Count > 0 && claimLineTable.Columns.Count > 0)
                                             {
@@ -1219,7 +1218,6 @@ namespace HIPAAClaimPaymentMaster.DataImport
                                                             if (long.TryParse(((DatabaseUtil)this.db).GetLastID(true, "EDI_PaidClaimLines", ""), out dbClaimLinesId))
                                                             {
                                                                 paidClaimLineRow[STATUS_COLUMN] = ROW_PROCESS_SUCCESS;
-                                                                tempClaimLinesId = dbClaimLinesId;
                                                                 claimLineDbIds[tempClaimLineID] = dbClaimLinesId;
                                                             }
                                                         }
@@ -1261,7 +1259,6 @@ namespace HIPAAClaimPaymentMaster.DataImport
 
                                                             if (dataColumn.ColumnName.Equals("LineId", StringComparison.OrdinalIgnoreCase))
                                                             {
-                                                                tempClaimLineID = tempClaimLinesId;
                                                                 sqlColumn = sqlColumn + "'" + claimLineDbIds[Convert.ToInt64(paidClaimLinesAdjRow[dataColumn])].ToString() + "',";
                                                                 columnList.Add(dataColumn.ColumnName);
                                                             }

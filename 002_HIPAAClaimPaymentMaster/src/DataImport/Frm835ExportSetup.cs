@@ -857,13 +857,10 @@ namespace HIPAAClaimPaymentMaster.DataImport
 
         private bool ValidateFields()
         {
-            // The payment, claims and claim-lines trees always take part in this check. An
-            // adjustment tree takes part only when some of its fields are checked, since
-            // exporting no adjustments of a kind is allowed.
+            // The payment, claims and claim-lines trees always take part in this check, the
+            // adjustment trees only when they are used.
             if ((ValidateRequiredFields(tvwPayment)) && (ValidateRequiredFields(tvwClaims)) && (ValidateRequiredFields(tvwClaimLines))
-                && (SQLSetupUtil.CheckedNodesInArrays(tvwClaimAdjustments).StringValue == "" || ValidateRequiredFields(tvwClaimAdjustments))
-                && (SQLSetupUtil.CheckedNodesInArrays(tvwProviderAdjustments).StringValue == "" || ValidateRequiredFields(tvwProviderAdjustments))
-                && (SQLSetupUtil.CheckedNodesInArrays(tvwLineAdjustments).StringValue == "" || ValidateRequiredFields(tvwLineAdjustments)))
+                && (ValidateRequiredFieldsIfUsed(tvwClaimAdjustments)) && (ValidateRequiredFieldsIfUsed(tvwProviderAdjustments)) && (ValidateRequiredFieldsIfUsed(tvwLineAdjustments)))
                 return true;
             else
                 return false;
@@ -897,6 +894,14 @@ namespace HIPAAClaimPaymentMaster.DataImport
                 // child leaves the parent checked.
                 e.Node.Parent.Checked = true;
             }
+        }
+
+        /// <summary>
+        /// A tree with no field checked passes, since exporting no adjustments of a kind is allowed.
+        /// </summary>
+        private bool ValidateRequiredFieldsIfUsed(TreeView treeView)
+        {
+            return SQLSetupUtil.CheckedNodesInArrays(treeView).StringValue == "" || ValidateRequiredFields(treeView);
         }
 
         private bool ValidateRequiredFields(TreeView treeView)

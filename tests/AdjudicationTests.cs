@@ -78,6 +78,17 @@ namespace Tests
             foreach (int line in lines) grid.Rows[line - 1].Selected = true;
         }
 
+        /// <summary>Adds a CO-45 adjustment to the selected line, by amount or by quantity (box), and saves it.</summary>
+        private static void AddContractualAdjustment(Form form, string box, string value) =>
+            Modal(() => Click(form, "cmdLineAdjustment"), adjustment =>
+            {
+                Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "CO - Contractual Obligations";
+                Find<ComboBox>(adjustment, "cmbReason").Text = "45 - Charge exceeds fee schedule";
+                Find<TextBox>(adjustment, box).Text = value;
+                Click(adjustment, "cmdAdd");
+                Click(adjustment, "cmdTransfer");
+            });
+
         /// <summary>Opens the claim in frmAdjudicate, lets work act on it, saves and closes.</summary>
         private static void Adjudicate(string claimId, Action<Form> work) =>
             Modal(() => new frmAdjudicate().Open_Claim(claimId + " "), form =>
@@ -117,14 +128,7 @@ namespace Tests
                 Modal(() => Find<TreeView>(list, "trvClaims").SelectedNode = claim.Nodes[5], form =>
                 {
                     SelectLines(form, 1);
-                    Modal(() => Click(form, "cmdLineAdjustment"), adjustment =>
-                    {
-                        Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "CO - Contractual Obligations";
-                        Find<ComboBox>(adjustment, "cmbReason").Text = "45 - Charge exceeds fee schedule";
-                        Find<TextBox>(adjustment, "txtAmount").Text = "20";
-                        Click(adjustment, "cmdAdd");
-                        Click(adjustment, "cmdTransfer");
-                    });
+                    AddContractualAdjustment(form, "txtAmount", "20");
                     Modal(() => Click(form, "cmdClaimAdjustment"), adjustment =>
                     {
                         Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "PR  Patient Responsibility";
@@ -216,14 +220,7 @@ namespace Tests
             Adjudicate("1", form =>
             {
                 SelectLines(form, 2);
-                Modal(() => Click(form, "cmdLineAdjustment"), adjustment =>
-                {
-                    Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "CO - Contractual Obligations";
-                    Find<ComboBox>(adjustment, "cmbReason").Text = "45 - Charge exceeds fee schedule";
-                    Find<TextBox>(adjustment, "txtAmount").Text = "10";
-                    Click(adjustment, "cmdAdd");
-                    Click(adjustment, "cmdTransfer");
-                });
+                AddContractualAdjustment(form, "txtAmount", "10");
                 SelectLines(form, 1);
                 Modal(() => Click(form, "cmdUnbundle"), unbundling =>
                 {
@@ -248,14 +245,7 @@ namespace Tests
             Adjudicate("2", form =>
             {
                 SelectLines(form, 1);
-                Modal(() => Click(form, "cmdLineAdjustment"), adjustment =>
-                {
-                    Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "CO - Contractual Obligations";
-                    Find<ComboBox>(adjustment, "cmbReason").Text = "45 - Charge exceeds fee schedule";
-                    Find<TextBox>(adjustment, "txtQty").Text = "1";
-                    Click(adjustment, "cmdAdd");
-                    Click(adjustment, "cmdTransfer");
-                });
+                AddContractualAdjustment(form, "txtQty", "1");
             });
             Assert.Equal(new[] { "1 99214 100.00 CO 45 100.00" }, Lines("2"));
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 
 namespace SolneVio
@@ -9,13 +10,8 @@ namespace SolneVio
     public static class ValidationHelper
     {
         /// <summary>
-        /// Shared static bag, so two validations running at once replace each other's results.
-        /// </summary>
-        private static ConcurrentBag<ValidationError> errors;
-
-        /// <summary>
-        /// Blocks the caller until validation ends, then passes every error to OnFinish; exceptions
-        /// inside the run are swallowed, so OnFinish receives whatever errors were gathered first.
+        /// Blocks the caller until validation ends, then passes every error to OnFinish; an
+        /// exception inside the run is thrown to the caller instead, and OnFinish is not called.
         /// </summary>
         public static void ValidateOnBackgroundThread(
             System.Data.DataSet ds,
@@ -23,11 +19,13 @@ namespace SolneVio
             Action<string, int> ReportProgress,
             Action<List<ValidationError>> OnFinish)
         {
+            // Each run gathers its errors in its own bag.
+            var errors = new ConcurrentBag<ValidationError>();
+            ExceptionDispatchInfo failure = null;
             // The async lambda contains no await, so the thread runs all steps and Join waits for
             // them.
             Thread validationThread = new Thread(async () =>
             {
-                errors = new ConcurrentBag<ValidationError>();
                 try
                 {
                     ReportProgress("Validating Tables Relations", 0);
@@ -44,7 +42,7 @@ namespace SolneVio
                         (message, progress) => ReportProgress(message, progress),
                         errors);
                 }
-                catch(Exception e) { }
+                catch(Exception e) { failure = ExceptionDispatchInfo.Capture(e); }
             })
             {
                 IsBackground = true
@@ -52,6 +50,7 @@ namespace SolneVio
 
             validationThread.Start();
             validationThread.Join();
+            failure?.Throw();
             OnFinish(errors.ToList());
         }
         /// <summary>
@@ -70,10 +69,9 @@ namespace SolneVio
                         var colName = table.Columns[colIdx].ColumnName;
                         var cellValue = row[colIdx]?.ToString() ?? string.Empty;
 
-                        if (colName.Contains("Hour") && cellValue.Contains("/"))
+                        // A date without a time part has nothing to take and is left as it is.
+                        if (colName.Contains("Hour") && cellValue.Contains("/") && cellValue.Contains(" "))
                         {
-                            // A value holding '/' but no space throws on index 1, aborting the
-                            // whole run.
                             row[colIdx] = cellValue = "'" + cellValue.Split(' ')?[1] + "'";
                         }
                         // The quotes added above are trimmed before parsing; values TimeSpan
@@ -146,12 +144,14 @@ namespace SolneVio
             // Build parentKeys dictionary of PK values per parent table
             var parentKeys = new Dictionary<string, HashSet<string>>();
             // Gathers each parent table's key values once per "Table.Column", shared read-only by
-            // all worker threads. A relation whose parent table is absent from the DataSet throws
-            // here.
+            // all worker threads. A relation whose parent table or key column is absent from the
+            // DataSet (reported by ValidateTableRelations) gets no entry, so its foreign keys are
+            // reported as orphans.
             foreach (var relation in structure.AllRelations)
             {
                 var parentKey = $"{relation.PrimaryTable.TableName}.{relation.PK.Name}";
-                if (!parentKeys.ContainsKey(parentKey))
+                if (!parentKeys.ContainsKey(parentKey) && ds.Tables.Contains(relation.PrimaryTable.TableName)
+                    && ds.Tables[relation.PrimaryTable.TableName].Columns.Contains(relation.PK.Name))
                 {
                     var parentTable = ds.Tables[relation.PrimaryTable.TableName];
                     // Null cells become the empty string, so an empty child key matches when a
@@ -313,7 +313,7 @@ namespace SolneVio
             // If any exceptions were queued, rethrow them
             if (!exceptionQueue.IsEmpty)
             {
-                // Worker exceptions surface here, but the caller's catch discards them.
+                // Worker exceptions surface here and reach the caller of the validation.
                 throw new AggregateException(exceptionQueue);
             }
         }

@@ -12,12 +12,12 @@ namespace SolneVio.Types.Double
         public decimal MaxValue { get; }
         /// <summary>
         /// The bounds are whole numbers with the given count of digits. Example: precision 3 gives
-        /// -999 to 999.
+        /// -999 to 999. Above 28 digits, which decimal can't hold, the bounds are decimal's own.
         /// </summary>
         private SQLNumeric(int precision)
         {
-            MinValue = decimal.MinusOne * (decimal)Math.Pow(10, precision) + decimal.One;
-            MaxValue = (decimal)Math.Pow(10, precision) - decimal.One;
+            MinValue = precision > 28 ? decimal.MinValue : decimal.MinusOne * (decimal)Math.Pow(10, precision) + decimal.One;
+            MaxValue = precision > 28 ? decimal.MaxValue : (decimal)Math.Pow(10, precision) - decimal.One;
         }
 
         /// <summary>
@@ -31,9 +31,9 @@ namespace SolneVio.Types.Double
         {
             if (NullValue(value))
                 return (true, null);
-            else if (long.TryParse(value, out long val))
+            else if (decimal.TryParse(value, out decimal val))
             {
-                if ((decimal)val < MinValue || (decimal)val > MaxValue)
+                if (val < MinValue || val > MaxValue)
                     return (false, ErrorType.boundaries);
                 return (true, null);
             }

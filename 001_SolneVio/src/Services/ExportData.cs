@@ -238,10 +238,10 @@ namespace SolneVio.Services
 
             var allChanges = new ConcurrentQueue<(DataRow dr, string col, object val)>();
 
-            // Tables are processed at the same time and all queries share one connection, which
-            // relies on MultipleActiveResultSets. Rows are not changed here, so the foreign key
-            // lookups below still see the original key values.
-            await Task.WhenAll(tablesStructure.Select(async table =>
+            // Tables are processed one after another on the one connection, each awaited before the
+            // next starts, so no two commands or DataTable.Select calls run at once. Rows are not
+            // changed here, so the foreign key lookups below still see the original key values.
+            foreach (var prepared in tablesStructure.Select(async table =>
             {
                 try
                 {
@@ -296,7 +296,8 @@ namespace SolneVio.Services
                 {
                     throw;
                 }
-            }));
+            }))
+                await prepared;
 
             // Apply all changes sequentially
             while (allChanges.TryDequeue(out var change))

@@ -130,6 +130,54 @@ namespace Tests
                 errors.Select(e => e.ErrorMessage));
         }
 
+        [Fact]
+        public void WithoutTheParentTableTheChildKeysAreOrphansAndTheOtherValuesAreStillChecked()
+        {
+            var ds = GoodRows();
+            ds.Tables.Remove("Customers");
+            ds.Tables["Orders"].Rows[0]["Amount"] = "ten";
+
+            var errors = Validate(ds);
+
+            Assert.Equal(4, errors.Count);
+            Assert.Contains(errors, e => e.ErrorMessage == "Primary table Customers not found");
+            Assert.Equal(2, errors.Count(e => e.ErrorMessage.StartsWith("Orphan FK Orders.CustomerID")));
+            Assert.Equal("Amount", errors.Single(e => e.ErrorType == ErrorType.DataStructure).Column.Name);
+        }
+
+        [Fact]
+        public void HourColumnsKeepTheTimeOfADateAndAFailingRunReachesTheCaller()
+        {
+            var ds = GoodRows();
+            var shifts = ds.Tables.Add("Shifts");
+            shifts.Columns.Add("StartHour");
+            shifts.Rows.Add("01/02/2020 07:05:00");
+            shifts.Rows.Add("01/02/2020");
+
+            Assert.Empty(Validate(ds));
+            Assert.Equal(new object[] { "07:05", "01/02/2020" }, shifts.Rows.Cast<DataRow>().Select(r => r[0]));
+
+            // A date column can't take the time text, so the run stops and the caller hears of it.
+            var typed = GoodRows();
+            typed.Tables.Add("Shifts").Columns.Add("StartHour", typeof(DateTime));
+            typed.Tables["Shifts"].Rows.Add(new DateTime(2020, 1, 2, 7, 5, 0));
+            Assert.ThrowsAny<ArgumentException>(() => Validate(typed));
+        }
+
+        [Fact]
+        public void AValidationStartedDuringAnotherGetsOnlyItsOwnErrors()
+        {
+            var bad = GoodRows();
+            bad.Tables["Orders"].Rows.Add("3", "7", "5.00", "1", "2024-01-06");
+            List<ValidationError> inner = null, outer = null;
+
+            ValidationHelper.ValidateOnBackgroundThread(GoodRows(), Structure(),
+                (message, percent) => { if (inner == null) inner = Validate(bad); }, errors => outer = errors);
+
+            Assert.Single(inner);
+            Assert.Empty(outer);
+        }
+
         [Theory]
         [InlineData("varchar", "50", typeof(SQLVarChar))]
         [InlineData("varchar", "max", typeof(SQLVarcharMax))]
@@ -148,6 +196,11 @@ namespace Tests
             Assert.Equal(999.99m, small.MaxValue);
             Assert.Equal((18, 0), (unsized.Precision, unsized.Scale));
             Assert.Equal(999m, ((SQLNumeric)SQLType.GetType("numeric", new[] { "3" })).MaxValue);
+            // A fixed-point value fits a numeric column too.
+            Assert.True(((SQLNumeric)SQLType.GetType("numeric", new[] { "5" })).Validate("12.5", null).IsValid);
+            // Wider than decimal holds: decimal's own bounds.
+            Assert.Equal(decimal.MaxValue, ((SQLDecimal)SQLType.GetType("decimal", new[] { "38", "0" })).MaxValue);
+            Assert.Equal(decimal.MinValue, ((SQLNumeric)SQLType.GetType("numeric", new[] { "38" })).MinValue);
         }
     }
 }

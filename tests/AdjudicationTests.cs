@@ -284,11 +284,12 @@ namespace Tests
             Assert.Equal(payment["ID"], _server.Rows("SELECT PaymentID FROM ClaimAdjustmentHeader").Rows[0][0]);
             Assert.Equal(new[] { "2" }, AdjustedClaimIDs(true));
 
-            // NACHA: entry detail (6) and batch control (8) carry the same amount in cents, the addenda (7) the TRN.
+            // NACHA: entry detail (6) and batch control (8) carry the same amount in cents, the batch as its credit total
+            // with no debit; the addenda (7) the TRN.
             string[] records = File.ReadAllLines(file);
             string entry = records.Single(r => r.StartsWith("6")), batchControl = records.Single(r => r.StartsWith("8"));
             Assert.Equal(new[] { "02100002", "1", "55667788", "0000018500" }, new[] { entry.Substring(3, 8), entry.Substring(11, 1), entry.Substring(12, 8), entry.Substring(29, 10) });
-            Assert.Equal("000000018500", batchControl.Substring(20, 12));
+            Assert.Equal("000000000000000000018500", batchControl.Substring(20, 24));
             Assert.StartsWith("705TRN*1*EFT7001*1123456789\\", records.Single(r => r.StartsWith("7")));
             // File control (9): one batch in one block of ten records (six and four filler lines).
             Assert.Equal("000001000001", records.First(r => r.StartsWith("9")).Substring(1, 12));

@@ -179,8 +179,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                 "220",                            // 2 - Service class code
                 ZeroFillLeft(_addendaCount.ToString(), 6),  // 3 - Entry + addendo count
                 GenerateEntryHash(new List<string>{ EntryDetail[2] }),    // 4 - Entry hash //Based on EntryDetail RDFI number
-                ZeroFillLeft(_amount, 12),        // 5 - Total debit amount
-                ZeroFillLeft("0", 12),        // 6 - Total credit amount //Always 0, as per original
+                ZeroFillLeft("0", 12),        // 5 - Total debit amount //Always 0, the batch holds credits only
+                ZeroFillLeft(_amount, 12),        // 6 - Total credit amount
 				FillOrTruncTo("1"+_company.EIN, 10),      // 7 - Company identification    //Same as EIN from Batch Header
                 new string(' ', 19),             // 8 - Message authentification code //Can be left empty
                 new string(' ', 6),              // 9 - Reserved    //Reserved Block, leave empty

@@ -120,6 +120,24 @@ namespace Tests
         }
 
         [Fact]
+        public void CsvRowsFillEveryColumnOfTheirHeaderWithTheirOwnValues()
+        {
+            // NC-501 has two rendering provider IDs and no other reference, the claim level list a
+            // "Group\Field" entry, and the second provider adjustment no identifier.
+            Registry835 reg = Settings("csv", "S", true);
+            reg.SetFieldInArray("ClaimNodesFieldsExport", Fields("Claim", @"Claim\ClaimID", @"Claim\BlueCrossID", @"Claim\RendProvOtherIDQual1", @"Claim\RendProvOtherID1"));
+            reg.SetFieldInArray("ClaimLevelAdjustment", Fields("ClaimID", @"Adjustment\AdjustmentGroup", "AdjustmentAmount"));
+            var cmd = new Commands835 { Path = Samples.Sample("claim-variants.835"), NeedToExportToExcel = true };
+            Assert.True(cmd.Initialize());
+            cmd.Execute();
+
+            string[] rows = File.ReadAllLines(Path.Combine(_dir, "claim-variants.csv"));
+            Assert.Contains("Claim - 1,1,NC-501,BC123,G2,PRV77,", rows);
+            Assert.Contains("1,Claim - 1," + PR + ",25.00,", rows);
+            Assert.Equal(new[] { "Claim - 2,2,1669988776,ADJ77,-415.00,", "Claim - 2,2,1669988776,,10.00," }, rows.Where(r => r.Contains("1669988776")));
+        }
+
+        [Fact]
         public void OdsOnOneSheetHoldsEverySectionWithItsGroupHeaders()
         {
             string file = Export("ods", "S");

@@ -374,6 +374,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                             : ClaimLevelAdjustment.Value(iCol, 2).StringValue;
                         
                         sb.Append(itemHedder[1]).Append(",");
+                        lstClaimLevelAdjustment.Add(new CsvMappingClass { key = itemHedder[1], Value = string.Empty });
                         iClaimLevelAdjustmentRow++;
                     }
                     else if (itemHedder.Length == 1)
@@ -595,13 +596,17 @@ namespace HIPAAClaimPaymentMaster.Classes
                     WriteInProviderLevelAdjustmentCell("FiscalPeriodDate", formatDate);
                     // A reason entry may carry a second part after the text mark. The first part
                     // is the reason code and the second part, when present, is the adjustment
-                    // identifier.
+                    // identifier; without it the identifier cell is emptied.
                     var values = adjReasonCode[j].Split(Unidata.TM[0]);
                     if(values.Length > 0)
                         WriteInProviderLevelAdjustmentCell("AdjustmentReason", values[0] + " - " + DictionariesMethods.RefLookUpInDict(Dictionaries835.AdjustmentReason, values[0]));
                     if (values.Length > 1)
                     {
                         WriteInProviderLevelAdjustmentCell("AdjustmentIdentifier", values[1]);
+                    }
+                    else
+                    {
+                        WriteInProviderLevelAdjustmentCell("AdjustmentIdentifier", string.Empty);
                     }
                     WriteInProviderLevelAdjustmentCell("AdjustmentAmount", DynamicArray.OconvStr(valueAmount[j], "MR2"));                  
                     foreach (var line in lstProviderLevelAdjustment)

@@ -566,7 +566,7 @@ namespace HIPAAClaimPaymentMaster.Classes
 
             P = 0;
 
-            var K = _itemClaim.Field(X).count;
+            var K = _itemClaim.Field(48).count;
 
             var O = 0;
 

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using HIPAAClaimPaymentMaster.Classes;
+using HIPAAUtilities;
 using HIPAAUtilities.Print;
 using Xunit;
 using static Tests.Samples;
@@ -39,9 +41,9 @@ namespace Tests
         }
 
         /// <summary>Runs the image job (or the print job) on the sample as the command line does; returns the log of the run.</summary>
-        private static string Run(bool print = false)
+        private static string Run(bool print = false, string file = "sample.835")
         {
-            var cmd = new Commands835 { Path = Sample("sample.835"), NeedToCreateImage = !print, NeedToPrintForm = print };
+            var cmd = new Commands835 { Path = Sample(file), NeedToCreateImage = !print, NeedToPrintForm = print };
             Assert.True(cmd.Initialize());
             cmd.Execute();
             return Log835.GetLog().ItemLogStringValue();
@@ -109,6 +111,40 @@ namespace Tests
             Assert.Equal(new[] { "PCN1001.jpeg", "PCN2001.jpeg" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal(new[] { "PCN1001", "PCN1002", "PCN2001" }, IndexLines().Select(line => line.Split('\t')[2]));
             Assert.Equal(Path.Combine(folder, "PCN1001.jpeg"), IndexLines()[1].Split('\t')[1]);
+        }
+
+        [Fact]
+        public void ClaimsWithSeveralRemarkCodesGetTheirImage()
+        {
+            LogUtil.ErrorsHappened = false;
+            _reg["FormStyle"] = "False";
+            Run(file: "claim-variants.835");
+
+            Assert.False(LogUtil.ErrorsHappened, Log835.GetLog().ItemLogStringValue());
+            Assert.Equal(new[] { "NC-501.png" }, ImageNames());
+        }
+
+        /// <summary>A table that runs past the page stops at its end and goes on from the next row on the next page.</summary>
+        [Fact]
+        public void ATableStopsAtTheEndOfThePageAndGoesOnWhereItStopped()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Reason");
+            for (int i = 1; i <= 5; i++) table.Rows.Add("Row " + i);
+            using (var bitmap = new Bitmap(100, 100))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                var printer = new HipaaGraphics(graphics);
+                float x = PrintingExtensions.StartOfTheLine, y = 240f;
+                PrintingExtensions.CurrentSubItem = 0;
+
+                // At y 240 there is room for the header and one row.
+                Assert.False(printer.DrawTable(table, new List<float> { 196 }, ref x, ref y));
+                Assert.Equal(1, PrintingExtensions.CurrentSubItem);
+                y = PrintingExtensions.StartOfThePage;
+                Assert.True(printer.DrawTable(table, new List<float> { 196 }, ref x, ref y));
+                Assert.Equal(PrintingExtensions.StartOfThePage + 50f, y);
+            }
         }
 
         [Fact]

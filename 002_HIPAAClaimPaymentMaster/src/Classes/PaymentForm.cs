@@ -780,15 +780,16 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         {
                                             // How each MIA value is shown depends on its
                                             // description. "Amount" becomes currency, "Count" is
-                                            // shown raw and "Remark" is looked up. A description
-                                            // matching none of these is left out.
+                                            // shown raw and "Remark" is looked up by its code and
+                                            // numbered 1 to 5 (positions 5 and 20 to 23). A
+                                            // description matching none of these is left out.
                                             string DescriptionMIAStr = MIA.DescriptionMIA(j);
 
                                             if (DescriptionMIAStr.Contains("Amount")) { MIADict.Add(DescriptionMIAStr, HIPAAUtilities.StringFunc.FormatC(CurrentRecordPay.Value(55, j))); }
 
                                             else if (DescriptionMIAStr.Contains("Count")) { MIADict.Add(DescriptionMIAStr, CurrentRecordPay.Value(55, j)); }
 
-                                            else if (DescriptionMIAStr.Contains("Remark")) { MIADict.Add("Remark", CurrentRecordPay.Value(55, j).StringValue + " " + DictionariesMethods.RefLookUpInDict(Dictionaries835.RemarkCodes, DescriptionMIAStr)); }
+                                            else if (DescriptionMIAStr.Contains("Remark")) { MIADict.Add("Remark " + (j == 5 ? 1 : j - 18), CurrentRecordPay.Value(55, j).StringValue + " " + DictionariesMethods.RefLookUpInDict(Dictionaries835.RemarkCodes, CurrentRecordPay.Value(55, j).StringValue)); }
 
                                         }
                                     }
@@ -820,11 +821,11 @@ namespace HIPAAClaimPaymentMaster.Classes
                                     {"Non-Payable Professional Amount", HIPAAUtilities.StringFunc.FormatC(CurrentRecordPay.Value(56, 9).StringValue)}
                                 };
 
-                                    // Values 3 to 7 are remark codes, all added under the key
-                                    // "Remark".
+                                    // Values 3 to 7 are remark codes 1 to 5, each added under
+                                    // its own key "Remark 1" to "Remark 5".
                                     for (int j = 3; j <= 7; j++)
                                     {
-                                        if (CurrentRecordPay.Value(56, j).StringValue != "") { MOADict.Add("Remark", DictionariesMethods.RefLookUpInDict(Dictionaries835.RemarkCodes, CurrentRecordPay.Value(56, j).StringValue)); }
+                                        if (CurrentRecordPay.Value(56, j).StringValue != "") { MOADict.Add("Remark " + (j - 2), DictionariesMethods.RefLookUpInDict(Dictionaries835.RemarkCodes, CurrentRecordPay.Value(56, j).StringValue)); }
                                     }
 
                                     if (!oPrinter.DrawDictionaryFields(MOADict, ref CurrentX, ref CurrentY)) { NewSegment = false; return false; }
@@ -851,7 +852,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                     // DrawTable.
                                     dt.Columns.AddRange(new[] { new DataColumn(" "), new DataColumn("Adjustment Reason Group"), new DataColumn("Adjustment Reason"), new DataColumn("Amount"), new DataColumn("Qty") });
 
-                                    for (int j = 0; j <= CurrentRecordPay.Field(35).count; j++)
+                                    for (int j = 1; j <= CurrentRecordPay.Field(35).count; j++)
                                     {
                                         dt.Rows.Add(j.ToString(), DictionariesMethods.RefLookUpInDict(Dictionaries835.AdjustmentReasonGroup, CurrentRecordPay.Value(35, j).StringValue),
                                             CurrentRecordPay.Value(36, j).StringValue + " - " + DictionariesMethods.RefLookUpInDict(Dictionaries835.AdjustmentReason, CurrentRecordPay.Value(36, j).StringValue), HIPAAUtilities.StringFunc.FormatC(CurrentRecordPay.Oconv("MR2", 37, j)),
@@ -1066,6 +1067,9 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         // The widths are 50+108+28+10 = 196. The table has four
                                         // columns because it has no numbering column.
                                         if (!oPrinter.DrawTable(dt, new List<float> { 50, 108, 28, 10 }, ref CurrentX, ref CurrentY, null, PrintingExtensions.Arial8B)) { NewSegment = false;
+                                            // The rest of this line's table is not resumed, so the
+                                            // next line starts its fields from the first.
+                                            PrintingExtensions.CurrentSubItem = 0;
                                             #region end of lines
                                             // The table did not fit, but if every service line has
                                             // already been started, the state moves on to PLB. The

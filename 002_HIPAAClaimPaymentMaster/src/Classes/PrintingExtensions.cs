@@ -62,8 +62,9 @@ namespace HIPAAClaimPaymentMaster.Classes
             // Rows that still fit are counted in steps of 10. One is kept back for the header row,
             // so at y 240 there are (270 - 240) / 10 - 1 = 2 rows.
             var Page_Y_Remaining_Rows = (int)((PageHeightLimit - CurrentY) / 10f) - 1;
-            // The header row is counted along with every data row.
-            var Table_Y_Remaining_Rows = dt.Rows.Count + 1;
+            // The header row is counted along with every data row not yet drawn; a table that
+            // stopped at the end of a page goes on from row CurrentSubItem.
+            var Table_Y_Remaining_Rows = dt.Rows.Count - CurrentSubItem + 1;
             var Print_Y_Predicted_Rows = ((Page_Y_Remaining_Rows < Table_Y_Remaining_Rows) ? Page_Y_Remaining_Rows : Table_Y_Remaining_Rows);
 
             // The check comes after the predicted-row calculation but before anything is drawn, so
@@ -87,10 +88,17 @@ namespace HIPAAClaimPaymentMaster.Classes
                     oPrinter.DrawLine(bolderBorderPen, ColumnWidth.Take(i).Sum() + PlainFieldHeight, CurrentY, ColumnWidth.Take(i).Sum() + PlainFieldHeight, CurrentY + (Print_Y_Predicted_Rows * 10f) - 0.6f);// line
             }
 
-            // All rows are drawn even when they run past the predicted rows or the page limit;
-            // CurrentY is advanced once per row before that row is drawn.
-            for (int i = 0; i < dt.Rows.Count; i++)
+            // Only the predicted rows are drawn. When rows are left over, CurrentSubItem keeps the
+            // first of them for the next page and false is returned. CurrentY is advanced once per
+            // row before that row is drawn.
+            int firstRow = CurrentSubItem;
+            for (int i = firstRow; i < dt.Rows.Count; i++)
             {
+                if (i - firstRow + 1 >= Print_Y_Predicted_Rows)
+                {
+                    CurrentSubItem = i;
+                    return false;
+                }
                 var row = dt.Rows[i];
                 CurrentY += PlainFieldHeight;
 

@@ -220,7 +220,9 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     mPayersLinePayment = new int[Payercount + 1];
                 }
 
-                Linecount = System.Convert.ToInt32(ClaimItem.Field(131).StringValue);
+                // An empty or unreadable count, amount or total below counts as 0, as the other
+                // amounts of the claim do.
+                int.TryParse(ClaimItem.Field(131).StringValue, out Linecount);
 
                 // Line arrays have one more slot than the line count, so lines 1 to Linecount can
                 // be indexed directly and slot 0 stays unused.
@@ -248,7 +250,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
 
                 mLineMyLastDeduction = new int[Linecount + 1];
 
-                ClaimAmount = System.Convert.ToInt32(ClaimItem.Field(111).StringValue);
+                int.TryParse(ClaimItem.Field(111).StringValue, out ClaimAmount);
 
                 OpenAmount = ClaimAmount;
 
@@ -418,13 +420,13 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     OpenAmount -= COBPayment;
                 if (ClaimItem.Field(132).Locate("F5", out I, "AL"))
                 {
-                    PatientPaid = System.Convert.ToInt32(ClaimItem.Value(133, I).StringValue);
+                    int.TryParse(ClaimItem.Value(133, I).StringValue, out PatientPaid);
                     if (subtractPrevPayments)
                         OpenAmount -= PatientPaid;
                 }
 
                 if (ClaimItem.Field(132).Locate("F3", out I, "AL"))
-                    DueFromPatient = System.Convert.ToInt32(ClaimItem.Value(133, I).StringValue);
+                    int.TryParse(ClaimItem.Value(133, I).StringValue, out DueFromPatient);
 
                 Benefit = OpenAmount - MyPriorDeduction - CurDeductions;
                 // When adjustments are present, the amounts already paid are added back. Otherwise

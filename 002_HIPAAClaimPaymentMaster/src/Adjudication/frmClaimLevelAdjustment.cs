@@ -301,6 +301,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                         return;
                     }
                     mitemClaim.Value(215, 1).StringValue = cboTTPayer.Text;
+                    mitemClaim.Value(215, 2).StringValue = cboTTIDType.Text.Split(' ')[0];
                     mitemClaim.Value(215, 3).StringValue = txtTTID.Text;
                 }
 
@@ -313,6 +314,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                         return;
                     }
                     mitemClaim.Value(216, 1).StringValue = cboPPName.Text;
+                    mitemClaim.Value(216, 2).StringValue = cboPPIDType.Text.Split(' ')[0];
                     mitemClaim.Value(216, 3).StringValue = txtPPID.Text;
                 }
 

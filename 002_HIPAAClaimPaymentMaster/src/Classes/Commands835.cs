@@ -281,7 +281,10 @@ namespace HIPAAClaimPaymentMaster.Classes
                 _log.LogEvent("Processing ended at " + DateTime.Now.ToString("HH:mm:ss"));
                 _log.LogEvent("");
             }
-            catch { }
+            catch (Exception e)
+            {
+                _log.ErrorMessage(e);
+            }
         }
 
         protected override void ParseFile()

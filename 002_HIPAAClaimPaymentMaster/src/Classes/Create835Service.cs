@@ -723,10 +723,10 @@ namespace HIPAAClaimPaymentMaster.Classes
                 for (int i = 0; i < _multipleCreateStrList.Count; i++)
                 {
                     DateTime now = DateTime.Now;
-                    WriteTextInFile(System.IO.Path.Combine(OutboxDir, "835-" + _multipleCreateStrList.Keys.ElementAt(i) + "-" +  now.ToString("yyyyMMdd") + "-" + now.ToString("hhmmss") + "-" + now.ToString("fffffff") + ".835"), _multipleCreateStrList.Values.ElementAt(i).ResultString);
+                    FileName = System.IO.Path.Combine(OutboxDir, "835-" + _multipleCreateStrList.Keys.ElementAt(i) + "-" +  now.ToString("yyyyMMdd") + "-" + now.ToString("hhmmss") + "-" + now.ToString("fffffff") + ".835");
+                    WriteTextInFile(FileName, _multipleCreateStrList.Values.ElementAt(i).ResultString);
                 }
-                // FileName is set to "" above and is never assigned in this method, so
-                // ShortFileName ends up empty.
+                // FileName and ShortFileName name the last file written.
                 ShortFileName = FileName.Replace(OutboxDir, "").Trim(new char[] { '\\' });
 
             }

@@ -378,6 +378,10 @@ namespace HIPAAClaimPaymentMaster.Classes
             {
                 ClaimID = adjudicationID;
             }
+            else
+            {
+                ClaimID = string.Empty;
+            }
             bool result = WriteAdjHeaderData(Claim, MedClaim, companyID, out isNewRow)
                 && WriteAdjDetailData(Claim, MedClaim);
             adjudicationID = ClaimID;

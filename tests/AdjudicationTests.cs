@@ -251,6 +251,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AClaimWithoutAClaimAmountIsStillCalculatedFromItsLines()
+        {
+            var claim = new DynamicArrayNamespace.DynamicArray();
+            claim.Field(131).StringValue = "1";
+            claim.Value(299, 1).StringValue = "10000";
+
+            new ClsClaim { ClaimItem = claim }.Calculate(true);
+
+            Assert.Equal("10000", claim.Field(214).StringValue);
+        }
+
+        [Fact]
         public void PayingAProviderStoresThePaymentMarksItsClaimsPaidAndWritesTheCCDFile()
         {
             Adjudicate("2", form => { });

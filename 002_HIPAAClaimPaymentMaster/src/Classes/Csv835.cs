@@ -600,14 +600,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     var values = adjReasonCode[j].Split(Unidata.TM[0]);
                     if(values.Length > 0)
                         WriteInProviderLevelAdjustmentCell("AdjustmentReason", values[0] + " - " + DictionariesMethods.RefLookUpInDict(Dictionaries835.AdjustmentReason, values[0]));
-                    if (values.Length > 1)
-                    {
-                        WriteInProviderLevelAdjustmentCell("AdjustmentIdentifier", values[1]);
-                    }
-                    else
-                    {
-                        WriteInProviderLevelAdjustmentCell("AdjustmentIdentifier", string.Empty);
-                    }
+                    WriteInProviderLevelAdjustmentCell("AdjustmentIdentifier", values.Length > 1 ? values[1] : string.Empty);
                     WriteInProviderLevelAdjustmentCell("AdjustmentAmount", DynamicArray.OconvStr(valueAmount[j], "MR2"));                  
                     foreach (var line in lstProviderLevelAdjustment)
                     {

@@ -374,14 +374,8 @@ namespace HIPAAClaimPaymentMaster.Classes
             {
                 return false;
             }
-            if (!string.IsNullOrEmpty(adjudicationID))
-            {
-                ClaimID = adjudicationID;
-            }
-            else
-            {
-                ClaimID = string.Empty;
-            }
+            // An empty ID leaves ClaimID empty, so the header written now gives the new ID.
+            ClaimID = adjudicationID;
             bool result = WriteAdjHeaderData(Claim, MedClaim, companyID, out isNewRow)
                 && WriteAdjDetailData(Claim, MedClaim);
             adjudicationID = ClaimID;

@@ -24,8 +24,8 @@ namespace SolneVio.Types.Double
             // Math.Pow works in double and the result is cast to decimal, so the bounds carry
             // double rounding before the comparison in Validate. Above 28 whole digits, which
             // decimal can't hold, the bounds are decimal's own.
-            MinValue = precision - scale > 28 ? decimal.MinValue : decimal.MinusOne * ((decimal)Math.Pow(10, precision - scale) - (decimal)Math.Pow(10, -scale));
             MaxValue = precision - scale > 28 ? decimal.MaxValue : (decimal)Math.Pow(10, precision - scale) - (decimal)Math.Pow(10, -scale);
+            MinValue = decimal.Negate(MaxValue);
         }
         /// <summary>
         /// The bounds depend on the precision and scale, so each call builds its own instance.

@@ -16,8 +16,8 @@ namespace SolneVio.Types.Double
         /// </summary>
         private SQLNumeric(int precision)
         {
-            MinValue = precision > 28 ? decimal.MinValue : decimal.MinusOne * (decimal)Math.Pow(10, precision) + decimal.One;
             MaxValue = precision > 28 ? decimal.MaxValue : (decimal)Math.Pow(10, precision) - decimal.One;
+            MinValue = decimal.Negate(MaxValue);
         }
 
         /// <summary>

@@ -73,12 +73,16 @@ namespace Tests
             return reg;
         }
 
-        /// <summary>Runs the spreadsheet job on the sample as the command line does; returns the file written.</summary>
-        private string Export(string format, string sheets)
+        /// <summary>
+        /// Runs the spreadsheet job on the sample as the command line does, after change has altered the settings; returns
+        /// the file written.
+        /// </summary>
+        private string Export(string format, string sheets, string sample = "sample.835", Action<Registry835> change = null)
         {
-            Settings(format, sheets, true);
+            Registry835 reg = Settings(format, sheets, true);
+            change?.Invoke(reg);
             string[] before = Directory.Exists(_dir) ? Directory.GetFiles(_dir) : new string[0];
-            var cmd = new Commands835 { Path = Samples.Sample("sample.835"), NeedToExportToExcel = true };
+            var cmd = new Commands835 { Path = Samples.Sample(sample), NeedToExportToExcel = true };
             Assert.True(cmd.Initialize());
             cmd.Execute();
             return Directory.GetFiles(_dir).Except(before).Single();
@@ -124,14 +128,11 @@ namespace Tests
         {
             // NC-501 has two rendering provider IDs and no other reference, the claim level list a
             // "Group\Field" entry, and the second provider adjustment no identifier.
-            Registry835 reg = Settings("csv", "S", true);
-            reg.SetFieldInArray("ClaimNodesFieldsExport", Fields("Claim", @"Claim\ClaimID", @"Claim\BlueCrossID", @"Claim\RendProvOtherIDQual1", @"Claim\RendProvOtherID1"));
-            reg.SetFieldInArray("ClaimLevelAdjustment", Fields("ClaimID", @"Adjustment\AdjustmentGroup", "AdjustmentAmount"));
-            var cmd = new Commands835 { Path = Samples.Sample("claim-variants.835"), NeedToExportToExcel = true };
-            Assert.True(cmd.Initialize());
-            cmd.Execute();
-
-            string[] rows = File.ReadAllLines(Path.Combine(_dir, "claim-variants.csv"));
+            string[] rows = File.ReadAllLines(Export("csv", "S", "claim-variants.835", reg =>
+            {
+                reg.SetFieldInArray("ClaimNodesFieldsExport", Fields("Claim", @"Claim\ClaimID", @"Claim\BlueCrossID", @"Claim\RendProvOtherIDQual1", @"Claim\RendProvOtherID1"));
+                reg.SetFieldInArray("ClaimLevelAdjustment", Fields("ClaimID", @"Adjustment\AdjustmentGroup", "AdjustmentAmount"));
+            }));
             Assert.Contains("Claim - 1,1,NC-501,BC123,G2,PRV77,", rows);
             Assert.Contains("1,Claim - 1," + PR + ",25.00,", rows);
             Assert.Equal(new[] { "Claim - 2,2,1669988776,ADJ77,-415.00,", "Claim - 2,2,1669988776,,10.00," }, rows.Where(r => r.Contains("1669988776")));

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using HIPAAClaimPaymentMaster.Adjudication;
 using HIPAAClaimPaymentMaster.Classes;
@@ -23,6 +25,7 @@ namespace Tests
     {
         private const string Npi = "1234567893";
         private readonly SqlServerFixture _server;
+        private static readonly MethodInfo OnKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
         private readonly string _outbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Outbox");
 
         public AdjudicationTests(SqlServerFixture server)
@@ -133,8 +136,26 @@ namespace Tests
                     {
                         Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "PR  Patient Responsibility";
                         Find<ComboBox>(adjustment, "cmbReason").Text = "1  Deductible Amount";
+                        Find<TextBox>(adjustment, "txtAmount").Text = "ten";
+                        Click(adjustment, "cmdAdd");
+                        Assert.Contains("Amounts and percentages have to be numeric", Log835.GetLog().ItemLogStringValue());
                         Find<TextBox>(adjustment, "txtAmount").Text = "10";
                         Click(adjustment, "cmdAdd");
+
+                        // A second adjustment, deleted after the grid is sorted by amount, leaves the first.
+                        Find<ComboBox>(adjustment, "cmbReasonGroup").Text = "PR  Patient Responsibility";
+                        Find<ComboBox>(adjustment, "cmbReason").Text = "2  Coinsurance Amount";
+                        Find<TextBox>(adjustment, "txtAmount").Text = "20";
+                        Click(adjustment, "cmdAdd");
+                        var grid = Find<DataGridView>(adjustment, "dgvAdjustments");
+                        grid.Sort(grid.Columns[2], ListSortDirection.Descending);
+                        grid.ClearSelection();
+                        grid.Rows[0].Selected = true;
+                        Assert.Equal("20.00", grid.Rows[0].Cells[2].Value);
+                        OnKeyDown.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+
+                        // The crossover and priority payer tab is one of the dialog's pages.
+                        Assert.Contains(Find<TextBox>(adjustment, "txtPPID").Parent.Parent, Find<TabControl>(adjustment, "tabControl1").TabPages.Cast<TabPage>());
                         Click(adjustment, "cmdTransfer");
                     });
                     Assert.Equal("120.00", Find<TextBox>(form, "txtPayment").Text);

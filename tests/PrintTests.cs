@@ -113,8 +113,9 @@ namespace Tests
             Assert.Equal(Path.Combine(folder, "PCN1001.jpeg"), IndexLines()[1].Split('\t')[1]);
         }
 
+        /// <summary>NC-501 has two MIA remark codes and a line with two supplemental amounts and quantities, NC-502 two MOA remark codes.</summary>
         [Fact]
-        public void ClaimsWithSeveralRemarkCodesGetTheirImage()
+        public void ClaimsWithSeveralRemarkCodesOrLineAmountsGetTheirImage()
         {
             LogUtil.ErrorsHappened = false;
             _reg["FormStyle"] = "False";
@@ -122,6 +123,20 @@ namespace Tests
 
             Assert.False(LogUtil.ErrorsHappened, Log835.GetLog().ItemLogStringValue());
             Assert.Equal(new[] { "NC-501.png" }, ImageNames());
+        }
+
+        /// <summary>
+        /// LONG-1's four service lines of eight adjustments each take four pages: each line that
+        /// runs past a page goes on with the rest of its table on the next.
+        /// </summary>
+        [Fact]
+        public void ServiceLinesThatRunPastAPageGoOnWithTheirRestOnTheNext()
+        {
+            _reg["FormStyle"] = "False";
+            Run(file: "long-lines.835");
+
+            using (var image = new Bitmap(Path.Combine(Images, "LONG-1.png")))
+                Assert.Equal(new Size(1700, 4 * 2200), image.Size);
         }
 
         /// <summary>A table that runs past the page stops at its end and goes on from the next row on the next page.</summary>

@@ -126,14 +126,21 @@ namespace Tests
         [Fact]
         public void CsvRowsFillEveryColumnOfTheirHeaderWithTheirOwnValues()
         {
-            // NC-501 has two rendering provider IDs and no other reference, the claim level list a
-            // "Group\Field" entry, and the second provider adjustment no identifier.
+            // NC-501 has two rendering provider IDs and no other reference, and its line a control
+            // number, an allowed amount and a tax; NC-502 a medical record and an original reference
+            // number and its line none of these. The claim level list has a "Group\Field" entry, and
+            // the second provider adjustment no identifier.
             string[] rows = File.ReadAllLines(Export("csv", "S", "claim-variants.835", reg =>
             {
-                reg.SetFieldInArray("ClaimNodesFieldsExport", Fields("Claim", @"Claim\ClaimID", @"Claim\BlueCrossID", @"Claim\RendProvOtherIDQual1", @"Claim\RendProvOtherID1"));
+                reg.SetFieldInArray("ClaimNodesFieldsExport", Fields("Claim", @"Claim\ClaimID", @"Claim\BlueCrossID", @"Claim\RendProvOtherIDQual1", @"Claim\RendProvOtherID1",
+                    @"Claim\ClaimPositionInFile", @"Claim\MedicalRecordNum", @"Claim\OrigRefNo"));
+                reg.SetFieldInArray("ClaimLinesNodesFieldsExport", Fields("Line", @"Line\ProcedureCode", @"Line\ProviderControlNo", @"Line\AllowedAmount", @"Line\Tax"));
                 reg.SetFieldInArray("ClaimLevelAdjustment", Fields("ClaimID", @"Adjustment\AdjustmentGroup", "AdjustmentAmount"));
             }));
-            Assert.Contains("Claim - 1,1,NC-501,BC123,G2,PRV77,", rows);
+            Assert.Contains("Claim - 1,1,NC-501,BC123,G2,PRV77,1,,,", rows);
+            Assert.Contains("Claim - 2,2,NC-502,,,,2,MRN502,ORIG502,", rows);
+            Assert.Contains("1,Claim - 1,99203,NC501-1,325.00,4.00,", rows);
+            Assert.Contains("2,Claim - 2,36415,,,,", rows);
             Assert.Contains("1,Claim - 1," + PR + ",25.00,", rows);
             Assert.Equal(new[] { "Claim - 2,2,1669988776,ADJ77,-415.00,", "Claim - 2,2,1669988776,,10.00," }, rows.Where(r => r.Contains("1669988776")));
         }

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace HIPAAClaimPaymentMaster.Adjudication
@@ -681,6 +682,11 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                 HIPAAMessageBox.ShowWarning("You can either subract an Amount or a Percentage, but not both", Application.ProductName);
                 return;
             }
+            if (!double.TryParse(this.txtAmount.Text != "" ? this.txtAmount.Text : this.txtPercent.Text, out _))
+            {
+                HIPAAMessageBox.ShowWarning("Amounts and percentages have to be numeric", Application.ProductName);
+                return;
+            }
 
             if (AdjustmentArray == null)
             {
@@ -762,11 +768,10 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                 }
 
                 int index = this.dgvAdjustments.SelectedRows[0].Index;
-                // Grid rows and list entries must stay in the same order, because one index
-                // removes from both. Every fill and add appends to the grid and the list together,
-                // so their positions match.
+                // A column sort reorders the grid rows but not the list, so the list entry is
+                // found by the row's values.
+                this.AdjustmentArray.RemoveAt(ListIndex(this.AdjustmentArray, this.dgvAdjustments.Rows[index]));
                 this.dgvAdjustments.Rows.RemoveAt(index);
-                this.AdjustmentArray.RemoveAt(index);
             }
         }
 
@@ -779,11 +784,10 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     return;
                 }
 
-                // Same index rule as for adjustments: the grid row and the StatusArray entry are
-                // removed together.
+                // As for adjustments, the StatusArray entry is found by the row's values.
                 int index = this.dgvStatus.SelectedRows[0].Index;
+                this.StatusArray.RemoveAt(ListIndex(this.StatusArray, this.dgvStatus.Rows[index]));
                 this.dgvStatus.Rows.RemoveAt(index);
-                this.StatusArray.RemoveAt(index);
             }
         }
 
@@ -796,11 +800,11 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     return;
                 }
 
-                // The grid row and the SuppAmountArray entry are removed together at the same
-                // index.
+                // The grid row and the SuppAmountArray entry with the row's values are removed
+                // together.
                 int index = this.dgvSuppAmt.SelectedRows[0].Index;
+                this.SuppAmountArray.RemoveAt(ListIndex(this.SuppAmountArray, this.dgvSuppAmt.Rows[index]));
                 this.dgvSuppAmt.Rows.RemoveAt(index);
-                this.SuppAmountArray.RemoveAt(index);
             }
         }
 
@@ -813,12 +817,19 @@ namespace HIPAAClaimPaymentMaster.Adjudication
                     return;
                 }
 
-                // The grid row and the SuppQtyArray entry are removed together at the same index.
+                // The grid row and the SuppQtyArray entry with the row's values are removed together.
                 int index = this.dgvSuppQty.SelectedRows[0].Index;
+                this.SuppQtyArray.RemoveAt(ListIndex(this.SuppQtyArray, this.dgvSuppQty.Rows[index]));
                 this.dgvSuppQty.Rows.RemoveAt(index);
-                this.SuppQtyArray.RemoveAt(index);
             }
         }
+
+        /// <summary>
+        /// The position in list of the entry that row shows. Each row is added from its entry, so
+        /// the cells hold the entry's values in order.
+        /// </summary>
+        private static int ListIndex(List<string[]> list, DataGridViewRow row) =>
+            list.FindIndex(item => item.SequenceEqual(row.Cells.Cast<DataGridViewCell>().Select(cell => cell.Value as string)));
 
         #endregion
 
@@ -1755,6 +1766,7 @@ namespace HIPAAClaimPaymentMaster.Adjudication
             // 
             this.tabControl1.Controls.Add(this.tabPage1);
             this.tabControl1.Controls.Add(this.tabPage2);
+            this.tabControl1.Controls.Add(this.tabPage3);
             this.tabControl1.Location = new Point(0, 7);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;

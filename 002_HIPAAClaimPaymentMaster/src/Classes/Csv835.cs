@@ -270,6 +270,9 @@ namespace HIPAAClaimPaymentMaster.Classes
                     ClaimNo++;
                     PaymentIdentificationId++;
                     _items = item;
+                    // The cells are reused for every claim, so a value that this claim lacks must
+                    // not stay from the claim before.
+                    lstClaimNode.ForEach(node => node.Value = string.Empty);
                     WriteInClaimRow(_items);
                     ClaimMatchId = item.Value(3, 2).StringValue;
                     PatientMRN = item.Value(5, 2).StringValue;
@@ -338,6 +341,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                     {
                         ClaimLineId++;
                         _items = item;
+                        lstClaimLineNode.ForEach(node => node.Value = string.Empty);
                         WriteInClaimLineRow(_items, lines);
                         foreach (var line in lstClaimLineNode)
                         {

@@ -38,6 +38,9 @@ namespace HIPAAClaimPaymentMaster.Classes
         string CurrentSegment = "HEADER";
         bool FirstPage = true;
         bool NewSegment = true;
+        // Set when a service line's table ran past a page, so the next page skips the line's
+        // fields and goes on with the table.
+        bool LineTableStarted = false;
 
         #region Constructors
         public PaymentForm() : base(Registry835.GetRegistryWrapper(), Log835.GetLog())
@@ -896,8 +899,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                                             NewSegment = false;
                                         }
                                         // CurrentSubSection moves forward before the line is
-                                        // drawn. After a page break, the loop resumes at the
-                                        // stored CurrentSubSection, not at j.
+                                        // drawn. A page break inside the line sets it back to j,
+                                        // so the next page goes on with this line.
                                         CurrentSubSection = CurrentSubSection + 1;
 
                                         oPrinter.DrawSecondaryHeader($"Adjudication ({j})", ref CurrentX, ref CurrentY, 90);
@@ -1011,7 +1014,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                                         break;
                                                 }
 
-                                                LXS.Add("Service Line Supplemental Amt", AmtStr + " " + HIPAAUtilities.StringFunc.FormatC(CurrentRecordPay.Oconv("MR2", 82, j, s)));
+                                                LXS.Add("Service Line Supplemental Amt" + (s > 1 ? " " + s : ""), AmtStr + " " + HIPAAUtilities.StringFunc.FormatC(CurrentRecordPay.Oconv("MR2", 82, j, s)));
                                             }
                                         }
 
@@ -1045,13 +1048,13 @@ namespace HIPAAClaimPaymentMaster.Classes
                                                         break;
                                                 }
 
-                                                LXS.Add("Service Supplemental Quantity", QtyStr + " " + CurrentRecordPay.SubValue(84, j, s).StringValue);
+                                                LXS.Add("Service Supplemental Quantity" + (s > 1 ? " " + s : ""), QtyStr + " " + CurrentRecordPay.SubValue(84, j, s).StringValue);
                                             }
                                         }
 
-                                        if (!oPrinter.DrawTriDictionaryFields(LXS, ref CurrentX, ref CurrentY)) { NewSegment = false; return false; }
+                                        if (!LineTableStarted && !oPrinter.DrawTriDictionaryFields(LXS, ref CurrentX, ref CurrentY)) { CurrentSubSection = j; NewSegment = false; return false; }
 
-                                        PrintingExtensions.CurrentSubItem = 0;
+                                        if (!LineTableStarted) { PrintingExtensions.CurrentSubItem = 0; }
                                         var dt = new System.Data.DataTable();
                                         dt.Columns.AddRange(new[] { new DataColumn("Adjustment Reason Group"), new DataColumn("Adjustment Reason"), new DataColumn("Amount"), new DataColumn("Qty") });
 
@@ -1067,14 +1070,14 @@ namespace HIPAAClaimPaymentMaster.Classes
                                         // The widths are 50+108+28+10 = 196. The table has four
                                         // columns because it has no numbering column.
                                         if (!oPrinter.DrawTable(dt, new List<float> { 50, 108, 28, 10 }, ref CurrentX, ref CurrentY, null, PrintingExtensions.Arial8B)) { NewSegment = false;
-                                            // The rest of this line's table is not resumed, so the
-                                            // next line starts its fields from the first.
-                                            PrintingExtensions.CurrentSubItem = 0;
+                                            // The next page goes on with this line's table from
+                                            // the row where it stopped.
+                                            CurrentSubSection = j;
+                                            LineTableStarted = true;
                                             #region end of lines
-                                            // The table did not fit, but if every service line has
-                                            // already been started, the state moves on to PLB. The
-                                            // next page then continues with the following section
-                                            // instead of re-entering LINES.
+                                            // CurrentSubSection is back at this line, so it is
+                                            // never past the last line here and the state stays
+                                            // LINES until the table is done.
                                             if (CurrentRecordPay.Field(70).count < CurrentSubSection)
                                             {
                                                 CurrentSubSection = 1;
@@ -1084,6 +1087,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                                             }
                                             #endregion
                                             return false; }
+                                        LineTableStarted = false;
                                         PrintingExtensions.CurrentSubItem = 0;
                                         // Keeping LINES as the segment makes a page break resume
                                         // service lines from CurrentSubSection.

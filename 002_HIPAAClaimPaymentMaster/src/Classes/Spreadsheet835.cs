@@ -456,9 +456,8 @@ namespace HIPAAClaimPaymentMaster.Classes
         /// </summary>
         protected void WriteInClaimRow(DynamicArray _itemClaim)
         {
-            var count = 0;
-            
-            count++;
+            // ClaimNo counts the claims of the file, so it is this claim's position.
+            var count = ClaimNo;
             WriteInClaimCell("Id", "Claim - " + Convert.ToString(ClaimNo));
             // PaymentIdentificationId links this claim to its payment row and must be set by the
             // caller beforehand.
@@ -509,7 +508,7 @@ namespace HIPAAClaimPaymentMaster.Classes
                 WriteInClaimCell("MedicalRecordNum", _itemClaim.Value(F, P).StringValue);
             }
 
-            if (_itemClaim.Field(X).Locate("EA", out P))
+            if (_itemClaim.Field(X).Locate("F8", out P))
             {
                 WriteInClaimCell("OrigRefNo", _itemClaim.Value(F, P).StringValue);
             }
@@ -1021,9 +1020,8 @@ namespace HIPAAClaimPaymentMaster.Classes
                     // begin at AMTQual1 within a line.
                     LocationField = 0;
 
-                    // These cells are written empty before the line's amounts are read. The same
-                    // reset repeats for each amount, before the qualifier decides which column
-                    // receives the value.
+                    // These cells are written empty once before the line's amounts are read, so
+                    // each amount keeps the column that its qualifier gives it.
                     WriteInClaimLineCell("AllowedAmount", string.Empty);
                     WriteInClaimLineCell("Tax", string.Empty);
 
@@ -1036,12 +1034,6 @@ namespace HIPAAClaimPaymentMaster.Classes
                         // Line amounts are formatted with "MR2" (two implied decimals), the same
                         // as claim amounts.
                         var val = _itemClaim.Oconv("MR2", 82, i, j);
-
-                        WriteInClaimLineCell("AllowedAmount", string.Empty);
-                        WriteInClaimLineCell("Tax", string.Empty);
-
-                        WriteInClaimLineCell("AMTQual", string.Empty);
-                        WriteInClaimLineCell("AMT", string.Empty);                        
 
                         switch (qual)
                         {

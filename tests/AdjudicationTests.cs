@@ -5,7 +5,6 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using HIPAAClaimPaymentMaster.Adjudication;
 using HIPAAClaimPaymentMaster.Classes;
@@ -25,7 +24,6 @@ namespace Tests
     {
         private const string Npi = "1234567893";
         private readonly SqlServerFixture _server;
-        private static readonly MethodInfo OnKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
         private readonly string _outbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Outbox");
 
         public AdjudicationTests(SqlServerFixture server)
@@ -152,7 +150,7 @@ namespace Tests
                         grid.ClearSelection();
                         grid.Rows[0].Selected = true;
                         Assert.Equal("20.00", grid.Rows[0].Cells[2].Value);
-                        OnKeyDown.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                        KeyDown(grid, Keys.Delete);
 
                         // The crossover and priority payer tab is one of the dialog's pages.
                         Assert.Contains(Find<TextBox>(adjustment, "txtPPID").Parent.Parent, Find<TabControl>(adjustment, "tabControl1").TabPages.Cast<TabPage>());

@@ -12,6 +12,7 @@ namespace Tests
     internal static class Forms
     {
         private static readonly MethodInfo OnClick = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly MethodInfo OnKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
 
         internal static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
@@ -27,6 +28,8 @@ namespace Tests
         internal static void Click(Control control) => OnClick.Invoke(control, new object[] { EventArgs.Empty });
 
         internal static void Click(Control parent, string name) => Click(Find<Control>(parent, name));
+
+        internal static void KeyDown(Control control, Keys key) => OnKeyDown.Invoke(control, new object[] { new KeyEventArgs(key) });
 
         /// <summary>
         /// Runs open, which shows a modal window, and lets answer work that window once it is up. A

@@ -456,8 +456,6 @@ namespace HIPAAClaimPaymentMaster.Classes
         /// </summary>
         protected void WriteInClaimRow(DynamicArray _itemClaim)
         {
-            // ClaimNo counts the claims of the file, so it is this claim's position.
-            var count = ClaimNo;
             WriteInClaimCell("Id", "Claim - " + Convert.ToString(ClaimNo));
             // PaymentIdentificationId links this claim to its payment row and must be set by the
             // caller beforehand.
@@ -469,7 +467,8 @@ namespace HIPAAClaimPaymentMaster.Classes
             WriteInClaimCell("PositionInSummary", _itemClaim.Field(57).StringValue);
             WriteInClaimCell("TotalCharges", _itemClaim.Value(31, 5).StringValue);
             WriteInClaimCell("ClaimID", _itemClaim.Value(33, 1).StringValue);
-            WriteInClaimCell("ClaimPositionInFile", count.ToString());
+            // ClaimNo counts the claims of the file, so it is this claim's position.
+            WriteInClaimCell("ClaimPositionInFile", Convert.ToString(ClaimNo));
             WriteInClaimCell("ClaimStatus", DictionariesMethods.RefLookUpInDict(Dictionaries835.Status, _itemClaim.Value(33, 2).StringValue));
             WriteInClaimCell("ClaimAmount", _itemClaim.Value(33, 3).StringValue);
             WriteInClaimCell("ClaimPaid", _itemClaim.Value(33, 4).StringValue);
